@@ -1,0 +1,11 @@
+using  UnityEngine;
+
+public class GameChatTextLineName : MonoBehaviour
+{
+
+
+    void OnClick()
+    {
+        print("selecteeee");
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class GameSitDownButton : MonoBehaviour {
+
+    /// <summary>
+    /// 索引
+    /// </summary>
+    public int index = -1;
+    private void Start()
+    {
+        clicked = new Clicked(InstancesInGame.objOnlyInGame.GetComponent<GamePlayerSeatManager>().empytSitDownButtonClicked);
+    }
+	public delegate void Clicked(int index);
+	public Clicked clicked;
+
+    public void somebodySeatDown()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void somebodyStandUp()
+    {
+        gameObject.SetActive(true);
+    }
+
+	/// <summary>
+	/// NGUI calls OnPress on both press and release; only the release reports this seat's index.
+	/// </summary>
+	private void OnPress(bool pressed) {
+		if (pressed) {
+			return;
+		}
+		clicked (index);
+	}
+
+}

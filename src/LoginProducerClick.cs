@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LoginProducerClick : MonoBehaviour {
+    bool opened;
+    void OnPress(bool pressed)
+    {
+        
+    }
+}
