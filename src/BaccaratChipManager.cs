@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ConstVars;
 using obtarix.framework.data.binding;
 using GardeVio.PelteNo;
 

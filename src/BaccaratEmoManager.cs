@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lorrania.BenzBaccarat;
 
 /// <summary>
 /// Holds only scene references set in the Inspector and has no logic of its own.

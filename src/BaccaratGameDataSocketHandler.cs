@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lorrania.BenzBaccarat;
 using LitJson;
 
 public class BaccaratGameDataSocketHandler : MonoBehaviour

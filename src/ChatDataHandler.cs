@@ -5,7 +5,6 @@ using System.Collections;
 using FluorineFx.AMF3;
 using System.Collections.Generic;
 using GardeVio.PelteNo;
-using fastjson;
 
 /// <summary>
 /// Chat connection for the lobby. The first instance owns the socket, and sends are queued while it

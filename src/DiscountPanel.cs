@@ -1,14 +1,9 @@
 using System.Collections;
 using obtarix.framework.utils;
-using obtarix.framework.http;
-using Utils;
 using UnityEngine;
-using obtarix.framework.ui;
 using System;
 using GardeVio.PelteNo;
 
-using com.caldavio.happiness;
-using common.mi.userinfo;
 
 /// <summary>
 /// Discount shop panel. It fills up to three rows from the shop list response and pays for the row
@@ -162,12 +157,12 @@ public class DiscountPanel : MonoBehaviour, BGIRequestResult
         // message.
         if (http.ContainsKey("status")) {
             if (http["status"].ToString() == "0") {
-                GameObject go = FPAlertDialog.show(gameObject, "buy", FPAlertDialog.AlertStyle.Message, _fpPayItem.name + Utils.LangPack.getLang("pay_success", string.Empty));
+                GameObject go = FPAlertDialog.show(gameObject, "buy", FPAlertDialog.AlertStyle.Message, _fpPayItem.name + LangPack.getLang("pay_success", string.Empty));
                 Vector3 v = go.transform.localPosition;
                 v.z = -600;
                 go.transform.localPosition=v;
 
-                Utils.Global.reloadUserInfo();
+                Global.reloadUserInfo();
                 DestroyImmediate(gameObject);
             }
         }

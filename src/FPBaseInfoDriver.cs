@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using obtarix.framework.network.http;
-using obtarix.framework.module.message;
 using GardeVio.PelteNo;
 using obtarix.framework.data.binding;
 using System;

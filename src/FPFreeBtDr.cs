@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using GardeVio.PelteNo;
-using obtarix.framework.core.net.http;
 /// <summary>
 /// Lobby button for the daily bonus. Request tag 1 is the automatic check, 2 is a button click and
 /// 3 is the claim; one callback routes all three by tag.

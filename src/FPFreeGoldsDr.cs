@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using obtarix.framework.core.net.http;
 /// <summary>
 /// Seven-day reward panel. It draws its slots from day, islogin and reward, which must be set in
 /// that order.

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using obtarix.framework.network.http;
-using obtarix.framework.module.message;
-using BehaviorIcon;
 using GardeVio.PelteNo;
 
 /// <summary>

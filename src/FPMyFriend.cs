@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using obtarix.framework.data;
-using obtarix.framework.miniserver;
 
 /// <summary>
 /// Friend record whose fields all live in the DependencyObject store under string keys; each

@@ -1,8 +1,5 @@
 using UnityEngine;
-using obtarix.framework.network.http;
 using GardeVio.PelteNo;
-using obtarix.framework.module.message;
-using obtarix.framework.module.statistics;
 
 /// <summary>
 /// Root of the personal-info panel. It records open and close points, requests owned items, and

@@ -1,6 +1,4 @@
 using UnityEngine;
-using QA.Global;
-using QA.Message;
 using GardeVio.PelteNo;
 
 public class FreeChips : MonoBehaviour {

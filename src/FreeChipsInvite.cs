@@ -1,7 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using QA.Global;
-using QA.Message;
 using GardeVio.PelteNo;
 
 public class FreeChipsInvite : MonoBehaviour,BGIRequestResult {

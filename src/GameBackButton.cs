@@ -1,5 +1,4 @@
 using UnityEngine;
-using BestHTTP;
 using GardeVio.PelteNo;
 
 public class GameBackButton : MonoBehaviour

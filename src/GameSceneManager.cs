@@ -4,13 +4,10 @@ using System.Collections;
 using UnityEngine;
 
 using obtarix.framework.data.binding;
-using PlatformSupport;
 
 using GardeVio.PelteNo;
 
 using LitJson;
-using MiniJSON;
-using PlatformSupport.Collections.Specialized;
 /**
  * 
  * 牌九游戏管理器

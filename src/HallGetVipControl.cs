@@ -1,5 +1,4 @@
 using System.Collections;
-using BestHTTP;
 using GardeVio.PelteNo;
 using UnityEngine;
 

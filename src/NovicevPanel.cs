@@ -3,10 +3,7 @@ using System;
 using System.Collections;
 using obtarix.framework.data;
 using GardeVio.Social;
-using GardeVio.Security;
 using GardeVio.PelteNo;
-using GardeVio.Funny.Utils;
-using Text.Security;
 
 
 

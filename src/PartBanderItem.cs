@@ -1,5 +1,4 @@
 using UnityEngine;
-using GardeVio.Funny.Utils;
 
 /// <summary>
 /// One row in the co-banker list: name, chip count with separators, VIP mark, and an avatar fetched

@@ -1,6 +1,4 @@
 using System.Collections;
-using hs.db;
-using hs.db.user;
 using UnityEngine;
 using obtarix.framework.data;
 

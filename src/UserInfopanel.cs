@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using CyradorPoker;
-using CyradorPanel;
 using GardeVio.PelteNo;
 /// <summary>
 /// Pop-up profile. At most one lives at a time through the static insance. It loads the profile

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GardeVio.PelteNo;
-using fastjson;
 
 namespace GardeVio.PelteNo
 {

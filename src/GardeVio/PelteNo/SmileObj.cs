@@ -1,5 +1,4 @@
 using GardeVio.PelteNo;
-using fastjson;
 
 namespace GardeVio.PelteNo
 {
