@@ -54,6 +54,24 @@ public class ExternalInterface : MonoBehaviour
 	public const int CMDID_UNITY_AND_IOS_JPUSH_TAG = 223;
 	public const int CMDID_UNITY_AND_IOS_RATE_APP = 224;
 
+	/// <summary>The store payment: the item's order goes to the device, which answers with its status.</summary>
+	public const int PAY_FINSH = CMDID_UNITY_AND_IOS_PAY_ITEM;
+
+	/// <summary>The China payment commands.</summary>
+	public enum EVENT_ID
+	{
+		COMMON_ALIPAY_GETORDER = CMDID_UNITY_AND_IOS_PAY_ALIPAY,
+		CHINA_SMS_GETORDER = CMDID_UNITY_AND_IOS_SMS_IAP,
+		SEND_MSG = 225
+	}
+
+	/// <summary>The app centre's commands, passed as the command id.</summary>
+	public static class ServerId
+	{
+		public const int runLocalApp = CMDID_UNITY_AND_IOS_RUN_APP;
+		public const int iosInstalledList = CMDID_UNITY_AND_IOS_APPURL_CHECK;
+	}
+
 	private static int idcount = 0;
 	/// <summary>
 	/// Maps a request id to its handler until the reply for that id arrives.

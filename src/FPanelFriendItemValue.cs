@@ -54,7 +54,8 @@ public class FPanelFriendItemValue : UnityEngine.MonoBehaviour, BGIRequestResult
 				CardFriend,
 				MyFriend,
 				Player,
-				none
+				none,
+				SearchFriend
 		}
 		public FriendType friendType {
 				get { 

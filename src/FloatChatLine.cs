@@ -33,7 +33,7 @@ public class FloatChatLine : MonoBehaviour {
 		msg = body;
 		string head = "[7373C0]" + body.fromnick + " : [-]";
 		string content = null;
-		if(body.type == NChatMsg.CHAT_BROADCAST_LOTTER) {
+		if(body.type == NChatMsg.TYPE_GAME_BROADCAST) {
 			// 处理大派彩
 			Debug.Log("body1=" + body.msg);
 			Hashtable data = MiniJSON.jsonDecode(body.msg) as Hashtable;
@@ -57,16 +57,16 @@ public class FloatChatLine : MonoBehaviour {
 			body.fromid = 0;
 			content = "[9EDE00]" + LangPack.getLang("chatPunish","您已經被禁言，請稍後再試") + "[-]";
 		} else {
-			if(body.type == NChatMsg.CHAT_PRIVATE && body.result == 5) {
+			if(body.type == NChatMsg.TYPE_PRIVATE && body.result == 5) {
 				head = "[9EDE00]" + LangPack.getLang("chatOfflineSign"," [離線信息] ") + "[-]" + head;
 			}
-			if(body.type == NChatMsg.CHAT_PRIVATE && body.result != 5 ) {
+			if(body.type == NChatMsg.TYPE_PRIVATE && body.result != 5 ) {
 				if(body.toid == GardeVio.PelteNo.HallInfo.instance.player.uid) {
 					head = string.Format(LangPack.getLang("chat_toyou2","[ACA044]{0}[ACA015]對你[-]說:"),body.fromnick);
 				} else if(body.fromid == GardeVio.PelteNo.HallInfo.instance.player.uid) {
 					head = string.Format(LangPack.getLang("chat_tosome2","[ACA015]你對[ACA044]{0}[-]說:"),body.tonick);
 				}
-			} else if(body.type == NChatMsg.CHAT_SYSTEM || body.fromid == 0) {
+			} else if(body.type == NChatMsg.TYPE_RESULT_BROADCAST || body.fromid == 0) {
 				head = LangPack.getLang("chat_system2","[9EDE00]系統:[-]");
 			} else if(body.type == 1) {
 			}

@@ -115,9 +115,9 @@ public class FloatChatManager : MonoBehaviour {
                 }
 
             }
-			ByteSocketHanler.onlyone.GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, NChatMsg.CHAT_ROOM);
+			ByteSocketHanler.onlyone.GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, NChatMsg.TYPE_ROOM);
 		} else {
-			ByteSocketHanler.onlyone.GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, NChatMsg.CHAT_PUBLIC);
+			ByteSocketHanler.onlyone.GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, NChatMsg.TYPE_WORLD);
 		}
 		
 	}
@@ -202,7 +202,7 @@ public class FloatChatManager : MonoBehaviour {
 	
 	public void pushText(NChatMsg body) {
 		print("chat         ############     " + body.ToString());
-		if(body.type == NChatMsg.CHAT_ROOM){
+		if(body.type == NChatMsg.TYPE_ROOM){
 			GardeVio.PelteNo.Player player = GamePlayerData.GetInstance().getPlayer(body.fromname);
 			if(player == null){
 				return;
@@ -218,9 +218,9 @@ public class FloatChatManager : MonoBehaviour {
 		publicTextList.Add(line);
 		
 		Color col;
-		if(body.type == NChatMsg.CHAT_SYSTEM || body.type == 202 || body.type == 200 || body.type == NChatMsg.CHAT_BROADCAST_LOTTER) {
+		if(body.type == NChatMsg.TYPE_RESULT_BROADCAST || body.type == 202 || body.type == 200 || body.type == NChatMsg.TYPE_GAME_BROADCAST) {
 			col = NGUIMath.HexToColor(0x9ede00ff);
-		} else if(body.type == NChatMsg.CHAT_PRIVATE) {
+		} else if(body.type == NChatMsg.TYPE_PRIVATE) {
 			col = NGUIMath.HexToColor(0xebebebff);
 		} else {
 			col = NGUIMath.HexToColor(0xffffffff);

@@ -46,6 +46,13 @@ public  class   GameBePartBtn:MonoBehaviour ,BGIRequestResult
         label.GetComponent<UILabel> ().text = Localization.instance.Get ("part_btn_apply");
     }
 
+    /// <summary>Values of Statue: 0 not a partner, 1 a partner, 2 the shared bank is full.</summary>
+    public static class BankerStatus
+    {
+        public const int Normal = 0;
+        public const int BeBanker = 2;
+    }
+
     public int Statue{
         get{
             return statue;

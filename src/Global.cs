@@ -7,6 +7,14 @@ using UnityEngine;
 /// </summary>
 public static class Global
 {
+    /// <summary>Request tags of the free-chip panels' HTTP calls.</summary>
+    public enum HttpRequestId
+    {
+        PLAY_LOTTERY_ID = 101,
+        GET_IMAGE_ID = 102,
+        GET_FREECHIP_LIST = 103
+    }
+
     public static GameObject ListPanel;
     public static int list_count;
     public static int list_currentIndex;

@@ -150,9 +150,10 @@ public class TweenAlpha : UITweener
 
 	protected override void OnUpdate(float factor, bool isFinished) { alpha = from * (1f - factor) + to * factor; }
 
-	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
+	public static TweenAlpha Begin(GameObject go, float duration, float alpha, float delay = 0f)
 	{
 		TweenAlpha comp = Begin<TweenAlpha>(go, duration);
+		comp.delay = delay;
 		comp.from = comp.alpha;
 		comp.to = alpha;
 		if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }

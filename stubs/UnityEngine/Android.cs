@@ -84,8 +84,8 @@ namespace UnityEngine
 			switch (cmd) {
 				case 1: return "{\"status\":\"1\"}";                      // Facebook sign-in: cancelled, no token
 				case 10: case 11: return "";                              // Weibo / QQ sign-in: cancelled
-				case 2: case 12: case 13: case 21: return "";             // invite all, feeds, run an app
-				case 3: case 121: case 225: return "{\"status\":\"1\"}";  // invite, like, send SMS: not done
+				case 12: case 13: case 21: return "";                     // feeds, run an app
+				case 2: case 3: case 121: case 225: return "{\"status\":\"1\"}"; // invites, like, send SMS: not done
 				case 123: return "";                                      // Facebook friends: none
 				case 5: return "{\"status\":\"1\"}";                      // avatar upload: cancelled
 				case 6: return "[]";                                      // the store's product list: empty

@@ -364,6 +364,12 @@ namespace UnityEngine
 
 		public bool CompareTag(string t) { return m_gameObject.tag == t; }
 
+		/// <summary>The Unity 3 property: its object's active state.</summary>
+		public bool active {
+			get { return m_gameObject.active; }
+			set { m_gameObject.active = value; }
+		}
+
 		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }

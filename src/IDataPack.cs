@@ -1,0 +1,6 @@
+/// <summary>A decoded chat pack (NDataPack).</summary>
+public interface IDataPack
+{
+}
+
+public delegate void DataReceiver(NDataPack pack);

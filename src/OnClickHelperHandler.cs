@@ -1,0 +1,2 @@
+/// <summary>The click event of UIButtonHelper and GrayHelper.</summary>
+public delegate void OnClickHelperHandler();
