@@ -166,6 +166,9 @@ namespace GameServer
                         // NChatMsg: byte type, int fromid, UTF fromname, UTF fromnick, int toid, UTF toname, UTF tonick, UTF msg
                         byte mt = b.ReadUnsignedByte(); b.ReadInt(); b.ReadUTF(); string fromnick = b.ReadUTF();
                         int toid = b.ReadInt(); string toname = b.ReadUTF(), tonick = b.ReadUTF(), msg = b.BytesAvailable > 0 ? b.ReadUTF() : "";
+                        // A jackpot (204) goes out to everyone as a game broadcast (203), the type the
+                        // client shows it under.
+                        if (mt == 204) mt = 203;
                         var m = new ByteArray();
                         m.WriteByte(mt); m.WriteInt(c.Uid); m.WriteUTF(c.Username); m.WriteUTF(string.IsNullOrEmpty(fromnick) ? c.Nickname : fromnick);
                         m.WriteInt(toid); m.WriteUTF(toname); m.WriteUTF(tonick); m.WriteUTF(msg);
