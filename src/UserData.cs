@@ -53,12 +53,16 @@ public static class UserData
 	/// <summary>The signed-in player's golds.</summary>
 	public static long gold { get { return HallInfo.instance.player.golds; } }
 
-	/// <summary>Reads the login reply: param, sessionKey, username and pkey.</summary>
+	/// <summary>
+	/// Reads the login reply: param, sessionKey, username and pkey. A reply that is not a JSON
+	/// object leaves the session empty, so the config request that follows fails.
+	/// </summary>
 	public static void analyzeLoginInfo(string json)
 	{
 		Hashtable data = MiniJSON.jsonDecode(json) as Hashtable;
 		if (data == null) {
-			throw new ArgumentException("login reply is not a JSON object: " + json);
+			param = sessionKey = username = string.Empty;
+			return;
 		}
 		param = Convert.ToString(data["param"]);
 		sessionKey = Convert.ToString(data["sessionKey"]);
