@@ -2,7 +2,7 @@ using UnityEngine;
 
 public static class Debuger
 {
-    static BGScreenMsgBoard tmpMsgBoard;
+    static GameIPHONEMessageShowBoard tmpMsgBoard;
 
     public static void log(string data) 
     {

@@ -102,15 +102,15 @@ public class OnLinePlayerScript : MonoBehaviour
 			OnlineFriend.Add(tmp);}
 			showlayer++;
 			// This runs for every row, so only the final count matters: more than 10 rows disables
-			// UIStopWhereOnChild, 10 or fewer enables it.
+			// UWhereToStopOnChild, 10 or fewer enables it.
 			if(sortOnlineItems.Count>10)
 			{
 				GameObject _tmp = GameObject.Find("FriendSelectPlane");
-				(_tmp.GetComponent<UIStopWhereOnChild>()as UIStopWhereOnChild).enabled=false;
+				(_tmp.GetComponent<UWhereToStopOnChild>()as UWhereToStopOnChild).enabled=false;
 		    }
 		    else{
 			GameObject _tmp = GameObject.Find("FriendSelectPlane");
-			(_tmp.GetComponent<UIStopWhereOnChild>()as UIStopWhereOnChild).enabled=true;
+			(_tmp.GetComponent<UWhereToStopOnChild>()as UWhereToStopOnChild).enabled=true;
 		}
 			}
 			
