@@ -212,7 +212,7 @@ public class GamePoker : MonoBehaviour {
 
 
     // 停止动画,并停在区域位置
-    public void stayPos(int toArea, string pokerID)
+    public void stayPos(int toArea, string pokerID = null)
     {
 
         // Both tween components must exist, because their enabled flags are set before they are
