@@ -1,0 +1,104 @@
+// The user's actions, as NGUI would send them from a touch or a key, and a print of the scene.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+
+public static class Commands
+{
+	/// <summary>Runs one command line; returns the frame-clock time to wait until, or -1 to quit.</summary>
+	public static float Run(string line, float now)
+	{
+		string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (parts.Length == 0) return now;
+		string verb = parts[0].ToLowerInvariant();
+		string target = parts.Length > 1 ? parts[1] : null;
+		string rest = parts.Length > 2 ? parts[2] : "";
+		Console.WriteLine("> " + line.Trim());
+		switch (verb) {
+			case "quit":
+				return -1f;
+			case "wait":
+				return now + (target == null ? 1f : float.Parse(target, CultureInfo.InvariantCulture));
+			case "log":
+				Debug.output = target == "on" ? Console.Out : null;
+				return now;
+			case "print":
+				Console.Write(Print(target == null ? null : Find(target)));
+				return now;
+			case "find":
+				foreach (GameObject go in All()) {
+					string text = Text(go);
+					if (go.name.Contains(target ?? "") || (text != null && text.Contains(target ?? ""))) Console.WriteLine("  " + Path(go) + (text == null ? "" : "  \"" + text + "\""));
+				}
+				return now;
+		}
+		GameObject go1 = target == null ? null : Find(target);
+		if (go1 == null) {
+			Console.WriteLine("  no active object " + target);
+			return now;
+		}
+		bool done;
+		switch (verb) {
+			case "click": done = UICamera.Click(go1); break;
+			case "type": done = UICamera.Type(go1, rest); break;
+			case "check": done = UICamera.Check(go1, rest == "on"); break;
+			default: Console.WriteLine("  unknown command " + verb); return now;
+		}
+		if (!done) Console.WriteLine("  " + target + " does not take the " + verb);
+		return now;
+	}
+
+	static GameObject Find(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go != null) return go;
+		foreach (GameObject g in All()) if (g.activeInHierarchy && Path(g).EndsWith("/" + name)) return g;
+		return null;
+	}
+
+	static IEnumerable<GameObject> All()
+	{
+		foreach (GameObject root in Engine.Roots())
+			foreach (Transform t in root.GetComponentsInChildren<Transform>(true)) yield return t.gameObject;
+	}
+
+	static string Path(GameObject go)
+	{
+		string p = go.name;
+		for (Transform t = go.transform.parent; t != null; t = t.parent) p = t.name + "/" + p;
+		return p;
+	}
+
+	/// <summary>The text a label, sys-font label or input on the object shows.</summary>
+	static string Text(GameObject go)
+	{
+		UILabel label = go.GetComponent<UILabel>();
+		if (label != null) return label.text;
+		UISysFontLabel sys = go.GetComponent<UISysFontLabel>();
+		if (sys != null) return sys.Text;
+		UIInput input = go.GetComponent<UIInput>();
+		return input != null ? input.text : null;
+	}
+
+	/// <summary>The active objects under root (or the scene), indented, with their text.</summary>
+	public static string Print(GameObject root)
+	{
+		StringBuilder b = new StringBuilder();
+		b.AppendLine("scene " + Application.loadedLevelName);
+		if (root != null) PrintTree(b, root, 1);
+		else foreach (GameObject go in Engine.Roots()) if (go.activeInHierarchy) PrintTree(b, go, 1);
+		return b.ToString();
+	}
+
+	static void PrintTree(StringBuilder b, GameObject go, int depth)
+	{
+		string text = Text(go);
+		b.Append(new string(' ', depth * 2)).Append(go.name);
+		if (!string.IsNullOrEmpty(text)) b.Append("  \"").Append(text.Replace("\n", "\\n")).Append('"');
+		b.AppendLine();
+		foreach (Transform child in go.transform)
+			if (child.gameObject.activeSelf) PrintTree(b, child.gameObject, depth + 1);
+	}
+}
