@@ -8,7 +8,9 @@ public class GameSitDownButton : MonoBehaviour {
     public int index = -1;
     private void Start()
     {
-        clicked = new Clicked(InstancesInGame.objOnlyInGame.GetComponent<GamePlayerSeatManager>().empytSitDownButtonClicked);
+        // The Baccarat table's empty seats carry this button too; there the seat manager is BaccaratSeatManager.
+        GamePlayerSeatManager seats = InstancesInGame.objOnlyInGame.GetComponent<GamePlayerSeatManager>();
+        clicked = seats != null ? new Clicked(seats.empytSitDownButtonClicked) : new Clicked(InstancesInGame.objOnlyInGame.GetComponent<BaccaratSeatManager>().empytSitDownButtonClicked);
     }
 	public delegate void Clicked(int index);
 	public Clicked clicked;

@@ -1,0 +1,490 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using GameServer;
+using GardeVio.PelteNo;
+using UnityEngine;
+using Xunit;
+
+// The Pai Gow table (JOBS 2.5) through GameSceneManager and its sibling managers, fed by the
+// server stand-in or by a scripted table socket.
+public class PaiGowTableTests
+{
+	[Fact]
+	public void EnteringSittingAndBettingOnAnAreaAgainstTheStandIn()
+	{
+		TableScene.SignIn();
+		GameSceneManager scene = TableScene.PaiGow();
+		GameChipManager chips = scene.GetComponent<GameChipManager>();
+		SocketHandler.QuickJoinGame();
+
+		// Enter-room, room info and the player list: the room is bound and I stand among the players.
+		World.RunUntil(() => GamePlayerData.GetInstance().isInitDone && chips.chipButtonsList.Count == 5);
+		Assert.Equal("111-01", RoomData.currentChannelInfo.roomid);
+		Player me = GamePlayerData.GetInstance().selfPlayer;
+		Assert.Same(me, GamePlayerData.GetInstance().getPlayer(UserData.username));
+		Assert.Equal(-1, me.pos);
+		Assert.NotNull(me.playerGameObject.GetComponent<GameNoneSeatPlayerInfo>());
+
+		// An empty seat: 05SITD3, and the reply seats me there.
+		UICamera.Click(TableScene.EmptySeat(3));
+		World.RunUntil(() => me.pos == 3);
+		Assert.Equal(3, scene.GetComponent<GamePlayerSeatManager>().getSeatIndex(UserData.username));
+		Assert.Equal("$ 200K", me.playerGameObject.GetComponent<GameSitDownPlayerInfo>().goldLabel.GetComponent<UILabel>().text);
+
+		// While the clock runs: chip 1 (500) on the south (2) sends 05POPC012, the reply confirms it.
+		World.RunUntil(() => GameClock.isCountingDown, 20);
+		UICamera.Click(BGTools.FindChild((GameObject)chips.chipButtonsList[1], "Button"));
+		UICamera.Click(TableScene.Area(2));
+		World.RunUntil(() => chips.real_myAreaTotalCoins[1] == 500);
+		Assert.Equal(500, chips.real_areaTotalCoins[4]);
+		Assert.Equal(199500, me.golds);
+		Assert.Equal("$ 199K", me.playerGameObject.GetComponent<GameSitDownPlayerInfo>().goldLabel.GetComponent<UILabel>().text);
+		TableScene.NoExceptions();
+	}
+
+	[Fact]
+	public void ARoundDealsComparesAndPaysWithThePointsTheMultipliersAndTheAllKill()
+	{
+		TableScene.SignIn();
+		GameSceneManager scene = TableScene.PaiGow();
+		GamePokersManager pokers = scene.GetComponent<GamePokersManager>();
+		GameAccountCover cover = scene.coverObj.GetComponent<GameAccountCover>();
+		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 1, 200000), TableScene.Rec("boss", 0, 5000000))) {
+			Player me = GamePlayerData.GetInstance().selfPlayer;
+			// Banker 5 against east 7 (x2), south 9 (x4), west 5 (a tie goes to the banker), north a pair (x5).
+			Round(t, pokers, "[5,7,9,5,12]", "[2,4,1,5,1]");
+			World.RunUntil(() => pokers.areaPointsArray.Count == 5, 20);
+			Engine.Run(1.6f);
+			Assert.Equal(new[] { "gameScene_7_point", "gameScene_9_point", "gameScene_5_point", "gameScene_double_point", "gameScene_5_point" },
+				pokers.areaPointsArray.Cast<GameObject>().Select(p => p.GetComponent<UISprite>().spriteName));
+			Assert.Equal(new[] { "gameScene_x2_normal", "gameScene_x4_normal", "gameScene_x5_normal" },
+				new[] { cover.eastXSprite, cover.sorthXSprite, cover.northXSprite }.Select(x => x.GetComponent<UISprite>().spriteName));
+			Assert.Equal("gameScene_lose_border", cover.westBorder.GetComponent<UISprite>().spriteName);
+			Assert.False(cover.bankerXSprite.GetComponent<UISprite>().enabled);
+			// The result waits for the coins: then my seat shows its best multiplier and what I won.
+			t.Send(134230105, "{'mine':[200,400,-100,0],'nPosGolds':" + TableScene.Seats("[200,400,-100,0]") + ",'nPosTimes':" + TableScene.Seats("[2,4,1,1]") + ",'ndeltexp':3}");
+			GameSitDownPlayerInfo mySeat = me.playerGameObject.GetComponent<GameSitDownPlayerInfo>();
+			World.RunUntil(() => mySeat.doubleXSprite.activeSelf, 20);
+			Assert.Equal("gameScene_x4_small", mySeat.doubleXSprite.GetComponent<UISprite>().spriteName);
+			Assert.Equal("+500", mySeat.changeCoinLabel.GetComponent<UILabel>().text);
+			Assert.Equal(3, me.exps);
+			// The player list after the round brings everyone's golds.
+			t.Send(134230106, "{'betinfo':[1,1,0,0],'nRounds':1}");
+			t.Send(12313, "{'num':2,'list':[" + TableScene.Rec(UserData.username, 1, 1234567) + "," + TableScene.Rec("boss", 0, 4999500) + "]}");
+			World.RunUntil(() => me.golds == 1234567);
+			Assert.Equal("$ 1,234K", mySeat.goldLabel.GetComponent<UILabel>().text);
+			Assert.Equal(4999500, GamePlayerData.GetInstance().bankerPlayer.golds);
+
+			// Next round the banker's 9 beats every area: the all-kill point and the banker's x4.
+			t.Send(134230042, "{'roomState':1,'cardnum':52}");
+			Round(t, pokers, "[9,3,5,7,2]", "[1,1,1,1,4]");
+			World.RunUntil(() => pokers.areaPointsArray.Count == 5, 20);
+			Engine.Run(1.6f);
+			Assert.Equal("gameScene_allKill_point", ((GameObject)pokers.areaPointsArray[4]).GetComponent<UISprite>().spriteName);
+			Assert.Equal("gameScene_x4_normal", cover.bankerXSprite.GetComponent<UISprite>().spriteName);
+			Assert.True(cover.bankerXSprite.GetComponent<UISprite>().enabled);
+		}
+	}
+
+	[Fact]
+	public void PlayersComingInAreListedAndThoseLeavingAreRemoved()
+	{
+		TableScene.SignIn();
+		TableScene.PaiGow();
+		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 1, 200000))) {
+			t.Send(134230043, "{'type':0," + TableScene.Rec("carol", -1, 3000).Substring(1));
+			t.Send(134230043, "{'type':0," + TableScene.Rec("dave", 7, 9000).Substring(1));
+			World.RunUntil(() => GamePlayerData.GetInstance().getPlayer(7) != null);
+			GameObject carolCell = GamePlayerData.GetInstance().getPlayer("carol").playerGameObject;
+			Assert.Equal("carol", carolCell.GetComponent<GameNoneSeatPlayerInfo>().nameLabel.GetComponent<UISysFontLabel>().Text);
+			Assert.False(TableScene.EmptySeat(7).activeSelf);
+
+			t.Send(134230043, "{'type':2,'username':'carol','nPos':-1}");
+			t.Send(134230043, "{'type':2,'username':'dave','nPos':7}");
+			World.RunUntil(() => GamePlayerData.GetInstance().getPlayer("dave") == null);
+			Assert.Null(GamePlayerData.GetInstance().getPlayer("carol"));
+			Assert.True(carolCell == null);
+			Assert.True(TableScene.EmptySeat(7).activeSelf);
+		}
+	}
+
+	[Fact]
+	public void ApplyingForBankerQueuesMeAndTheBankerChangeSeatsMeWhereBetsAreRefused()
+	{
+		TableScene.SignIn();
+		GameSceneManager scene = TableScene.PaiGow();
+		GameChipManager chips = scene.GetComponent<GameChipManager>();
+		GameBankerManager bankers = scene.GetComponent<GameBankerManager>();
+		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, -1, 2000000), TableScene.Rec("bob", 2, 50000))) {
+			Player me = GamePlayerData.GetInstance().selfPlayer;
+			// A bet before the betting clock runs: nothing is placed and nothing goes out.
+			UICamera.Click(TableScene.Area(1));
+			Assert.Equal(0, chips.areaTotalCoins[4]);
+
+			// 05APBS, and the queue gets me (then bob); the button turns to cancel.
+			UICamera.Click(scene.beBankerButton);
+			t.Expect("05APBS");
+			t.Send(12369, "{'result':0,'username':'" + UserData.username + "','nCoins':'2000000','nickname':'me','nLevel':2}");
+			t.Send(12369, "{'result':0,'username':'bob','nCoins':'50000','nickname':'bob','nLevel':2}");
+			World.RunUntil(() => bankers.checkIsInList("bob"));
+			Assert.True(bankers.checkIsInList(UserData.username));
+			Assert.True(scene.beBankerButton.GetComponent<GameBeBankerButton>().isBanker);
+
+			// My turn: the banker change takes me out of the queue to seat 0.
+			t.Send(134230043, "{'type':1,'btype':1,'username':'" + UserData.username + "','nCoins':'2000000','nPos':0,'nVip':0,'nickname':'me','nLevel':2}");
+			World.RunUntil(() => me.pos == 0);
+			Assert.True(GamePlayerData.GetInstance().isSelfBanker());
+			Assert.Same(me, GamePlayerData.GetInstance().getPlayer(0));
+			Assert.False(bankers.checkIsInList(UserData.username));
+			Assert.True(bankers.checkIsInList("bob"));
+
+			// The banker may not bet: the chip buttons stay off and an area tap places nothing.
+			t.Send(134230042, "{'roomState':2,'totalTime':15,'costTime':0,'bottomPourArr':[[],[],[],[]]}");
+			World.RunUntil(() => GameClock.isCountingDown);
+			UICamera.Click(BGTools.FindChild((GameObject)chips.chipButtonsList[0], "Button"));
+			UICamera.Click(TableScene.Area(3));
+			Engine.Run(0.5f);
+			Assert.Equal(0, chips.areaTotalCoins[4]);
+			Assert.False(t.Sent("05POPC"));
+		}
+	}
+
+	[Fact]
+	public void AnEmoticonGoesOutAndPlaysOverTheSendersSeat()
+	{
+		TableScene.SignIn();
+		TableScene.PaiGow();
+		GameEmoManager emos = TableScene.Emoticons();
+		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 4, 200000))) {
+			UICamera.Click(emos.controlButton);
+			Engine.Step();
+			UICamera.Click(emos.parentPanel.GetComponentsInChildren<GameEmoButton>().First(b => b.index == 2).gameObject);
+			t.Expect("05SMIL020");
+			t.Send(134230107, "{'nState':0,'username':'" + UserData.username + "','nSeat':4,'nSmillieType':0,'nSmillieID':2}");
+			GameEmoAnimation played = null;
+			World.RunUntil(() => (played = UnityEngine.Object.FindObjectOfType<GameEmoAnimation>()) != null);
+			Assert.Equal("2_00", played.mPrefix);
+			Assert.Equal(GameConfigs.getSeatEmoPos(4), played.transform.localPosition);
+		}
+	}
+
+	[Fact]
+	public void ARefusedEntryIsShownAndLeadsBackToTheHall()
+	{
+		TableScene.SignIn();
+		Base.PC = false;
+		Base.IOS_IPHONE = true;
+		new GameObject("Anchor");
+		Resources.Register("GameIPHONEMessageShowBoard", () => {
+			GameObject board = TableScene.W("board");
+			TableScene.Fill(board.AddComponent<GameIPHONEMessageShowBoard>());
+			return board;
+		});
+		TableScene.PaiGow();
+		using (FakeTable t = new FakeTable()) {
+			SocketHandler.onlyone.sendPkey("111-01", 1, 1);
+			t.Expect("01CONN");
+			// 7: the room is full.
+			t.Send(134230529, "{'result':7,'roomid':'111-01','rid':1}");
+			t.Send(12370, TableScene.PaiGowRoom);
+			GameIPHONEMessageShowBoard board = null;
+			World.RunUntil(() => (board = UnityEngine.Object.FindObjectOfType<GameIPHONEMessageShowBoard>()) != null);
+			Assert.Equal(LangPack.getLang("inRoomResult8", string.Empty), board.textLabel.GetComponent<UILabel>().text);
+			Engine.Run(1f);
+			Assert.Null(RoomData.currentChannelInfo);
+			World.RunUntil(() => Engine.levelRequests.Contains("HallScene960x640"));
+		}
+	}
+
+	/// <summary>Betting, the deal (banker first) and, once the cards lie, the compare with these points.</summary>
+	static void Round(FakeTable t, GamePokersManager pokers, string points, string doubled)
+	{
+		const string cards = "[['a5','b10'],['c3','d4'],['a9','b1'],['c2','d3'],['a6','b6']]";
+		t.Send(134230042, "{'roomState':2,'totalTime':15,'costTime':0,'bottomPourArr':[[],[],[],[]]}");
+		World.RunUntil(() => GameClock.isCountingDown && pokers.pokersArray.Count == 0);
+		t.Send(134230042, "{'roomState':3}");
+		t.Send(134230042, "{'roomState':4,'cardArr':" + cards + "}");
+		World.RunUntil(() => pokers.pokersArray.Count == 10);
+		t.Send(134230042, "{'roomState':5,'cardArr':" + cards + ",'pointArr':" + points + ",'beDoubledArr':" + doubled + "}");
+	}
+}
+
+/// <summary>What the table tests start from: a signed-in guest, the socket object and the scene's objects.</summary>
+static partial class TableScene
+{
+	static readonly HttpClient http = new HttpClient();
+
+	/// <summary>A new guest of the stand-in, signed in through the config the stand-in serves.</summary>
+	public static User SignIn()
+	{
+		World.Reset();
+		Base.IOS_IPHONE = Base.IOS_IPAD = false;
+		Base.PC = true;
+		GamePlayerData.GetInstance().reset();
+		RoomData.selectRoom(null);
+		Servers s = World.Server;
+		User u;
+		lock (Store.Gate) u = Store.NewGuest();
+		string xml = http.GetStringAsync("http://127.0.0.1:" + s.HttpPort + "/main/config.php?sk=" + u.SessionKey).Result;
+		WebLoginManager.instance.handleServerXML(xml);
+		GameObject socket = new GameObject("socket");
+		socket.AddComponent<ByteSocketHanler>();
+		socket.AddComponent<ChatDataHandler>();
+		socket.AddComponent<SocketHandler>();
+		return u;
+	}
+
+	/// <summary>The Pai Gow scene: GameSceneManager with its siblings and what they look up.</summary>
+	public static GameSceneManager PaiGow()
+	{
+		GameObject seat = Prefab("seat", typeof(GameSitDownPlayerInfo));
+		GameObject bg = W("backgroundSprite", seat);
+		bg.AddComponent<GameSitDownSpriteClick>();
+		seat.GetComponent<GameSitDownPlayerInfo>().effect.AddComponent<GameSitDownEffect>();
+		GameObject chipButton = Prefab("chipButton");
+		GameObject button = W("Button", chipButton);
+		button.AddComponent<GameChipButton>();
+		button.AddComponent<UIButtonColor>();
+		W("Background", button);
+		W("SelectStatu\u001Cs", chipButton).AddComponent<GameChipSelectStatus>();
+		W("creditLabel", chipButton);
+		GameObject emptySeat = Prefab("emptySeat", typeof(GameSitDownButton));
+		W("Background", emptySeat);
+		GameObject poker = Prefab("poker", typeof(UISprite), typeof(GamePoker), typeof(TweenScale), typeof(TweenPosition));
+
+		GameSceneManager scene = null;
+		Engine.Build(() => {
+			new GameObject("Panel");
+			GameObject table = W("TablePanel");
+			for (int a = 1; a <= 4; a++) {
+				W("area" + a, table).AddComponent<GameTableTouchArea>().areaID = a;
+			}
+			GameObject go = new GameObject("GameSceneManager");
+			Fill(go.AddComponent<GameBePartBtn>());
+			Fill(W("beBanker", table).AddComponent<GameBeBankerButton>());
+			W("Background", GameObject.Find("beBanker"));
+			scene = go.AddComponent<GameSceneManager>();
+			scene.clock = W("clock", table);
+			Fill(scene.clock.AddComponent<GameClock>());
+			W("ProgressBar", scene.clock).AddComponent<UISlider>();
+			scene.shuffleSprite = W("shuffle", table);
+			scene.shuffleSprite.AddComponent<UISpriteAnimation>();
+			scene.coverObj = W("cover", table);
+			Fill(scene.coverObj.AddComponent<GameAccountCover>());
+			scene.beBankerButton = GameObject.Find("beBanker");
+			scene.chestSlider = W("chest", table).AddComponent<UIScrollBar>();
+			Fill(scene);
+			GameChipManager chips = Fill(go.AddComponent<GameChipManager>());
+			chips.chipButtonPrefab = chipButton;
+			chips.chipIconPrefab = Prefab("chip", typeof(UISprite), typeof(GameChipIcon), typeof(TweenPosition));
+			chips.panel = table;
+			chips.betAgainButton.AddComponent<GameBetAgainButton>();
+			chips.betAgainDoubleButton.AddComponent<GameBetAgainDoubleButton>();
+			GameAccountCoverManager cover = Fill(go.AddComponent<GameAccountCoverManager>());
+			cover.gameAccountCover = scene.coverObj;
+			GamePlayerSeatManager seats = Fill(go.AddComponent<GamePlayerSeatManager>());
+			seats.emptySeatPerfab = emptySeat;
+			seats.playerSitDownSeatPerfab = seat;
+			seats.gameNoSeatPlayerPerfab = Prefab("standing", typeof(GameNoneSeatPlayerInfo), typeof(UIPanel));
+			seats.tablePanel = table;
+			seats.noSeatPlayerPanelGridObject.AddComponent<UIGrid>();
+			seats.noSeatPlayerPanelGridObject.AddComponent<UIPanel>();
+			seats.noSeatPlayerPanelGridObject.AddComponent<UIDraggablePanel>();
+			seats.GameItemAnimationPerfab = Prefab("item", typeof(UISprite), typeof(GameItemAnimation));
+			GamePokersManager pokers = Fill(go.AddComponent<GamePokersManager>());
+			pokers.pokerPerfab = poker;
+			pokers.areaPointPerfab = Prefab("point", typeof(UISprite));
+			Fill(go.AddComponent<GameRoundRecorder>());
+			GameBankerManager bankers = Fill(go.AddComponent<GameBankerManager>());
+			bankers.bankerListGridObject.AddComponent<UIGrid>();
+			bankers.gameBankerListCellPerfab = Prefab("bankerCell", typeof(GameBankerListCell), typeof(UIPanel));
+			go.AddComponent<GameSocketDataHandler>();
+		});
+		return scene;
+	}
+
+
+	/// <summary>A Pai Gow room info: table 1, an empty record, nobody waiting to bank.</summary>
+	public static readonly string PaiGowRoom = "{'nTableId':1,'betinfo':" + Seats("{'info':[-1,-1,-1,-1,-1,-1],'win':0,'lose':0}", 4) + ",'nBosschips':'0','nRounds':0,'ApplyBossList':'','lotteryid':''}";
+
+	/// <summary>Enters roomid through a scripted table socket: enter-room, this room info, then this player list.</summary>
+	public static FakeTable Join(string roomid, string roomInfo, params string[] players)
+	{
+		FakeTable t = new FakeTable();
+		SocketHandler.onlyone.sendPkey(roomid, 1, 1);
+		t.Expect("01CONN");
+		t.Send(134230529, "{'result':0,'roomid':'" + roomid + "','rid':1,'wingolds':0,'winbase':10000}");
+		t.Send(12370, roomInfo);
+		t.Send(12313, "{'num':" + players.Length + ",'list':[" + string.Join(",", players) + "]}");
+		World.RunUntil(() => GamePlayerData.GetInstance().isInitDone);
+		return t;
+	}
+
+	/// <summary>A player-list record as the stand-in writes it.</summary>
+	public static string Rec(string name, int pos, long golds, int streak = 0)
+	{
+		return "{'uid':" + (name.GetHashCode() & 0xffff) + ",'username':'" + name + "','nickname':'" + name + "','nCoins':'" + golds + "','nPos':" + pos
+			+ ",'nVip':0,'nLevel':2,'nExps':0,'nCharms':0,'nSex':'m','nWinInfo':" + streak + ",'nLampType':" + (streak > 0 ? 1 : 0) + "}";
+	}
+
+	/// <summary>A JSON array of n copies (14: one per seat, the banker's first).</summary>
+	public static string Seats(string each, int n = 14)
+	{
+		return "[" + string.Join(",", Enumerable.Repeat(each, n)) + "]";
+	}
+
+	/// <summary>The emoticon panel of iPad and PC ("GameEmoChoosePanel").</summary>
+	public static GameEmoManager Emoticons()
+	{
+		GameEmoManager emos = null;
+		Engine.Build(() => {
+			GameObject panel = new GameObject("GameEmoChoosePanel");
+			emos = panel.AddComponent<GameEmoManager>();
+			emos.parentPanel = panel;
+			emos.oneEmoButtonPerfab = Prefab("emoButton", typeof(GameEmoButton));
+			emos.emoAnimationPerfab = Prefab("emoAnimation", typeof(GameEmoAnimation));
+			Fill(emos);
+			Fill(emos.controlButton.AddComponent<GameEmoPanelControlButton>()).parentPanel = panel;
+		});
+		return emos;
+	}
+
+	public static void NoExceptions()
+	{
+		Assert.DoesNotContain(Debug.errors, e => e.Contains("Exception"));
+	}
+
+	public static GameObject EmptySeat(int pos)
+	{
+		return Engine.Roots().SelectMany(r => Tree(r)).First(g => g.GetComponent<GameSitDownButton>() != null && g.GetComponent<GameSitDownButton>().index == pos);
+	}
+
+	public static GameObject Area(int a)
+	{
+		return GameObject.Find("area" + a);
+	}
+
+	static System.Collections.Generic.IEnumerable<GameObject> Tree(GameObject g)
+	{
+		yield return g;
+		foreach (Transform t in g.transform) {
+			foreach (GameObject c in Tree(t.gameObject)) yield return c;
+		}
+	}
+
+	/// <summary>A widget: what most inspector references are (sprite, labels, a resting fade, a click helper).</summary>
+	public static GameObject W(string name, GameObject parent = null)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		go.AddComponent<UISprite>();
+		go.AddComponent<UILabel>();
+		go.AddComponent<UISysFontLabel>();
+		go.AddComponent<UIButtonHelper>();
+		go.AddComponent<TweenAlpha>().enabled = false;
+		return go;
+	}
+
+	/// <summary>Every empty GameObject or NGUI field of c gets a widget child named after the field.</summary>
+	public static T Fill<T>(T c) where T : Component
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+			if (f.GetValue(c) as UnityEngine.Object != null) continue;
+			if (f.FieldType == typeof(GameObject)) f.SetValue(c, W(f.Name, c.gameObject));
+			else if (f.FieldType.Assembly == typeof(UILabel).Assembly && typeof(Component).IsAssignableFrom(f.FieldType)) {
+				GameObject w = W(f.Name, c.gameObject);
+				f.SetValue(c, w.GetComponent(f.FieldType) ?? w.AddComponent(f.FieldType));
+			}
+		}
+		return c;
+	}
+
+	/// <summary>A prefab (an asset) with these components, its references filled.</summary>
+	public static GameObject Prefab(string name, params Type[] components)
+	{
+		return Engine.BuildAsset(() => {
+			GameObject go = W(name);
+			foreach (Type t in components) {
+				Component c = go.GetComponent(t) ?? go.AddComponent(t);
+				if (c is MonoBehaviour) Fill(c);
+			}
+			return go;
+		});
+	}
+}
+
+/// <summary>
+/// A scripted table socket: it takes the client's connection, keeps the commands it sends and
+/// writes the server's frames (4-byte little-endian length, 9-digit head, JSON with ' for ").
+/// </summary>
+sealed class FakeTable : IDisposable
+{
+	readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+	readonly ConcurrentQueue<string> commands = new ConcurrentQueue<string>();
+	NetworkStream stream;
+
+	public FakeTable()
+	{
+		listener.Start();
+		RoomData.roomServices.Clear();
+		RoomData.roomServices.Add(new RoomServiceInfo("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+		Task.Run(() => {
+			NetworkStream s = listener.AcceptTcpClient().GetStream();
+			stream = s;
+			byte[] len = new byte[4];
+			while (Read(s, len)) {
+				byte[] body = new byte[BitConverter.ToInt32(len, 0)];
+				if (!Read(s, body)) break;
+				commands.Enqueue(Encoding.UTF8.GetString(body).TrimEnd('\0'));
+			}
+		});
+	}
+
+	static bool Read(NetworkStream s, byte[] b)
+	{
+		try {
+			for (int got = 0, n; got < b.Length; got += n) if ((n = s.Read(b, got, b.Length - got)) <= 0) return false;
+			return true;
+		} catch (Exception) {
+			return false;
+		}
+	}
+
+	public void Send(int head, string json)
+	{
+		byte[] body = Encoding.UTF8.GetBytes(head.ToString("D9") + json.Replace('\'', '"'));
+		stream.Write(BitConverter.GetBytes(body.Length), 0, 4);
+		stream.Write(body, 0, body.Length);
+	}
+
+	/// <summary>Runs frames until the client sends a command starting with prefix; returns it.</summary>
+	public string Expect(string prefix)
+	{
+		string found = null;
+		World.RunUntil(() => {
+			string c;
+			while (found == null && commands.TryDequeue(out c)) if (c.StartsWith(prefix)) found = c;
+			return found != null;
+		});
+		return found;
+	}
+
+	/// <summary>Whether the client sent a command starting with prefix since the last Expect.</summary>
+	public bool Sent(string prefix)
+	{
+		return commands.Any(c => c.StartsWith(prefix));
+	}
+
+	public void Dispose()
+	{
+		listener.Stop();
+		if (stream != null) stream.Dispose();
+	}
+}
