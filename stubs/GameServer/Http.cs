@@ -251,6 +251,9 @@ namespace GameServer
             {
                 User u = null;
                 string token = G(q, "access_token");
+                // A token in the form the account service issues ("at...") that it never issued.
+                if (token != null && token.StartsWith("at", StringComparison.Ordinal) && !Store.TokenUser.ContainsKey(token) && !Store.Accounts.Values.Any(a => a[2] == token))
+                    return Reply.J(new JO { { "error", new JO { { "type", "OAuthException" }, { "description", "Invalid access token" } } } });
                 if (!string.IsNullOrEmpty(token) && Store.TokenUser.TryGetValue(token, out int uid)) u = Store.FindByUid(uid);
                 if (u == null)
                 {
