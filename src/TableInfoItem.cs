@@ -44,10 +44,7 @@ public class TableInfoItem : MonoBehaviour
 			currentIndex = index;
 			foreach (TableInfoItem item in items)
 			{
-				if (item.highlight != null)
-				{
-					item.highlight.SetActive(item.index == index);
-				}
+				item.highlight.SetActive(item.index == index);
 			}
 			GameObject cover = GameObject.Find("CoverFlow");
 			if (cover != null)

@@ -68,10 +68,6 @@ public class TableShowController : MonoBehaviour
 	{
 		set
 		{
-			if (infoLabel == null)
-			{
-				return;
-			}
 			infoLabel.gameObject.SetActive(value);
 			if (value && index < HallInfo.instance.roomlist.Count)
 			{

@@ -202,6 +202,10 @@ public class HallJobsTests : HallTestBase
 		Assert.Equal(new[] { "LoginProgress", "HallScene" }, Engine.levelRequests.ToArray());
 		Assert.True(HallInfo.instance.player.uid > 0);
 		Assert.Equal(7, HallInfo.instance.roomlist.Count);
+		// The config's room ids: roomtype, index, rid and the table's two digits.
+		Assert.Equal("Pai Gow Middle", RoomData.FindRoomByID("11201").tableName);
+		Assert.Equal(new[] { 2, 3, 4, 5, 6 }, RoomData.FindRoomByRoomID("112-02").coinsIndexList.ToArray());
+		Assert.Equal(World.Server.TablePort, ((RoomServiceInfo)RoomData.roomServices[0]).port);
 		Assert.Same(GameObject.Find("Panel"), LoginSceneManager.rootPanel);
 		Assert.Empty(Debug.errors);
 	}
@@ -304,5 +308,87 @@ public class HallJobsTests : HallTestBase
 		Assert.Equal(LangPack.getLang("chip_not_enough_room"), AlertText());
 		Assert.Null(HallInfo.instance.currentRoomInfo);
 		Assert.DoesNotContain("GameScene", Engine.levelRequests);
+	}
+
+	[Fact]
+	public void ATableTappedInTheCarouselIsTurnedToAndShowsItsTerms()
+	{
+		LoginAsGuest();
+		newcoverflow.currentIndex = -1;
+		GameObject cover = Obj("CoverFlow");
+		newcoverflow flow = cover.AddComponent<newcoverflow>();
+		flow.Panel = Obj("Tables", cover);
+		flow.desk = Engine.BuildAsset(() => {
+			GameObject desk = Obj("Desk");
+			desk.AddComponent<TableShowController>().infoLabel = Label("Info", desk);
+			Obj("Table", desk).AddComponent<UISprite>().gameObject.AddComponent<TableListener>();
+			return desk;
+		});
+		Engine.Run(0.5f);
+		UICamera.Click(flow.desks[2].transform.FindChild("Table").gameObject);
+		Assert.Equal(2, newcoverflow.currentIndex);
+		Assert.True(Row(HallInfo.instance.roomlist[2].tableName).GetComponent<TableInfoItem>().highlight.activeSelf);
+		UILabel info = flow.desks[2].GetComponent<TableShowController>().infoLabel;
+		Assert.True(info.gameObject.activeSelf);
+		Assert.Equal(string.Format(LangPack.getLang("enter_room_info"), "0", "100,000"), info.text);
+		Assert.False(flow.desks[1].GetComponent<TableShowController>().infoLabel.gameObject.activeSelf);
+		FPAlertDialog.show(null, "", FPAlertDialog.AlertStyle.Message, "covering");
+		Assert.False(flow.desks[2].activeSelf);
+	}
+
+	[Fact]
+	public void ARowFollowsItsRoomsPlayersOnline()
+	{
+		LoginAsGuest();
+		RoomInfo room = HallInfo.instance.roomlist[0];
+		TableInfoItem row = Row(room.tableName).GetComponent<TableInfoItem>();
+		room.onlineNum = 3;
+		Assert.Equal("3/" + room.onlineMaxNum, row.onlineLabel.text);
+		Assert.Equal(LangPack.getLang("busy"), row.stateLabel.text);
+		room.onlineNum = room.onlineMaxNum;
+		Assert.Equal(LangPack.getLang("full"), row.stateLabel.text);
+	}
+}
+
+// The rules under the login (issue 4 classes).
+public class LoginRulesTests
+{
+	[Fact]
+	public void ALoginReplyGivesTheSessionAndAReplyThatIsNoObjectIsRefused()
+	{
+		UserData.analyzeLoginInfo("{\"param\":\"/main/config.php?sk=k1\",\"sessionKey\":\"k1\",\"username\":\"guest1\",\"pkey\":\"p1\"}");
+		Assert.Equal(new[] { "/main/config.php?sk=k1", "k1", "guest1", "p1" }, new[] { UserData.param, UserData.sessionKey, UserData.username, UserData.pkey });
+		Assert.Throws<ArgumentException>(() => UserData.analyzeLoginInfo("[]"));
+	}
+
+	[Fact]
+	public void AConfigWithoutInitdataIsRefusedBeforeTheRoomsAreTouched()
+	{
+		HallInfo.instance.roomlist.Clear();
+		string xml = "<config><options><item key=\"Channels\">[]</item><item key=\"sysboard\">x</item></options></config>";
+		Assert.ThrowsAny<Exception>(() => WebLoginManager.instance.handleServerXML(xml));
+		Assert.Empty(HallInfo.instance.roomlist);
+	}
+
+	[Fact]
+	public void ADelayedCallRunsOnItsFrameUnlessItsOwnerIsGone()
+	{
+		World.Reset();
+		int calls = 0;
+		MonoBehaviour owner = new GameObject("Owner").AddComponent<UISprite>();
+		FrameDelayCall.Add(() => calls++, 3);
+		FrameDelayCall.Add(() => calls += 10, 3, owner);
+		UnityEngine.Object.Destroy(owner.gameObject);
+		Engine.Step();
+		Engine.Step();
+		Assert.Equal(0, calls);
+		Engine.Step();
+		Assert.Equal(1, calls);
+		FrameDelayCall.AddTime(() => calls++, 2);
+		Engine.Run(1.9f);
+		Assert.Equal(1, calls);
+		Engine.Run(0.2f);
+		Assert.Equal(2, calls);
+		World.Reset();
 	}
 }
