@@ -354,11 +354,12 @@ public class HallJobsTests : HallTestBase
 public class LoginRulesTests
 {
 	[Fact]
-	public void ALoginReplyGivesTheSessionAndAReplyThatIsNoObjectIsRefused()
+	public void ALoginReplyGivesTheSessionAndAReplyThatIsNoObjectLeavesItEmpty()
 	{
 		UserData.analyzeLoginInfo("{\"param\":\"/main/config.php?sk=k1\",\"sessionKey\":\"k1\",\"username\":\"guest1\",\"pkey\":\"p1\"}");
 		Assert.Equal(new[] { "/main/config.php?sk=k1", "k1", "guest1", "p1" }, new[] { UserData.param, UserData.sessionKey, UserData.username, UserData.pkey });
-		Assert.Throws<ArgumentException>(() => UserData.analyzeLoginInfo("[]"));
+		UserData.analyzeLoginInfo("[]");
+		Assert.Equal(new[] { "", "", "" }, new[] { UserData.param, UserData.sessionKey, UserData.username });
 	}
 
 	[Fact]
