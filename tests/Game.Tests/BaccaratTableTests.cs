@@ -146,85 +146,10 @@ public class BaccaratTableTests
 
 static partial class TableScene
 {
-	/// <summary>The Baccarat scene: BaccaratGameSceneManager with its siblings, the prefabs they load and the objects they find.</summary>
+	/// <summary>The Baccarat scene as the program builds it.</summary>
 	public static BaccaratGameSceneManager Baccarat()
 	{
-		Resources.Register("BaccaratSitDownButton", () => {
-			GameObject b = W("sit");
-			b.AddComponent<GameSitDownButton>();
-			W("Background", b);
-			return b;
-		});
-		Resources.Register("BaccaratSeatPlayer", () => {
-			GameObject s = W("seatPlayer");
-			foreach (string n in new[] { "border", "nameLabel", "chipLabel", "levelLabel", "levelIcon", "background", "headAreaTouch", "expandButton", "anotherAreaTouch", "brightLampborder" }) W(n, s);
-			W("effect", s).AddComponent<GameSitDownEffect>();
-			for (int i = 1; i <= 6; i++) W("interactButton" + i, s).AddComponent<BaccaratInteractButton>();
-			GameObject pay = W("payItemButton", s);
-			pay.AddComponent<BaccaratPayItemButton>();
-			W("itemSprite", pay);
-			Fill(s.AddComponent<BaccaratSeatPlayerInfo>());
-			return s;
-		});
-		Resources.Register("BaccaratNoSeatPlayer", () => {
-			GameObject c = W("noSeatPlayer");
-			Fill(c.AddComponent<BaccaratNoSeatPlayerInfo>());
-			return c;
-		});
-		GameObject chipButton = Prefab("chipButton", typeof(BaccaratGameChipButton), typeof(UIButtonColor));
-		W("Background", chipButton);
-		W("SelectStatus", chipButton).AddComponent<GameChipSelectStatus>();
-		W("creditLabel", chipButton);
-		GameObject lampCell = Prefab("lampCell");
-		W("nameLabel", lampCell);
-		W("winLabel", lampCell);
-
-		BaccaratGameSceneManager scene = null;
-		Engine.Build(() => {
-			new GameObject("Panel");
-			GameObject desk = W("desk");
-			W("roomBaseLabel", desk);
-			W("roomNameLabel", desk);
-			for (int a = 0; a < 5; a++) {
-				W("bjlArea" + a, desk).AddComponent<BaccaratTableTouchArea>().areaID = a;
-			}
-			Fill(W("partButton", desk).AddComponent<GameBePartBtn>());
-			Fill(W("beBanker", desk).AddComponent<GameBeBankerButton>());
-			W("Background", GameObject.Find("beBanker"));
-			GameObject go = new GameObject("GameSceneManager");
-			BaccaratChipManager chips = Fill(go.AddComponent<BaccaratChipManager>());
-			chips.chipObjBtnPrefab = chipButton;
-			chips.chipObjPrefab = Prefab("chip", typeof(BaccaratChip));
-			chips.allChipLabel = Prefab("allLabel");
-			chips.selfChipLabel = Prefab("selfLabel");
-			BaccaratPokerManager pokers = Fill(go.AddComponent<BaccaratPokerManager>());
-			pokers.pokerPrefab = Prefab("card", typeof(BaccaratPoker));
-			pokers.pointPrefab = Prefab("point", typeof(BaccaratPoint));
-			BaccaratBankerManager bankers = Fill(go.AddComponent<BaccaratBankerManager>());
-			bankers.bankerListGridObject.AddComponent<UIGrid>();
-			Fill(go.AddComponent<BaccaratBeadPlateRoadManager>()).beadPlateRoadSignPrefab = Prefab("bead", typeof(BaccaratBeadPlateRoadSign));
-			BaccaratBigRoadManager big = Fill(go.AddComponent<BaccaratBigRoadManager>());
-			big.BigRoadSignPrefab = big.BigRoadIphoneSignPrefab = Prefab("bigRoad", typeof(BaccaratBigRoadSign));
-			Fill(go.AddComponent<BaccaratRecordManager>());
-			BaccaratSeatManager seats = Fill(go.AddComponent<BaccaratSeatManager>());
-			seats.noSeatGrid.AddComponent<UIGrid>();
-			go.AddComponent<UIDraggablePanel>();
-			seats.noSeatGrid.transform.parent = go.transform;
-			BaccaratBrightLampManager lamps = Fill(go.AddComponent<BaccaratBrightLampManager>());
-			lamps.lampGrid.AddComponent<UIGrid>();
-			lamps.lampCellPrefab = lampCell;
-			scene = go.AddComponent<BaccaratGameSceneManager>();
-			scene.clockObject = W("clock", desk);
-			Fill(scene.clockObject.AddComponent<GameClock>());
-			W("ProgressBar", scene.clockObject).AddComponent<UISlider>();
-			scene.corverObj = W("cover", desk);
-			foreach (string n in new[] { "BaccaratDeskCover", "bankerCoverBorder", "playerCoverBorder", "bankerPairCoverBorder", "playerPairCoverBorder", "tieCoverBorder" }) W(n, scene.corverObj);
-			Fill(scene.corverObj.AddComponent<BaccaratAccountCover>()).baccaratGameSceneManager = scene;
-			scene.deskPanel = desk;
-			scene.chestSlider = W("chest", desk).AddComponent<UIScrollBar>();
-			Fill(scene);
-			go.AddComponent<BaccaratGameDataSocketHandler>();
-		});
-		return scene;
+		Engine.Build(Scenes.Baccarat);
+		return GameObject.Find("GameSceneManager").GetComponent<BaccaratGameSceneManager>();
 	}
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 using GameServer;
@@ -161,7 +160,7 @@ public class PaiGowTableTests
 	{
 		TableScene.SignIn();
 		TableScene.PaiGow();
-		GameEmoManager emos = TableScene.Emoticons();
+		GameEmoManager emos = GameObject.Find("GameEmoChoosePanel").GetComponent<GameEmoManager>();
 		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 4, 200000))) {
 			UICamera.Click(emos.controlButton);
 			Engine.Step();
@@ -180,13 +179,7 @@ public class PaiGowTableTests
 	{
 		TableScene.SignIn();
 		Base.PC = false;
-		Base.IOS_IPHONE = true;
-		new GameObject("Anchor");
-		Resources.Register("GameIPHONEMessageShowBoard", () => {
-			GameObject board = TableScene.W("board");
-			TableScene.Fill(board.AddComponent<GameIPHONEMessageShowBoard>());
-			return board;
-		});
+		Base.IOS_IPHONE = Scenes.phone = true;
 		TableScene.PaiGow();
 		using (FakeTable t = new FakeTable()) {
 			SocketHandler.onlyone.sendPkey("111-01", 1, 1);
@@ -225,8 +218,10 @@ static partial class TableScene
 	public static User SignIn()
 	{
 		World.Reset();
-		Base.IOS_IPHONE = Base.IOS_IPAD = false;
+		Base.IOS_IPHONE = Base.IOS_IPAD = Scenes.phone = false;
 		Base.PC = true;
+		// The boards' queue is static: what a test's board left unshown would open the next one's.
+		GameIPHONEMessageShowBoard.messageArray.Clear();
 		GamePlayerData.GetInstance().reset();
 		RoomData.selectRoom(null);
 		Servers s = World.Server;
@@ -241,75 +236,12 @@ static partial class TableScene
 		return u;
 	}
 
-	/// <summary>The Pai Gow scene: GameSceneManager with its siblings and what they look up.</summary>
+	/// <summary>The Pai Gow scene as the program builds it.</summary>
 	public static GameSceneManager PaiGow()
 	{
-		GameObject seat = Prefab("seat", typeof(GameSitDownPlayerInfo));
-		GameObject bg = W("backgroundSprite", seat);
-		bg.AddComponent<GameSitDownSpriteClick>();
-		seat.GetComponent<GameSitDownPlayerInfo>().effect.AddComponent<GameSitDownEffect>();
-		GameObject chipButton = Prefab("chipButton");
-		GameObject button = W("Button", chipButton);
-		button.AddComponent<GameChipButton>();
-		button.AddComponent<UIButtonColor>();
-		W("Background", button);
-		W("SelectStatu\u001Cs", chipButton).AddComponent<GameChipSelectStatus>();
-		W("creditLabel", chipButton);
-		GameObject emptySeat = Prefab("emptySeat", typeof(GameSitDownButton));
-		W("Background", emptySeat);
-		GameObject poker = Prefab("poker", typeof(UISprite), typeof(GamePoker), typeof(TweenScale), typeof(TweenPosition));
-
-		GameSceneManager scene = null;
-		Engine.Build(() => {
-			new GameObject("Panel");
-			GameObject table = W("TablePanel");
-			for (int a = 1; a <= 4; a++) {
-				W("area" + a, table).AddComponent<GameTableTouchArea>().areaID = a;
-			}
-			GameObject go = new GameObject("GameSceneManager");
-			Fill(go.AddComponent<GameBePartBtn>());
-			Fill(W("beBanker", table).AddComponent<GameBeBankerButton>());
-			W("Background", GameObject.Find("beBanker"));
-			scene = go.AddComponent<GameSceneManager>();
-			scene.clock = W("clock", table);
-			Fill(scene.clock.AddComponent<GameClock>());
-			W("ProgressBar", scene.clock).AddComponent<UISlider>();
-			scene.shuffleSprite = W("shuffle", table);
-			scene.shuffleSprite.AddComponent<UISpriteAnimation>();
-			scene.coverObj = W("cover", table);
-			Fill(scene.coverObj.AddComponent<GameAccountCover>());
-			scene.beBankerButton = GameObject.Find("beBanker");
-			scene.chestSlider = W("chest", table).AddComponent<UIScrollBar>();
-			Fill(scene);
-			GameChipManager chips = Fill(go.AddComponent<GameChipManager>());
-			chips.chipButtonPrefab = chipButton;
-			chips.chipIconPrefab = Prefab("chip", typeof(UISprite), typeof(GameChipIcon), typeof(TweenPosition));
-			chips.panel = table;
-			chips.betAgainButton.AddComponent<GameBetAgainButton>();
-			chips.betAgainDoubleButton.AddComponent<GameBetAgainDoubleButton>();
-			GameAccountCoverManager cover = Fill(go.AddComponent<GameAccountCoverManager>());
-			cover.gameAccountCover = scene.coverObj;
-			GamePlayerSeatManager seats = Fill(go.AddComponent<GamePlayerSeatManager>());
-			seats.emptySeatPerfab = emptySeat;
-			seats.playerSitDownSeatPerfab = seat;
-			seats.gameNoSeatPlayerPerfab = Prefab("standing", typeof(GameNoneSeatPlayerInfo), typeof(UIPanel));
-			seats.tablePanel = table;
-			seats.noSeatPlayerPanelGridObject.AddComponent<UIGrid>();
-			seats.noSeatPlayerPanelGridObject.AddComponent<UIPanel>();
-			seats.noSeatPlayerPanelGridObject.AddComponent<UIDraggablePanel>();
-			seats.GameItemAnimationPerfab = Prefab("item", typeof(UISprite), typeof(GameItemAnimation));
-			GamePokersManager pokers = Fill(go.AddComponent<GamePokersManager>());
-			pokers.pokerPerfab = poker;
-			pokers.areaPointPerfab = Prefab("point", typeof(UISprite));
-			Fill(go.AddComponent<GameRoundRecorder>());
-			GameBankerManager bankers = Fill(go.AddComponent<GameBankerManager>());
-			bankers.bankerListGridObject.AddComponent<UIGrid>();
-			bankers.gameBankerListCellPerfab = Prefab("bankerCell", typeof(GameBankerListCell), typeof(UIPanel));
-			go.AddComponent<GameSocketDataHandler>();
-		});
-		return scene;
+		Engine.Build(Scenes.PaiGow);
+		return GameObject.Find("GameSceneManager").GetComponent<GameSceneManager>();
 	}
-
 
 	/// <summary>A Pai Gow room info: table 1, an empty record, nobody waiting to bank.</summary>
 	public static readonly string PaiGowRoom = "{'nTableId':1,'betinfo':" + Seats("{'info':[-1,-1,-1,-1,-1,-1],'win':0,'lose':0}", 4) + ",'nBosschips':'0','nRounds':0,'ApplyBossList':'','lotteryid':''}";
@@ -340,22 +272,6 @@ static partial class TableScene
 		return "[" + string.Join(",", Enumerable.Repeat(each, n)) + "]";
 	}
 
-	/// <summary>The emoticon panel of iPad and PC ("GameEmoChoosePanel").</summary>
-	public static GameEmoManager Emoticons()
-	{
-		GameEmoManager emos = null;
-		Engine.Build(() => {
-			GameObject panel = new GameObject("GameEmoChoosePanel");
-			emos = panel.AddComponent<GameEmoManager>();
-			emos.parentPanel = panel;
-			emos.oneEmoButtonPerfab = Prefab("emoButton", typeof(GameEmoButton));
-			emos.emoAnimationPerfab = Prefab("emoAnimation", typeof(GameEmoAnimation));
-			Fill(emos);
-			Fill(emos.controlButton.AddComponent<GameEmoPanelControlButton>()).parentPanel = panel;
-		});
-		return emos;
-	}
-
 	public static void NoExceptions()
 	{
 		Assert.DoesNotContain(Debug.errors, e => e.Contains("Exception"));
@@ -377,46 +293,6 @@ static partial class TableScene
 		foreach (Transform t in g.transform) {
 			foreach (GameObject c in Tree(t.gameObject)) yield return c;
 		}
-	}
-
-	/// <summary>A widget: what most inspector references are (sprite, labels, a resting fade, a click helper).</summary>
-	public static GameObject W(string name, GameObject parent = null)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
-		go.AddComponent<UISprite>();
-		go.AddComponent<UILabel>();
-		go.AddComponent<UISysFontLabel>();
-		go.AddComponent<UIButtonHelper>();
-		go.AddComponent<TweenAlpha>().enabled = false;
-		return go;
-	}
-
-	/// <summary>Every empty GameObject or NGUI field of c gets a widget child named after the field.</summary>
-	public static T Fill<T>(T c) where T : Component
-	{
-		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
-			if (f.GetValue(c) as UnityEngine.Object != null) continue;
-			if (f.FieldType == typeof(GameObject)) f.SetValue(c, W(f.Name, c.gameObject));
-			else if (f.FieldType.Assembly == typeof(UILabel).Assembly && typeof(Component).IsAssignableFrom(f.FieldType)) {
-				GameObject w = W(f.Name, c.gameObject);
-				f.SetValue(c, w.GetComponent(f.FieldType) ?? w.AddComponent(f.FieldType));
-			}
-		}
-		return c;
-	}
-
-	/// <summary>A prefab (an asset) with these components, its references filled.</summary>
-	public static GameObject Prefab(string name, params Type[] components)
-	{
-		return Engine.BuildAsset(() => {
-			GameObject go = W(name);
-			foreach (Type t in components) {
-				Component c = go.GetComponent(t) ?? go.AddComponent(t);
-				if (c is MonoBehaviour) Fill(c);
-			}
-			return go;
-		});
 	}
 }
 

@@ -1,0 +1,362 @@
+// The game scenes (GameScene, GameScene960x640): the Pai Gow table or the Baccarat table. Each is a
+// "GameSceneManager" object with its sibling managers and the table's socket data handler, the
+// table panel ("TablePanel") with the areas, the seats and the buttons the user touches, and what
+// both tables share: the message boards, the emoticon panel, the chat and the way back to the hall
+// (on phones through the pop-up menu). Inspector references the code only shows or hides are
+// filled with plain widgets named after the field (Fill).
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// ---- building blocks of the game scenes ----
+
+	/// <summary>A widget: what most inspector references are (sprite, labels, a resting fade, a click helper).</summary>
+	public static GameObject W(string name, GameObject parent = null)
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<UISprite>();
+		go.AddComponent<UILabel>();
+		go.AddComponent<UISysFontLabel>();
+		go.AddComponent<UIButtonHelper>();
+		go.AddComponent<TweenAlpha>().enabled = false;
+		return go;
+	}
+
+	/// <summary>A touchable widget (a collider) with its script T.</summary>
+	public static T Touch<T>(string name, GameObject parent) where T : Component
+	{
+		GameObject go = W(name, parent);
+		go.AddComponent<BoxCollider>();
+		return go.AddComponent<T>();
+	}
+
+	/// <summary>Every empty GameObject or NGUI field of c gets a widget child named after the field.</summary>
+	public static T Fill<T>(T c) where T : Component
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+			if (f.GetValue(c) as UnityEngine.Object != null) continue;
+			if (f.FieldType == typeof(GameObject)) f.SetValue(c, W(f.Name, c.gameObject));
+			else if (f.FieldType.Assembly == typeof(UILabel).Assembly && typeof(Component).IsAssignableFrom(f.FieldType)) {
+				GameObject w = W(f.Name, c.gameObject);
+				f.SetValue(c, w.GetComponent(f.FieldType) ?? w.AddComponent(f.FieldType));
+			}
+		}
+		return c;
+	}
+
+	/// <summary>A prefab (an asset) with these components, its references filled.</summary>
+	public static GameObject Prefab(string name, params Type[] components)
+	{
+		return Engine.BuildAsset(() => {
+			GameObject go = W(name);
+			foreach (Type t in components) {
+				Component c = go.GetComponent(t) ?? go.AddComponent(t);
+				if (c is MonoBehaviour) Fill(c);
+			}
+			return go;
+		});
+	}
+
+	/// <summary>A chip button prefab: a background, the select mark (named as the table's code finds it) and the credit.</summary>
+	static GameObject ChipButton(string selectMark, params Type[] components)
+	{
+		GameObject chip = Prefab("chipButton", components);
+		W("Background", chip);
+		W(selectMark, chip).AddComponent<GameChipSelectStatus>();
+		W("creditLabel", chip);
+		return chip;
+	}
+
+	// ---- Pai Gow ----
+
+	/// <summary>The Pai Gow table: GameSceneManager with its siblings, the four areas (area1..area4), seats, chips and cards.</summary>
+	public static void PaiGow()
+	{
+		GameObject seat = Prefab("seat", typeof(GameSitDownPlayerInfo));
+		W("backgroundSprite", seat).AddComponent<GameSitDownSpriteClick>();
+		seat.GetComponent<GameSitDownPlayerInfo>().effect.AddComponent<GameSitDownEffect>();
+		GameObject chipButton = ChipButton("SelectStatu\u001Cs");
+		GameObject button = W("Button", chipButton);
+		button.AddComponent<BoxCollider>();
+		button.AddComponent<GameChipButton>();
+		button.AddComponent<UIButtonColor>();
+		W("Background", button);
+		GameObject emptySeat = Prefab("emptySeat", typeof(BoxCollider), typeof(GameSitDownButton));
+		W("Background", emptySeat);
+
+		GameObject table = Table();
+		for (int a = 1; a <= 4; a++) Touch<GameTableTouchArea>("area" + a, table).areaID = a;
+		GameObject go = Obj("GameSceneManager");
+		Fill(go.AddComponent<GameBePartBtn>());
+		GameSceneManager scene = go.AddComponent<GameSceneManager>();
+		scene.beBankerButton = BankerButton(table);
+		scene.clock = Clock(table);
+		scene.shuffleSprite = W("shuffle", table);
+		scene.shuffleSprite.AddComponent<UISpriteAnimation>();
+		scene.coverObj = W("cover", table);
+		Fill(scene.coverObj.AddComponent<GameAccountCover>());
+		scene.chestSlider = W("chest", table).AddComponent<UIScrollBar>();
+		scene.gameEmoManager = Emoticons(table);
+		GameChipManager chips = go.AddComponent<GameChipManager>();
+		chips.chipButtonPrefab = chipButton;
+		chips.chipIconPrefab = Prefab("chip", typeof(UISprite), typeof(GameChipIcon), typeof(TweenPosition));
+		chips.panel = table;
+		chips.betAgainButton = scene.betAgainButton = Touch<GameBetAgainButton>("betAgainButton", table).gameObject;
+		chips.betAgainDoubleButton = scene.betDoubleAgainButton = Touch<GameBetAgainDoubleButton>("betDoubleAgainButton", table).gameObject;
+		Fill(chips);
+		Fill(scene);
+		GameAccountCoverManager cover = go.AddComponent<GameAccountCoverManager>();
+		cover.gameAccountCover = scene.coverObj;
+		Fill(cover);
+		GamePlayerSeatManager seats = go.AddComponent<GamePlayerSeatManager>();
+		seats.emptySeatPerfab = emptySeat;
+		seats.playerSitDownSeatPerfab = seat;
+		seats.gameNoSeatPlayerPerfab = Prefab("standing", typeof(GameNoneSeatPlayerInfo), typeof(UIPanel));
+		seats.tablePanel = table;
+		seats.GameItemAnimationPerfab = Prefab("item", typeof(UISprite), typeof(GameItemAnimation));
+		seats.noSeatPlayerPanelGridObject = NoSeatGrid(table);
+		Fill(seats);
+		GamePokersManager pokers = go.AddComponent<GamePokersManager>();
+		pokers.pokerPerfab = Prefab("poker", typeof(UISprite), typeof(GamePoker), typeof(TweenScale), typeof(TweenPosition));
+		pokers.areaPointPerfab = Prefab("point", typeof(UISprite));
+		Fill(pokers);
+		Fill(go.AddComponent<GameRoundRecorder>());
+		GameBankerManager bankers = Fill(go.AddComponent<GameBankerManager>());
+		bankers.bankerListGridObject.AddComponent<UIGrid>();
+		bankers.gameBankerListCellPerfab = Prefab("bankerCell", typeof(GameBankerListCell), typeof(UIPanel));
+		go.AddComponent<GameSocketDataHandler>();
+	}
+
+	// ---- Baccarat ----
+
+	/// <summary>The Baccarat table: BaccaratGameSceneManager with its siblings, the five areas (bjlArea0..4), the roads, and the prefabs its seats load.</summary>
+	public static void Baccarat()
+	{
+		string phoneName = phone ? "IPHONE" : "";
+		Resources.Register("Baccarat" + phoneName + "SitDownButton", () => {
+			GameObject b = W("BaccaratSitDownButton");
+			b.AddComponent<BoxCollider>();
+			b.AddComponent<GameSitDownButton>();
+			W("Background", b);
+			return b;
+		});
+		Resources.Register("Baccarat" + phoneName + "SeatPlayer", () => {
+			GameObject s = W("BaccaratSeatPlayer");
+			foreach (string n in new[] { "border", "nameLabel", "chipLabel", "levelLabel", "levelIcon", "background", "headAreaTouch", "expandButton", "anotherAreaTouch", "brightLampborder" }) W(n, s);
+			W("effect", s).AddComponent<GameSitDownEffect>();
+			for (int i = 1; i <= 6; i++) W("interactButton" + i, s).AddComponent<BaccaratInteractButton>();
+			GameObject pay = W("payItemButton", s);
+			pay.AddComponent<BaccaratPayItemButton>();
+			W("itemSprite", pay);
+			Fill(s.AddComponent<BaccaratSeatPlayerInfo>());
+			return s;
+		});
+		Resources.Register(phone ? "BaccaratIPHONENoSeatCell" : "BaccaratNoSeatPlayer", () => {
+			GameObject c = W("BaccaratNoSeatPlayer");
+			Fill(c.AddComponent<BaccaratNoSeatPlayerInfo>());
+			return c;
+		});
+		GameObject chipButton = ChipButton("SelectStatus", typeof(BoxCollider), typeof(BaccaratGameChipButton), typeof(UIButtonColor));
+		GameObject lampCell = Prefab("lampCell");
+		W("nameLabel", lampCell);
+		W("winLabel", lampCell);
+
+		GameObject table = Table();
+		W("roomBaseLabel", table);
+		W("roomNameLabel", table);
+		for (int a = 0; a < 5; a++) Touch<BaccaratTableTouchArea>("bjlArea" + a, table).areaID = a;
+		Touch<BaccaratBetAgainButton>("betAgainButton", table);
+		Touch<BaccaratDoubleBetAgainButton>("betDoubleAgainButton", table);
+		GameObject go = Obj("GameSceneManager");
+		Fill(go.AddComponent<GameBePartBtn>());
+		BankerButton(table);
+		BaccaratChipManager chips = go.AddComponent<BaccaratChipManager>();
+		chips.deskPanel = chips.chipPanel = table;
+		chips.chipObjBtnPrefab = chipButton;
+		chips.chipObjPrefab = Prefab("chip", typeof(BaccaratChip));
+		chips.allChipLabel = Prefab("allLabel");
+		chips.selfChipLabel = Prefab("selfLabel");
+		Fill(chips);
+		BaccaratPokerManager pokers = go.AddComponent<BaccaratPokerManager>();
+		pokers.pokerPrefab = Prefab("card", typeof(BaccaratPoker));
+		pokers.pointPrefab = Prefab("point", typeof(BaccaratPoint));
+		Fill(pokers);
+		BaccaratBankerManager bankers = go.AddComponent<BaccaratBankerManager>();
+		bankers.deskPanel = table;
+		Fill(bankers).bankerListGridObject.AddComponent<UIGrid>();
+		Fill(go.AddComponent<BaccaratBeadPlateRoadManager>()).beadPlateRoadSignPrefab = Prefab("bead", typeof(BaccaratBeadPlateRoadSign));
+		BaccaratBigRoadManager big = Fill(go.AddComponent<BaccaratBigRoadManager>());
+		big.BigRoadSignPrefab = big.BigRoadIphoneSignPrefab = Prefab("bigRoad", typeof(BaccaratBigRoadSign));
+		Fill(go.AddComponent<BaccaratRecordManager>());
+		BaccaratSeatManager seats = go.AddComponent<BaccaratSeatManager>();
+		seats.deskPanel = seats.chipPanel = table;
+		seats.noSeatGrid = NoSeatGrid(table);
+		Fill(seats);
+		BaccaratBrightLampManager lamps = Fill(go.AddComponent<BaccaratBrightLampManager>());
+		lamps.lampGrid.AddComponent<UIGrid>();
+		lamps.lampCellPrefab = lampCell;
+		BaccaratGameSceneManager scene = go.AddComponent<BaccaratGameSceneManager>();
+		scene.clockObject = Clock(table);
+		scene.corverObj = W("cover", table);
+		foreach (string n in new[] { "BaccaratDeskCover", "bankerCoverBorder", "playerCoverBorder", "bankerPairCoverBorder", "playerPairCoverBorder", "tieCoverBorder" }) W(n, scene.corverObj);
+		Fill(scene.corverObj.AddComponent<BaccaratAccountCover>()).baccaratGameSceneManager = scene;
+		scene.deskPanel = table;
+		scene.chestSlider = W("chest", table).AddComponent<UIScrollBar>();
+		scene.emoPanel = Emoticons(table);
+		Fill(scene);
+		go.AddComponent<BaccaratGameDataSocketHandler>();
+	}
+
+	// ---- what both tables share ----
+
+	/// <summary>The UI root with the table panel, the message boards, the chat and the way back to the hall; returns "TablePanel".</summary>
+	static GameObject Table()
+	{
+		Resources.Register("GameMessageBox", () => Board<GameMessageBox>("GameMessageBox"));
+		Resources.Register("GameIPHONEMessageShowBoard", () => Board<GameIPHONEMessageShowBoard>("GameIPHONEMessageShowBoard"));
+		GameObject anchor;
+		GameObject panel = UIRoot(out anchor);
+		GameObject table = W("TablePanel", panel);
+		if (phone) {
+			PhoneMenu(panel);
+			Label("selfGoldLabel", table);
+		} else {
+			Touch<GameBackButton>("backButton", panel);
+		}
+		Chat(panel);
+		return table;
+	}
+
+	static GameObject Board<T>(string name) where T : GameIPHONEMessageShowBoard
+	{
+		GameObject board = W(name);
+		Fill(board.AddComponent<T>());
+		return board;
+	}
+
+	/// <summary>The banker's "beBanker" button with its background.</summary>
+	static GameObject BankerButton(GameObject table)
+	{
+		GameObject b = Touch<GameBeBankerButton>("beBanker", table).gameObject;
+		Fill(b.GetComponent<GameBeBankerButton>());
+		W("Background", b);
+		return b;
+	}
+
+	/// <summary>The betting clock and its "ProgressBar".</summary>
+	static GameObject Clock(GameObject table)
+	{
+		GameObject clock = W("clock", table);
+		Fill(clock.AddComponent<GameClock>());
+		W("ProgressBar", clock).AddComponent<UISlider>();
+		return clock;
+	}
+
+	/// <summary>The list of players without a seat: a draggable grid in a draggable list.</summary>
+	static GameObject NoSeatGrid(GameObject table)
+	{
+		GameObject list = W("noSeatPlayerList", table);
+		list.AddComponent<UIPanel>();
+		list.AddComponent<UIDraggablePanel>();
+		GameObject grid = W("noSeatPlayerGrid", list);
+		grid.AddComponent<UIGrid>();
+		grid.AddComponent<UIPanel>();
+		grid.AddComponent<UIDraggablePanel>();
+		return grid;
+	}
+
+	/// <summary>
+	/// The emoticon panel: "GameEmoChoosePanel" opened by its control button on tablets and PCs,
+	/// "EMOPanel" opened by "emoButton" and closed by "hideButton" on phones; the set tabs
+	/// normalTypeSprite (0), godPokerTypeSprite (7) and specialTypeSprite (8).
+	/// </summary>
+	static GameObject Emoticons(GameObject table)
+	{
+		GameObject panel = W(phone ? "EMOPanel" : "GameEmoChoosePanel", table);
+		GameEmoManager emos = panel.AddComponent<GameEmoManager>();
+		emos.parentPanel = panel;
+		emos.oneEmoButtonPerfab = Prefab("emoButton", typeof(BoxCollider), typeof(GameEmoButton));
+		W("Background", emos.oneEmoButtonPerfab);
+		emos.emoAnimationPerfab = Prefab("emoAnimation", typeof(GameEmoAnimation));
+		Fill(emos);
+		int[] sets = { 0, 7, 8 };
+		GameObject[] tabs = { emos.normalTypeSprite, emos.godPokerTypeSprite, emos.specialTypeSprite };
+		for (int i = 0; i < 3; i++) {
+			tabs[i].AddComponent<BoxCollider>();
+			if (phone) Fill(tabs[i].AddComponent<GameIPHONEEMOTypeButton>()).index = sets[i];
+			else tabs[i].AddComponent<GameEmoTypeButton>().index = sets[i];
+		}
+		if (phone) {
+			emos.grid.AddComponent<UIGrid>();
+			Touch<GameIPHONEEMOHideButton>("hideButton", panel);
+			Touch<GameIPHONEEMOShowButton>("emoButton", table).EMOPanel = panel;
+			panel.SetActive(false);
+		} else {
+			emos.controlButton.AddComponent<BoxCollider>();
+			Fill(emos.controlButton.AddComponent<GameEmoPanelControlButton>()).parentPanel = panel;
+		}
+		return panel;
+	}
+
+	/// <summary>
+	/// The table chat. Phones: "ChatPanel" (FloatChatManager) whose input "ChatInput" sends on
+	/// submit. Tablets and PCs: the board "ChatBGameObject" (its list "ChatBPanel"), the input
+	/// "Input" and the send button "ChatSendButton".
+	/// </summary>
+	static void Chat(GameObject panel)
+	{
+		UIInput input;
+		if (phone) {
+			FloatChatManager chat = Add<FloatChatManager>("ChatPanel", panel);
+			chat.chatTextLinePerfab = chat.outChatLine = Prefab("chatLine", typeof(FloatChatLine));
+			input = Touch<UIInput>("ChatInput", chat.gameObject);
+			chat.chatInput = input.gameObject.AddComponent<FloatChatInput>();
+			chat.chatInput.ChatFont = input.label = Label("ChatFont", input.gameObject);
+			chat.chatInput.NameFont = Add<UISysFontLabel>("NameFont", input.gameObject);
+			input.eventReceiver = chat.gameObject;
+			Fill(chat);
+			return;
+		}
+		HallGameChatManager board = Add<HallGameChatManager>("ChatBGameObject", panel);
+		GameObject list = Obj("ChatBPanel", board.gameObject);
+		list.AddComponent<UIPanel>();
+		list.AddComponent<UIDraggablePanel>();
+		board.chatTextGrid = Obj("Grid", list);
+		board.chatTextGrid.AddComponent<UIGrid>();
+		board.chatTextLinePrefab = Prefab("chatLine", typeof(UIDragPanelContents), typeof(GameChatTextLine));
+		Fill(board);
+		input = Touch<UIInput>("Input", board.gameObject);
+		input.label = Label("Label", input.gameObject);
+		Fill(input.gameObject.AddComponent<ChangeSend>());
+		Touch<SendButtonScript>("ChatSendButton", board.gameObject).chatText = input.label.gameObject;
+	}
+
+	/// <summary>
+	/// The phone's pop-up menu "PopWindows", opened by "showPopWindowButton" and closed by
+	/// "closePopListButton" (or a touch beside it): "toHallButton" asks, in "outRoomPanel", to
+	/// leave ("okButton") or stay ("cancelButton"); "standupButton" and "noSeatPlayerButton".
+	/// </summary>
+	static void PhoneMenu(GameObject panel)
+	{
+		GameObject pop = W("PopWindows", panel);
+		pop.transform.localPosition = new Vector3(0, Screen.height + 50, -170);
+		BaccaratIPHONEShowBoardButton show = Touch<BaccaratIPHONEShowBoardButton>("showPopWindowButton", panel);
+		show.isShow = true;
+		W("Background", show.gameObject);
+		Touch<BaccaratIPHONEShowBoardButton>("closePopListTouchArea", panel).GetComponent<BoxCollider>().enabled = false;
+		Touch<BaccaratIPHONEShowBoardButton>("closePopListButton", pop);
+		foreach (BaccaratIPHONEShowBoardButton b in panel.GetComponentsInChildren<BaccaratIPHONEShowBoardButton>(true)) b.floatPanel = pop;
+		GameObject outRoom = W("outRoomPanel", panel);
+		Touch<GameIPHONEBackToHallButton>("toHallButton", pop).outPanel = outRoom;
+		Touch<GameIPHONEOutRoomOK>("okButton", outRoom);
+		Touch<GameIPHONEOutRoomCancel>("cancelButton", outRoom).panel = outRoom;
+		outRoom.SetActive(false);
+		Touch<GameStandUpButton>("standupButton", pop);
+		GameObject noSeat = W("noSeatPlayerPanel", panel);
+		noSeat.transform.localPosition = new Vector3(9000, 0, 0);
+		Touch<GameIPHONENoSeatPlayerPanelBlock>("closeBlock", noSeat);
+		Touch<GameNoSeatPlayerShowButton>("noSeatPlayerButton", pop).noSeatPlayerPanel = noSeat;
+	}
+}
