@@ -50,11 +50,20 @@ public static class Commands
 		return now;
 	}
 
+	/// <summary>An active object by name or path; in "name@n/path" name@n is the n-th (from 0) so named, in print order.</summary>
 	static GameObject Find(string name)
 	{
-		GameObject go = GameObject.Find(name);
-		if (go != null) return go;
-		foreach (GameObject g in All()) if (g.activeInHierarchy && Path(g).EndsWith("/" + name)) return g;
+		int at = name.IndexOf('@');
+		if (at < 0 && GameObject.Find(name) != null) return GameObject.Find(name);
+		string[] rest = at < 0 ? new[] { "0" } : name.Substring(at + 1).Split(new[] { '/' }, 2);
+		int n;
+		if (!int.TryParse(rest[0], out n)) return null;
+		if (at >= 0) name = name.Substring(0, at);
+		foreach (GameObject g in All()) {
+			if (!g.activeInHierarchy || (g.name != name && !Path(g).EndsWith("/" + name)) || n-- > 0) continue;
+			Transform t = rest.Length > 1 ? g.transform.Find(rest[1]) : g.transform;
+			return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
+		}
 		return null;
 	}
 
@@ -74,15 +83,18 @@ public static class Commands
 	/// <summary>The text a label, sys-font label or input on the object shows.</summary>
 	static string Text(GameObject go)
 	{
+		// The first that is not empty: a widget may carry a label, a sys-font label and an input.
+		string text = null;
 		UILabel label = go.GetComponent<UILabel>();
-		if (label != null) return label.text;
+		if (label != null) text = label.text;
 		UISysFontLabel sys = go.GetComponent<UISysFontLabel>();
-		if (sys != null) return sys.Text;
+		if (string.IsNullOrEmpty(text) && sys != null) text = sys.Text;
 		UIInput input = go.GetComponent<UIInput>();
-		return input != null ? input.text : null;
+		if (string.IsNullOrEmpty(text) && input != null) text = input.text;
+		return text;
 	}
 
-	/// <summary>The active objects under root (or the scene), indented, with their text.</summary>
+	/// <summary>The active objects under root (or the scene), indented, with their text and [sprite].</summary>
 	public static string Print(GameObject root)
 	{
 		StringBuilder b = new StringBuilder();
@@ -97,6 +109,8 @@ public static class Commands
 		string text = Text(go);
 		b.Append(new string(' ', depth * 2)).Append(go.name);
 		if (!string.IsNullOrEmpty(text)) b.Append("  \"").Append(text.Replace("\n", "\\n")).Append('"');
+		UISprite sprite = go.GetComponent<UISprite>();
+		if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) b.Append("  [").Append(sprite.spriteName).Append(']');
 		b.AppendLine();
 		foreach (Transform child in go.transform)
 			if (child.gameObject.activeSelf) PrintTree(b, child.gameObject, depth + 1);

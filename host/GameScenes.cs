@@ -88,28 +88,19 @@ public static partial class Scenes
 
 		GameObject table = Table();
 		for (int a = 1; a <= 4; a++) Touch<GameTableTouchArea>("area" + a, table).areaID = a;
+		// The siblings first: their Start (chips, labels) runs before the scene manager's.
 		GameObject go = Obj("GameSceneManager");
-		Fill(go.AddComponent<GameBePartBtn>());
-		GameSceneManager scene = go.AddComponent<GameSceneManager>();
-		scene.beBankerButton = BankerButton(table);
-		scene.clock = Clock(table);
-		scene.shuffleSprite = W("shuffle", table);
-		scene.shuffleSprite.AddComponent<UISpriteAnimation>();
-		scene.coverObj = W("cover", table);
-		Fill(scene.coverObj.AddComponent<GameAccountCover>());
-		scene.chestSlider = W("chest", table).AddComponent<UIScrollBar>();
-		scene.gameEmoManager = Emoticons(table);
+		GameObject cover = W("cover", table);
+		Fill(cover.AddComponent<GameAccountCover>());
 		GameChipManager chips = go.AddComponent<GameChipManager>();
 		chips.chipButtonPrefab = chipButton;
 		chips.chipIconPrefab = Prefab("chip", typeof(UISprite), typeof(GameChipIcon), typeof(TweenPosition));
 		chips.panel = table;
-		chips.betAgainButton = scene.betAgainButton = Touch<GameBetAgainButton>("betAgainButton", table).gameObject;
-		chips.betAgainDoubleButton = scene.betDoubleAgainButton = Touch<GameBetAgainDoubleButton>("betDoubleAgainButton", table).gameObject;
+		chips.betAgainButton = Touch<GameBetAgainButton>("betAgainButton", table).gameObject;
+		chips.betAgainDoubleButton = Touch<GameBetAgainDoubleButton>("betDoubleAgainButton", table).gameObject;
 		Fill(chips);
-		Fill(scene);
-		GameAccountCoverManager cover = go.AddComponent<GameAccountCoverManager>();
-		cover.gameAccountCover = scene.coverObj;
-		Fill(cover);
+		go.AddComponent<GameAccountCoverManager>().gameAccountCover = cover;
+		Fill(go.GetComponent<GameAccountCoverManager>());
 		GamePlayerSeatManager seats = go.AddComponent<GamePlayerSeatManager>();
 		seats.emptySeatPerfab = emptySeat;
 		seats.playerSitDownSeatPerfab = seat;
@@ -117,15 +108,30 @@ public static partial class Scenes
 		seats.tablePanel = table;
 		seats.GameItemAnimationPerfab = Prefab("item", typeof(UISprite), typeof(GameItemAnimation));
 		seats.noSeatPlayerPanelGridObject = NoSeatGrid(table);
+		seats.partBanker = PartBanker(table);
 		Fill(seats);
 		GamePokersManager pokers = go.AddComponent<GamePokersManager>();
 		pokers.pokerPerfab = Prefab("poker", typeof(UISprite), typeof(GamePoker), typeof(TweenScale), typeof(TweenPosition));
 		pokers.areaPointPerfab = Prefab("point", typeof(UISprite));
+		pokers.panel = table;
 		Fill(pokers);
-		Fill(go.AddComponent<GameRoundRecorder>());
-		GameBankerManager bankers = Fill(go.AddComponent<GameBankerManager>());
-		bankers.bankerListGridObject.AddComponent<UIGrid>();
+		GameRoundRecorder recorder = go.AddComponent<GameRoundRecorder>();
+		recorder.panel = table;
+		Fill(recorder);
+		GameBankerManager bankers = go.AddComponent<GameBankerManager>();
 		bankers.gameBankerListCellPerfab = Prefab("bankerCell", typeof(GameBankerListCell), typeof(UIPanel));
+		Fill(bankers).bankerListGridObject.AddComponent<UIGrid>();
+		GameSceneManager scene = go.AddComponent<GameSceneManager>();
+		scene.beBankerButton = BankerButton(table);
+		scene.clock = Clock(table);
+		scene.shuffleSprite = W("shuffle", table);
+		scene.shuffleSprite.AddComponent<UISpriteAnimation>();
+		scene.coverObj = cover;
+		scene.chestSlider = W("chest", table).AddComponent<UIScrollBar>();
+		scene.gameEmoManager = Emoticons(table);
+		scene.betAgainButton = chips.betAgainButton;
+		scene.betDoubleAgainButton = chips.betAgainDoubleButton;
+		Fill(scene);
 		go.AddComponent<GameSocketDataHandler>();
 	}
 
@@ -167,13 +173,13 @@ public static partial class Scenes
 		W("roomBaseLabel", table);
 		W("roomNameLabel", table);
 		for (int a = 0; a < 5; a++) Touch<BaccaratTableTouchArea>("bjlArea" + a, table).areaID = a;
-		Touch<BaccaratBetAgainButton>("betAgainButton", table);
-		Touch<BaccaratDoubleBetAgainButton>("betDoubleAgainButton", table);
 		GameObject go = Obj("GameSceneManager");
-		Fill(go.AddComponent<GameBePartBtn>());
-		BankerButton(table);
 		BaccaratChipManager chips = go.AddComponent<BaccaratChipManager>();
 		chips.deskPanel = chips.chipPanel = table;
+		chips.betPrevButton = W("betPrevButton", table);
+		chips.betButton = Touch<BaccaratBetAgainButton>("betAgainButton", chips.betPrevButton).gameObject;
+		chips.doubleBetButton = Touch<BaccaratDoubleBetAgainButton>("betDoubleAgainButton", chips.betPrevButton).gameObject;
+		if (phone) chips.goldLabel = table.transform.Find("selfGoldLabel").GetComponent<UILabel>();
 		chips.chipObjBtnPrefab = chipButton;
 		chips.chipObjPrefab = Prefab("chip", typeof(BaccaratChip));
 		chips.allChipLabel = Prefab("allLabel");
@@ -182,22 +188,30 @@ public static partial class Scenes
 		BaccaratPokerManager pokers = go.AddComponent<BaccaratPokerManager>();
 		pokers.pokerPrefab = Prefab("card", typeof(BaccaratPoker));
 		pokers.pointPrefab = Prefab("point", typeof(BaccaratPoint));
+		pokers.deskPanel = table;
 		Fill(pokers);
 		BaccaratBankerManager bankers = go.AddComponent<BaccaratBankerManager>();
 		bankers.deskPanel = table;
+		bankers.beBankerButton = BankerButton(table);
 		Fill(bankers).bankerListGridObject.AddComponent<UIGrid>();
-		Fill(go.AddComponent<BaccaratBeadPlateRoadManager>()).beadPlateRoadSignPrefab = Prefab("bead", typeof(BaccaratBeadPlateRoadSign));
-		BaccaratBigRoadManager big = Fill(go.AddComponent<BaccaratBigRoadManager>());
+		go.AddComponent<BaccaratBeadPlateRoadManager>().beadPlateRoadSignPrefab = Prefab("bead", typeof(BaccaratBeadPlateRoadSign));
+		Fill(go.GetComponent<BaccaratBeadPlateRoadManager>());
+		BaccaratBigRoadManager big = go.AddComponent<BaccaratBigRoadManager>();
 		big.BigRoadSignPrefab = big.BigRoadIphoneSignPrefab = Prefab("bigRoad", typeof(BaccaratBigRoadSign));
 		Fill(go.AddComponent<BaccaratRecordManager>());
 		BaccaratSeatManager seats = go.AddComponent<BaccaratSeatManager>();
 		seats.deskPanel = seats.chipPanel = table;
 		seats.noSeatGrid = NoSeatGrid(table);
+		seats.partObject = PartBanker(table);
 		Fill(seats);
-		BaccaratBrightLampManager lamps = Fill(go.AddComponent<BaccaratBrightLampManager>());
+		BaccaratBrightLampManager lamps = go.AddComponent<BaccaratBrightLampManager>();
+		lamps.lampGrid = W("lampGrid", table);
 		lamps.lampGrid.AddComponent<UIGrid>();
 		lamps.lampCellPrefab = lampCell;
+		Fill(lamps);
 		BaccaratGameSceneManager scene = go.AddComponent<BaccaratGameSceneManager>();
+		scene.beadPlateRoadPanel = W("beadPlateRoadPanel", table);
+		scene.bigRoadPanel = W("bigRoadPanel", table);
 		scene.clockObject = Clock(table);
 		scene.corverObj = W("cover", table);
 		foreach (string n in new[] { "BaccaratDeskCover", "bankerCoverBorder", "playerCoverBorder", "bankerPairCoverBorder", "playerPairCoverBorder", "tieCoverBorder" }) W(n, scene.corverObj);
@@ -229,6 +243,7 @@ public static partial class Scenes
 		return table;
 	}
 
+	/// <summary>A message board prefab with its "textLabel".</summary>
 	static GameObject Board<T>(string name) where T : GameIPHONEMessageShowBoard
 	{
 		GameObject board = W(name);
@@ -243,6 +258,13 @@ public static partial class Scenes
 		Fill(b.GetComponent<GameBeBankerButton>());
 		W("Background", b);
 		return b;
+	}
+
+	/// <summary>The shared bank's panel (shown on tables with partners) and the "partButton" beside it, which the handlers reach from the start.</summary>
+	static GameObject PartBanker(GameObject table)
+	{
+		Fill(Touch<GameBePartBtn>("partButton", table));
+		return W("partBanker", table);
 	}
 
 	/// <summary>The betting clock and its "ProgressBar".</summary>

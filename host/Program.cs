@@ -11,7 +11,8 @@ public static class Program
 	const string Usage =
 		"commands: click <object>   type <object> <text>   check <object> on|off   print [object]\n" +
 		"          find <text>      wait <seconds>         log on|off           quit\n" +
-		"<object> is a name or a path (a/b/c) of an active object; print shows objects and their text.";
+		"<object> is a name or a path (a/b/c) of an active object, name@n the n-th (from 0) so named;\n" +
+		"print shows objects, their text and [sprite].";
 
 	public static int Main(string[] args)
 	{

@@ -61,7 +61,7 @@ public class BaccaratBigRoadManager : MonoBehaviour {
             objTransform.localPosition = _lastSignPos;
           } else {
             _continueTieTimes = 0;
-            if (_lastSignPos.y >= BaccaratGameConfigs.BigRoadSignStartPos.y + 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
+            if (_lastSignPos.y <= BaccaratGameConfigs.BigRoadSignStartPos.y - 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
               objTransform.localPosition = new Vector3(_lastSignPos.x + BaccaratGameConfigs.BigRoadSignColumnStep, BaccaratGameConfigs.BigRoadSignStartPos.y, -5);
             } else {
               objTransform.localPosition = new Vector3(_lastSignPos.x, _lastSignPos.y - BaccaratGameConfigs.BigRoadSignRowStep, -5);
@@ -80,7 +80,7 @@ public class BaccaratBigRoadManager : MonoBehaviour {
             }
           }
           if (lastState == stateArr[i]) {
-            if (_lastSignPos.y >= BaccaratGameConfigs.BigRoadSignStartPos.y + 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
+            if (_lastSignPos.y <= BaccaratGameConfigs.BigRoadSignStartPos.y - 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
               objTransform.localPosition = new Vector3(_lastSignPos.x + BaccaratGameConfigs.BigRoadSignColumnStep, BaccaratGameConfigs.BigRoadSignStartPos.y, -5);
             } else {
               objTransform.localPosition = new Vector3(_lastSignPos.x, _lastSignPos.y - BaccaratGameConfigs.BigRoadSignRowStep, -5);
@@ -107,7 +107,7 @@ public class BaccaratBigRoadManager : MonoBehaviour {
             objTransform.localPosition = _lastSignPos;
           } else {
             _continueTieTimes = 0;
-            if (_lastSignPos.y >= BaccaratGameConfigs.BigRoadSignStartPos.y + 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
+            if (_lastSignPos.y <= BaccaratGameConfigs.BigRoadSignStartPos.y - 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
               objTransform.localPosition = new Vector3(_lastSignPos.x + BaccaratGameConfigs.BigRoadSignColumnStep, BaccaratGameConfigs.BigRoadSignStartPos.y, -5);
             } else {
               objTransform.localPosition = new Vector3(_lastSignPos.x, _lastSignPos.y - BaccaratGameConfigs.BigRoadSignRowStep, -5);
@@ -126,7 +126,7 @@ public class BaccaratBigRoadManager : MonoBehaviour {
             }
           }
           if (lastState == stateArr[i]) {
-            if (_lastSignPos.y >= BaccaratGameConfigs.BigRoadSignStartPos.y + 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
+            if (_lastSignPos.y <= BaccaratGameConfigs.BigRoadSignStartPos.y - 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
               objTransform.localPosition = new Vector3(_lastSignPos.x + BaccaratGameConfigs.BigRoadSignColumnStep, BaccaratGameConfigs.BigRoadSignStartPos.y, -5);
             } else {
               objTransform.localPosition = new Vector3(_lastSignPos.x, _lastSignPos.y - BaccaratGameConfigs.BigRoadSignRowStep, -5);
@@ -223,7 +223,7 @@ public class BaccaratBigRoadManager : MonoBehaviour {
           objTransform.localPosition = _lastSignPos;
         } else {
           _continueTieTimes = 0;
-          if (_lastSignPos.y >= BaccaratGameConfigs.BigRoadSignStartPos.y + 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
+          if (_lastSignPos.y <= BaccaratGameConfigs.BigRoadSignStartPos.y - 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
             objTransform.localPosition = new Vector3(_lastSignPos.x + BaccaratGameConfigs.BigRoadSignColumnStep, BaccaratGameConfigs.BigRoadSignStartPos.y, -5);
           } else {
             objTransform.localPosition = new Vector3(_lastSignPos.x, _lastSignPos.y - BaccaratGameConfigs.BigRoadSignRowStep, -5);
@@ -241,7 +241,7 @@ public class BaccaratBigRoadManager : MonoBehaviour {
           }
         }
         if (stateStr == "1" && accountData.bankerWin == true || stateStr == "0" && accountData.playerWin == true) {
-          if (_lastSignPos.y >= BaccaratGameConfigs.BigRoadSignStartPos.y + 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
+          if (_lastSignPos.y <= BaccaratGameConfigs.BigRoadSignStartPos.y - 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
             objTransform.localPosition = new Vector3(_lastSignPos.x + BaccaratGameConfigs.BigRoadSignColumnStep, BaccaratGameConfigs.BigRoadSignStartPos.y, -5);
           } else {
             objTransform.localPosition = new Vector3(_lastSignPos.x, _lastSignPos.y - BaccaratGameConfigs.BigRoadSignRowStep, -5);
@@ -273,7 +273,7 @@ public class BaccaratBigRoadManager : MonoBehaviour {
           objTransform.localPosition = _lastSignPos;
         } else {
           _continueTieTimes = 0;
-          if (_lastSignPos.y >= BaccaratGameConfigs.BigRoadSignStartPos.y + 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
+          if (_lastSignPos.y <= BaccaratGameConfigs.BigRoadSignStartPos.y - 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
             objTransform.localPosition = new Vector3(_lastSignPos.x + BaccaratGameConfigs.BigRoadSignColumnStep, BaccaratGameConfigs.BigRoadSignStartPos.y, -5);
           } else {
             objTransform.localPosition = new Vector3(_lastSignPos.x, _lastSignPos.y - BaccaratGameConfigs.BigRoadSignRowStep, -5);
@@ -291,7 +291,7 @@ public class BaccaratBigRoadManager : MonoBehaviour {
           }
         }
         if (stateStr == "1" && accountData.bankerWin == true || stateStr == "0" && accountData.playerWin == true) {
-          if (_lastSignPos.y >= BaccaratGameConfigs.BigRoadSignStartPos.y + 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
+          if (_lastSignPos.y <= BaccaratGameConfigs.BigRoadSignStartPos.y - 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
             objTransform.localPosition = new Vector3(_lastSignPos.x + BaccaratGameConfigs.BigRoadSignColumnStep, BaccaratGameConfigs.BigRoadSignStartPos.y, -5);
           } else {
             objTransform.localPosition = new Vector3(_lastSignPos.x, _lastSignPos.y - BaccaratGameConfigs.BigRoadSignRowStep, -5);

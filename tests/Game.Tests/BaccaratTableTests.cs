@@ -119,6 +119,25 @@ public class BaccaratTableTests
 		}
 	}
 
+	[Fact]
+	public void ALongRunTurnsIntoANewColumnAfterTheSixthRow()
+	{
+		TableScene.SignIn();
+		BaccaratGameSceneManager scene = TableScene.Baccarat();
+		// Twelve bankers in a row fill two columns of six.
+		using (FakeTable t = TableScene.Join("211-01", Room("[" + string.Join(",", Enumerable.Repeat(1, 12)) + "]"), TableScene.Rec(UserData.username, 5, 200000))) {
+			World.RunUntil(() => Signs<BaccaratBigRoadSign>(scene.bigRoadPanel).Length == 12);
+			Vector3 s = BaccaratGameConfigs.BigRoadSignStartPos;
+			Assert.Equal(Enumerable.Range(0, 12).Select(i => P(s, i / 6, i % 6)), Signs<BaccaratBigRoadSign>(scene.bigRoadPanel).Select(g => g.transform.localPosition));
+			// The thirteenth, dealt, opens a third.
+			t.Send(134230042, "{'roomState':2,'totalTime':15,'costTime':0,'bottomPourArr':[[],[],[],[],[]]}");
+			t.Send(134230042, "{'roomState':4,'cardArr':[['a2','b3'],['c8','d1']],'pointArr':[5,5,9,9]}");
+			t.Send(134230042, "{'roomState':1,'totalTime':0}");
+			World.RunUntil(() => Signs<BaccaratBigRoadSign>(scene.bigRoadPanel).Length == 13);
+			Assert.Equal(P(s, 2, 0), Signs<BaccaratBigRoadSign>(scene.bigRoadPanel)[12].transform.localPosition);
+		}
+	}
+
 	/// <summary>A Baccarat room info with this road (betinfo).</summary>
 	static string Room(string road)
 	{
