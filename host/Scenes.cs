@@ -28,6 +28,7 @@ public static partial class Scenes
 	/// <summary>Builds the named scene (Engine.sceneLoader).</summary>
 	public static void Load(string name)
 	{
+		Resources.Register("Profabs/FunctionPanel/SettingPanel/FPanel-Alert", Alert);
 		switch (name.Replace("960x640", "")) {
 			case "Login": Login(); break;
 			case "LoginProgress": LoginProgress(); break;
@@ -96,6 +97,23 @@ public static partial class Scenes
 		return panel;
 	}
 
+	/// <summary>The message box of every scene (FPAlertDialog): title, head, icon, and the buttons that close it.</summary>
+	static GameObject Alert()
+	{
+		GameObject alert = Obj("FPanel-Alert");
+		alert.AddComponent<FPAlertDialog>();
+		alert.AddComponent<FPanelHelper>();
+		alert.AddComponent<FPanelHelperSingle>();
+		// The confirm button sends its message (FPAlertDialog sets it) before it closes the box.
+		GameObject sure = Button<UIButtonMessage>("ButtonSure", alert, "OK").gameObject;
+		sure.AddComponent<FPAlertClose>();
+		Button<FPAlertClose>("ButtonCancel", alert, "Cancel");
+		Label("Title", alert);
+		Label("Head", alert);
+		Add<UISprite>("alertIcon", alert);
+		return alert;
+	}
+
 	// ---- Login and LoginProgress ----
 
 	static void Login()
@@ -103,11 +121,6 @@ public static partial class Scenes
 		GameObject anchor;
 		GameObject panel = UIRoot(out anchor);
 		Add<LoginSceneManager>("Login");
-		// The persistent object of both sockets; a later copy destroys itself.
-		GameObject sockets = Obj("SocketObject");
-		sockets.AddComponent<ChatDataHandler>();
-		sockets.AddComponent<ByteSocketHanler>();
-		sockets.AddComponent<SocketHandler>();
 
 		GameObject buttons = Obj("LoginButtons", panel);
 		GameObject guest = Button<GuestButtonScript>("GuestButton", buttons, "Guest").gameObject;

@@ -6,21 +6,19 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// What the hall and panel tests share: the server stand-in, and the login, progress and hall
-/// scenes' objects built as the game's scene files hold them (phones load the 960x640 scenes).
+/// What the hall and panel tests share: the server stand-in, and the program's scenes (phones load
+/// the 960x640 ones) but the table's, which the table tests build.
 /// </summary>
 public abstract class HallTestBase : IDisposable
 {
-	protected GameObject guestButton, tableList, sockets, onlineButton, friendsTab, chatInput, quickStart;
 	protected readonly List<string> enterReplies = new List<string>();
 
 	protected HallTestBase()
 	{
 		World.Reset();
-		TableInfoItem.currentIndex = -1;
+		TableInfoItem.currentIndex = newcoverflow.currentIndex = -1;
 		var s = World.Server;
-		Engine.sceneLoader = Scene;
-		Resources.Register("Profabs/FunctionPanel/SettingPanel/FPanel-Alert", AlertPrefab);
+		Engine.sceneLoader = name => { if (!name.StartsWith("GameScene")) Scenes.Load(name); };
 		// No auto-login: the version check's answer would log in a second time.
 		PlayerPrefs.SetInt("autoLogin", 0);
 	}
@@ -30,150 +28,31 @@ public abstract class HallTestBase : IDisposable
 		World.Reset();
 	}
 
-	protected static GameObject Obj(string name, GameObject parent = null)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
-		return go;
-	}
-
-	protected static UILabel Label(string name, GameObject parent)
-	{
-		return Obj(name, parent).AddComponent<UILabel>();
-	}
-
-	protected static GameObject AlertPrefab()
-	{
-		GameObject alert = Obj("FPanel-Alert");
-		alert.AddComponent<FPAlertDialog>();
-		alert.AddComponent<FPanelHelper>();
-		alert.AddComponent<FPanelHelperSingle>();
-		Obj("ButtonSure", alert).AddComponent<UIButtonMessage>();
-		Obj("ButtonCancel", alert);
-		Label("Title", alert);
-		Label("Head", alert);
-		Obj("alertIcon", alert);
-		return alert;
-	}
-
 	protected static string AlertText()
 	{
 		GameObject alert = GameObject.Find("FPanel-Alert(Clone)");
 		return alert == null ? null : alert.transform.FindChild("Title").GetComponent<UILabel>().text;
 	}
 
-	/// <summary>The scenes' root objects, as the scene files hold them.</summary>
-	protected virtual void Scene(string name)
+	protected static void StartAt(string platform)
 	{
-		switch (name.Replace("960x640", "")) {
-		case "Login":
-			Obj("Panel");
-			Obj("Anchor", Obj("Camera"));
-			Obj("Login").AddComponent<LoginSceneManager>();
-			guestButton = Obj("GuestButton");
-			guestButton.AddComponent<GuestButtonScript>();
-			break;
-		case "LoginProgress":
-			Obj("ProgressBar").AddComponent<UISlider>();
-			break;
-		case "HallScene":
-			Obj("Panel");
-			Obj("Anchor", Obj("Camera"));
-			Obj("HallSceneManager").AddComponent<HallSceneManager>();
-			if (ByteSocketHanler.onlyone == null) {
-				sockets = Obj("Sockets");
-				sockets.AddComponent<ByteSocketHanler>();
-				sockets.AddComponent<ChatDataHandler>();
-				sockets.AddComponent<SocketHandler>().OnReceive += (head, body) => {
-					if (head == 134230529) enterReplies.Add(body);
-				};
-			}
-			Obj("LockedCheckbox").AddComponent<UICheckbox>().startsChecked = true;
-			tableList = Obj(Base.IOS_IPHONE ? "HallManage" : "TableInfoListGameObject");
-			TabelInfoScript list = tableList.AddComponent<TabelInfoScript>();
-			list.panel = Obj("Header", tableList);
-			list.ListViewPanel = Obj("List", tableList);
-			list.ListViewPanel.AddComponent<UIGrid>();
-			list.TableInfoButton = Engine.BuildAsset(() => {
-				GameObject header = Obj("TableInfoButton");
-				header.AddComponent<TableInfoButtonsScript>();
-				Label("UISysFontLabel", header);
-				return header;
-			});
-			list.TableInfo = Engine.BuildAsset(RowPrefab);
-
-			onlineButton = Obj("OnlinePlayerButton");
-			Obj("Sprite", onlineButton).AddComponent<UISprite>();
-			OnLinePlayerScript online = onlineButton.AddComponent<OnLinePlayerScript>();
-			online.listpanel = Obj("OnlineList");
-			online.grid = Obj("FriendSelectPlane", online.listpanel).AddComponent<UIGrid>();
-			online.grid.gameObject.AddComponent<UWhereToStopOnChild>();
-			online.tmpObject = Engine.BuildAsset(() => {
-				GameObject item = Obj("OnlineItem");
-				FriendInfoitem info = item.AddComponent<FriendInfoitem>();
-				info.nameLabel = Label("Name", item);
-				info.levelLabel = Label("Level", item);
-				return item;
-			});
-			friendsTab = Obj("FriendsButton");
-			Obj("Sprite", friendsTab).AddComponent<UISprite>();
-			friendsTab.AddComponent<OnLineFriendsScript>();
-
-			GameObject board = Obj("ChatBGameObject");
-			HallGameChatManager chat = board.AddComponent<HallGameChatManager>();
-			Obj("ChatBPanel", board).AddComponent<UIDraggablePanel>();
-			chat.chatTextGrid = Obj("Grid", GameObject.Find("ChatBPanel"));
-			chat.chatTextGrid.AddComponent<UIGrid>();
-			chat.chatTextLinePrefab = Engine.BuildAsset(() => {
-				GameObject line = Obj("HallGameChatTextLine");
-				line.AddComponent<UIDragPanelContents>();
-				GameChatTextLine l = line.AddComponent<GameChatTextLine>();
-				l.textLabel = Obj("Text", line);
-				l.textLabel.AddComponent<UISysFontLabel>();
-				l.nameLabel = Obj("Name", line);
-				l.nameLabel.AddComponent<UISysFontLabel>();
-				return line;
-			});
-			chatInput = Obj("Input");
-			Label("UISysFontLabel", chatInput);
-			SendButtonScript send = Obj("ChatSendButton").AddComponent<SendButtonScript>();
-			send.chatText = GameObject.Find("Input/UISysFontLabel") ?? chatInput.transform.FindChild("UISysFontLabel").gameObject;
-
-			quickStart = Obj("QuickStart");
-			quickStart.AddComponent<QuickStartButtonScript>();
-			Obj("Quit").AddComponent<QuitButtonScript>();
-			break;
-		}
+		Scenes.SetPlatform(platform);
+		Engine.Build(() => Scenes.Load(Scenes.FirstScene));
+		Engine.Step();
 	}
 
-	static GameObject RowPrefab()
-	{
-		GameObject row = Obj("TableInfo");
-		TableInfoItem item = row.AddComponent<TableInfoItem>();
-		item.idLabel = Label("Id", row);
-		item.nameLabel = Label("Name", row);
-		item.betLeastLabel = Label("BetLeast", row);
-		item.baseChipLabel = Label("BaseChip", row);
-		item.minBossLabel = Label("MinBoss", row);
-		item.onlineLabel = Label("Online", row);
-		item.stateLabel = Label("State", row);
-		item.ilock = Obj("Roomlock", row).AddComponent<UISprite>();
-		item.highlight = Obj("Highlight", row);
-		return row;
-	}
-
+	/// <summary>The hall, without the daily bonus it opens by itself 50 frames in (it adds golds).</summary>
 	protected void LoginAsGuest(bool phone = false)
 	{
-		if (phone) {
-			Application.platform = RuntimePlatform.Android;
-			Screen.width = 960;
-			Screen.height = 640;
-		}
-		Engine.Build(() => Scene("Login"));
-		Engine.Step();
-		UICamera.Click(guestButton);
+		StartAt(phone ? "phone" : "pc");
+		UICamera.Click(GameObject.Find("GuestButton"));
 		World.RunUntil(() => Application.loadedLevelName.StartsWith("HallScene") && Global.isInHall());
 		Engine.Step();
+		UnityEngine.Object.Destroy(GameObject.Find("FreeGoldsButton"));
+		// The game socket's answers to entering a room.
+		ByteSocketHanler.onlyone.GetComponent<SocketHandler>().OnReceive += (head, body) => {
+			if (head == 134230529) enterReplies.Add(body);
+		};
 	}
 
 	/// <summary>The chat server's list of who is online, with this player in it.</summary>
@@ -214,9 +93,8 @@ public class HallJobsTests : HallTestBase
 	public void LoginReplyWithAnErrorReturnsToLoginWithTheServersMessage()
 	{
 		CyradorRegLoginManager.cyradorAccess_token = "atNeverIssued";
-		Engine.Build(() => Scene("Login"));
-		Engine.Step();
-		UICamera.Click(guestButton);
+		StartAt("pc");
+		UICamera.Click(GameObject.Find("GuestButton"));
 		World.RunUntil(() => AlertText() != null);
 		Assert.Equal("Invalid access token", AlertText());
 		Assert.Equal(new[] { "LoginProgress", "Login" }, Engine.levelRequests.ToArray());
@@ -248,10 +126,11 @@ public class HallJobsTests : HallTestBase
 		GameObject list = GameObject.Find("OnlineList");
 		WaitForTheOnlineList();
 		Assert.Contains(list.GetComponentsInChildren<FriendInfoitem>(), i => i.nameLabel.text == nickname);
+		GameObject friendsTab = GameObject.Find("OnlineFriendsButton");
 		UICamera.Click(friendsTab);
 		Assert.Empty(list.GetComponentsInChildren<FriendInfoitem>());
 		Assert.Equal("hallScene_onlineListActivity", friendsTab.GetComponentInChildren<UISprite>().spriteName);
-		UICamera.Click(onlineButton);
+		UICamera.Click(GameObject.Find("OnlinePlayerButton"));
 		Assert.NotEmpty(list.GetComponentsInChildren<FriendInfoitem>());
 	}
 
@@ -260,7 +139,7 @@ public class HallJobsTests : HallTestBase
 	{
 		LoginAsGuest();
 		WaitForTheOnlineList();
-		chatInput.GetComponentInChildren<UILabel>().text = "hello all";
+		UICamera.Type(GameObject.Find("Input"), "hello all");
 		UICamera.Click(GameObject.Find("ChatSendButton"));
 		World.RunUntil(() => GameObject.Find("ChatBGameObject").GetComponentsInChildren<GameChatTextLine>().Length > 0);
 		GameChatTextLine line = GameObject.Find("ChatBGameObject").GetComponentInChildren<GameChatTextLine>();
@@ -272,14 +151,14 @@ public class HallJobsTests : HallTestBase
 	public void QuickStartJoinsATableAgainAfterTheWayBackToTheHall()
 	{
 		LoginAsGuest();
-		UICamera.Click(quickStart);
+		UICamera.Click(GameObject.Find("QuickStartButton"));
 		World.RunUntil(() => enterReplies.Count == 1);
 		Assert.Equal("GameScene", Application.loadedLevelName);
-		InstancesInGame.objOnlyInGame = Obj("GameSceneManager");
+		InstancesInGame.objOnlyInGame = new GameObject("GameSceneManager");
 		QuitButtonScript.Quit();
 		World.RunUntil(() => Global.isInHall());
 		Engine.Step();
-		UICamera.Click(quickStart);
+		UICamera.Click(GameObject.Find("QuickStartButton"));
 		World.RunUntil(() => enterReplies.Count == 2);
 		Assert.Equal("0", (MiniJSON.jsonDecode(enterReplies[1]) as Hashtable)["result"].ToString());
 	}
@@ -288,10 +167,11 @@ public class HallJobsTests : HallTestBase
 	public void QuitInTheHallClosesTheSocketsAndGoesBackToLogin()
 	{
 		LoginAsGuest();
-		UICamera.Click(GameObject.Find("Quit"));
+		GameObject sockets = ByteSocketHanler.onlyone;
+		UICamera.Click(GameObject.Find("QuitButton"));
 		Engine.Step();
 		Assert.Equal("Login", Application.loadedLevelName);
-		Assert.Null(ByteSocketHanler.onlyone);
+		Assert.True(sockets == null && ByteSocketHanler.onlyone == null);
 		Assert.Empty(HallInfo.instance.roomlist);
 		Assert.Equal(-1, TableInfoItem.currentIndex);
 	}
@@ -313,17 +193,8 @@ public class HallJobsTests : HallTestBase
 	[Fact]
 	public void ATableTappedInTheCarouselIsTurnedToAndShowsItsTerms()
 	{
-		LoginAsGuest();
-		newcoverflow.currentIndex = -1;
-		GameObject cover = Obj("CoverFlow");
-		newcoverflow flow = cover.AddComponent<newcoverflow>();
-		flow.Panel = Obj("Tables", cover);
-		flow.desk = Engine.BuildAsset(() => {
-			GameObject desk = Obj("Desk");
-			desk.AddComponent<TableShowController>().infoLabel = Label("Info", desk);
-			Obj("Table", desk).AddComponent<UISprite>().gameObject.AddComponent<TableListener>();
-			return desk;
-		});
+		LoginAsGuest(true);
+		newcoverflow flow = GameObject.Find("CoverFlow").GetComponent<newcoverflow>();
 		Engine.Run(0.5f);
 		UICamera.Click(flow.desks[2].transform.FindChild("Table").gameObject);
 		Assert.Equal(2, newcoverflow.currentIndex);

@@ -1,6 +1,7 @@
 using GardeVio.PelteNo;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 // The function panels' jobs (JOBS.md 2.4), opened from the hall; each prefab's objects are built
 // here as the prefab holds them.
@@ -59,9 +60,7 @@ public class PanelJobsTests : HallTestBase
 	void OpenPersonInfo(string path)
 	{
 		Resources.Register(path, PersonInfoPrefab);
-		GameObject opener = Obj("PersonInfoButton");
-		opener.AddComponent<HallsPersonInfoDr>().infoType = FPStartPerInfo.FPanelInfoType.PersonBank;
-		UICamera.Click(opener);
+		UICamera.Click(GameObject.Find("BankButton"));
 	}
 
 	[Fact]
@@ -137,7 +136,7 @@ public class PanelJobsTests : HallTestBase
 	{
 		LoginAsGuest();
 		Resources.Register("Profabs/FunctionPanel/FPanel-Email/FPanel-Email", MailPrefab);
-		HallsEmailDr.startEmail();
+		UICamera.Click(GameObject.Find("EmailButton"));
 		GameObject grid = GameObject.Find("MailGrid");
 		World.RunUntil(() => grid.GetComponentsInChildren<FPEmailItemDriver>().Length == 1);
 		Assert.Equal("Welcome", grid.GetComponentInChildren<FPEmailItemDriver>().title.text);
@@ -185,7 +184,7 @@ public class PanelJobsTests : HallTestBase
 		LoginAsGuest();
 		long golds = HallInfo.instance.player.golds;
 		Resources.Register("Profabs/FunctionPanel/FPanel-Recharge/FPanel-Recharge", ShopPrefab);
-		HallsRechargeDr.startRecharge();
+		UICamera.Click(GameObject.Find("ShopButton"));
 		GameObject grid = GameObject.Find("ShopGrid");
 		World.RunUntil(() => grid.GetComponentsInChildren<FPBuyItemDr>().Length == 4);
 		FPBuyItemDr first = grid.GetComponentsInChildren<FPBuyItemDr>()[0];
