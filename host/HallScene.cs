@@ -21,7 +21,7 @@ public static partial class Scenes
 		sockets.AddComponent<ByteSocketHanler>();
 		sockets.AddComponent<SocketHandler>();
 
-		// The player as the login left him; no script of the hall keeps these labels up to date.
+		// The player as he is when the hall loads; no script of the hall updates these labels.
 		GameObject top = Obj("TopBar", panel);
 		Player player = HallInfo.instance.player;
 		Label("Nickname", top, player.nickname);
@@ -31,8 +31,8 @@ public static partial class Scenes
 		head.AddComponent<BitmapUtils>();
 		head.AddComponent<TopBarAvatar>();
 
-		// Made before the tables, it hides or shows them before they start (as a hidden object
-		// would stop the carousel's coroutine).
+		// Made before the tables, it hides or shows them before they start (hiding the started
+		// carousel would stop the coroutine that lays out its tables).
 		BJLOneRoomManager rooms = Add<BJLOneRoomManager>("BJLOneRoomManager", panel);
 		GameObject list = RoomList(panel);
 		rooms.moreRoomTable = phone ? CoverFlow(panel) : list;

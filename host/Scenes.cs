@@ -1,6 +1,7 @@
 // The scene table: for each scene name the code loads, the root objects that the scene's own
 // scripts and the user's actions need, named as the code finds them, with the inspector fields set
-// that the code reads. No art and no layout beyond names; prefabs are Resources' placeholders.
+// that the code reads. No art and no layout beyond names; prefabs are Resources' placeholders, but
+// for the message box and the daily bonus, which the scenes open by themselves.
 using System;
 using UnityEngine;
 using GardeVio.PelteNo;
