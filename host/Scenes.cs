@@ -1,6 +1,7 @@
 // The scene table: for each scene name the code loads, the root objects that the scene's own
 // scripts and the user's actions need, named as the code finds them, with the inspector fields set
-// that the code reads. No art and no layout beyond names; prefabs are Resources' placeholders.
+// that the code reads. No art and no layout beyond names; prefabs are Resources' placeholders, but
+// for the message box and the daily bonus, which the scenes open by themselves.
 using System;
 using UnityEngine;
 using GardeVio.PelteNo;
@@ -28,6 +29,7 @@ public static partial class Scenes
 	/// <summary>Builds the named scene (Engine.sceneLoader).</summary>
 	public static void Load(string name)
 	{
+		Resources.Register("Profabs/FunctionPanel/SettingPanel/FPanel-Alert", Alert);
 		switch (name.Replace("960x640", "")) {
 			case "Login": Login(); break;
 			case "LoginProgress": LoginProgress(); break;
@@ -96,6 +98,23 @@ public static partial class Scenes
 		return panel;
 	}
 
+	/// <summary>The message box of every scene (FPAlertDialog): title, head, icon, and the buttons that close it.</summary>
+	static GameObject Alert()
+	{
+		GameObject alert = Obj("FPanel-Alert");
+		alert.AddComponent<FPAlertDialog>();
+		alert.AddComponent<FPanelHelper>();
+		alert.AddComponent<FPanelHelperSingle>();
+		// The confirm button sends its message (FPAlertDialog sets it) before it closes the box.
+		GameObject sure = Button<UIButtonMessage>("ButtonSure", alert, "OK").gameObject;
+		sure.AddComponent<FPAlertClose>();
+		Button<FPAlertClose>("ButtonCancel", alert, "Cancel");
+		Label("Title", alert);
+		Label("Head", alert);
+		Add<UISprite>("alertIcon", alert);
+		return alert;
+	}
+
 	// ---- Login and LoginProgress ----
 
 	static void Login()
@@ -103,11 +122,6 @@ public static partial class Scenes
 		GameObject anchor;
 		GameObject panel = UIRoot(out anchor);
 		Add<LoginSceneManager>("Login");
-		// The persistent object of both sockets; a later copy destroys itself.
-		GameObject sockets = Obj("SocketObject");
-		sockets.AddComponent<ChatDataHandler>();
-		sockets.AddComponent<ByteSocketHanler>();
-		sockets.AddComponent<SocketHandler>();
 
 		GameObject buttons = Obj("LoginButtons", panel);
 		GameObject guest = Button<GuestButtonScript>("GuestButton", buttons, "Guest").gameObject;
