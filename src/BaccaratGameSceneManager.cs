@@ -117,6 +117,7 @@ public class BaccaratGameSceneManager : MonoBehaviour
 
 
         SoundsManager.PlayGameBg();
+        clockObject.GetComponent<GameClock>().countDownDone = clockCountDown;
         clockObject.SetActive(false);
         corverObj.SetActive(false);
         chipManager.disableBet();

@@ -24,7 +24,8 @@ public class BaccaratTableTests
 		Assert.Equal("$ 200K", BGTools.FindChild(me.playerGameObject, "chipLabel").GetComponent<UILabel>().text);
 
 		// Chip 0 (100) on the player (0): 05POPC000, and the reply confirms it.
-		World.RunUntil(() => GameClock.isCountingDown && chips.chipButtonsList.Count == 5, 20);
+		World.RunUntil(() => chips.chipButtonsList.Count == 5, 20);
+		TableScene.BettingOpen();
 		UICamera.Click(chips.chipButtonsList[0]);
 		UICamera.Click(GameObject.Find("bjlArea0"));
 		World.RunUntil(() => chips.real_myAreaTotalCoins[0] == 100);

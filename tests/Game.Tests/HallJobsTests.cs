@@ -180,13 +180,14 @@ public class HallJobsTests : HallTestBase
 	public void ARoomThePlayerCannotAffordIsNotEntered()
 	{
 		LoginAsGuest();
+		RoomInfo before = HallInfo.instance.currentRoomInfo;
 		GameObject row = Row("Pai Gow VIP");
 		Assert.True(row.GetComponent<TableInfoItem>().ilock.gameObject.activeSelf);
 		UICamera.Click(row);
 		UICamera.Click(row);
 		Engine.Step();
 		Assert.Equal(LangPack.getLang("chip_not_enough_room"), AlertText());
-		Assert.Null(HallInfo.instance.currentRoomInfo);
+		Assert.Same(before, HallInfo.instance.currentRoomInfo);
 		Assert.DoesNotContain("GameScene", Engine.levelRequests);
 	}
 

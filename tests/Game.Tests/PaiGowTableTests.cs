@@ -38,7 +38,7 @@ public class PaiGowTableTests
 		Assert.Equal("$ 200K", me.playerGameObject.GetComponent<GameSitDownPlayerInfo>().goldLabel.GetComponent<UILabel>().text);
 
 		// While the clock runs: chip 1 (500) on the south (2) sends 05POPC012, the reply confirms it.
-		World.RunUntil(() => GameClock.isCountingDown, 20);
+		TableScene.BettingOpen();
 		UICamera.Click(BGTools.FindChild((GameObject)chips.chipButtonsList[1], "Button"));
 		UICamera.Click(TableScene.Area(2));
 		World.RunUntil(() => chips.real_myAreaTotalCoins[1] == 500);
@@ -213,6 +213,12 @@ public class PaiGowTableTests
 static partial class TableScene
 {
 	static readonly HttpClient http = new HttpClient();
+
+	/// <summary>Waits for a betting clock with at least 3 seconds left, so a bet made now is in time.</summary>
+	public static void BettingOpen()
+	{
+		World.RunUntil(() => GameClock.isCountingDown && int.Parse(UnityEngine.Object.FindObjectOfType<GameClock>().label.text) >= 3, 30);
+	}
 
 	/// <summary>A new guest of the stand-in, signed in through the config the stand-in serves.</summary>
 	public static User SignIn()

@@ -16,7 +16,7 @@ public static class World
 		get {
 			if (servers == null) {
 				GameServerSettings fast = new GameServerSettings {
-					ShuffleSeconds = 0.3, BetSeconds = 3, BetDoneSeconds = 0.3, DealSeconds = 0.3,
+					ShuffleSeconds = 0.3, BetSeconds = 6, BetDoneSeconds = 0.3, DealSeconds = 0.3,
 					CompareSeconds = 0.6, BaccaratResultSeconds = 0.6, BetweenRoundsSeconds = 0.3, Seed = 7
 				};
 				servers = GameServerHost.Start(0, 0, 0, fast);
