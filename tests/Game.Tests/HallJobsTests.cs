@@ -230,7 +230,7 @@ public class LoginRulesTests
 	{
 		UserData.analyzeLoginInfo("{\"param\":\"/main/config.php?sk=k1\",\"sessionKey\":\"k1\",\"username\":\"guest1\",\"pkey\":\"p1\"}");
 		Assert.Equal(new[] { "/main/config.php?sk=k1", "k1", "guest1", "p1" }, new[] { UserData.param, UserData.sessionKey, UserData.username, UserData.pkey });
-		UserData.analyzeLoginInfo("[]");
+		UserData.analyzeLoginInfo("{not json");
 		Assert.Equal(new[] { "", "", "" }, new[] { UserData.param, UserData.sessionKey, UserData.username });
 	}
 
