@@ -74,7 +74,7 @@ namespace GameServer
                 t.NoDelay = true;
                 var c = new ChatClient(t);
                 lock (Store.Gate) clients.Add(c);
-                _ = Task.Run(() => ReadLoop(c));
+                new System.Threading.Thread(() => ReadLoop(c)) { IsBackground = true }.Start(); // blocking reads: a thread of its own, not the pool's
             }
         }
 

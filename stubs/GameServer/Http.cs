@@ -34,7 +34,7 @@ namespace GameServer
             {
                 TcpClient c;
                 try { c = await listener.AcceptTcpClientAsync(); } catch { if (stopped) return; continue; }
-                _ = Task.Run(() => Serve(c));
+                new System.Threading.Thread(() => Serve(c)) { IsBackground = true }.Start(); // blocking reads: a thread of its own, not the pool's
             }
         }
 
@@ -128,8 +128,8 @@ namespace GameServer
 
     static class Routes
     {
-        // 1x1 transparent PNG.
-        static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+        // A 64x64 grey PNG (avatars: the client takes an image under 10 pixels wide for a failed download).
+        static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAEAAAABACAIAAAAlC+aJAAAAS0lEQVR42u3PMQ0AAAwDoEqv9ErYvQQckD4XAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAYHLAB8+AWnmfUycAAAAAElFTkSuQmCC");
 
         static string S(long v) => v.ToString(CultureInfo.InvariantCulture);
         static string G(Dictionary<string, string> q, string k) => q.TryGetValue(k, out var v) ? v : null;
@@ -146,7 +146,8 @@ namespace GameServer
             switch (p)
             {
                 case "/home/version": return Reply.J(new JO { { "status", "0" } });
-                case "/activity/activity_open.php": return Reply.J(new JO { { "regthirty", "0" }, { "chip_consumption", "1" } });
+                // Every guest is a new player, in the first 30 days' offer.
+                case "/activity/activity_open.php": return Reply.J(new JO { { "regthirty", "1" }, { "chip_consumption", "1" } });
                 case "/facebook/mobile.php": case "/weibo/mobile.php": case "/tqq/mobile.php": return Login(q);
             }
             lock (Store.Gate)
@@ -306,8 +307,8 @@ namespace GameServer
                 { "systime", now },
                 { "props", ShopProps() },
                 { "worldranks", new JO {
-                    { "golds", Store.ByUid.Values.OrderByDescending(x => x.Golds).Take(10).Select(x => (object)FriendRecord(x)).ToList() },
-                    { "level", Store.ByUid.Values.OrderByDescending(x => x.Exps).Take(10).Select(x => (object)FriendRecord(x)).ToList() } } },
+                    { "golds", Store.ByUid.Values.OrderByDescending(x => x.Golds).Take(10).Select(x => (object)RankRecord(x)).ToList() },
+                    { "level", Store.ByUid.Values.OrderByDescending(x => x.Exps).Take(10).Select(x => (object)RankRecord(x)).ToList() } } },
                 { "smile", u.Smiles.Select(s => (object)new JO { { "pid", s[0] }, { "deadline", s[1] } }).ToList() },
                 { "propTotal", u.Props.Count },
             };
@@ -315,7 +316,7 @@ namespace GameServer
                 { "uid", u.Uid }, { "username", u.Username }, { "nickname", u.Nickname }, { "sex", u.Sex },
                 { "golds", u.Golds }, { "chip", u.Golds }, { "bank", u.Bank }, { "vip", u.Vip }, { "level", u.Level }, { "exps", u.Exps },
                 { "charms", u.Charms }, { "stones", u.Stones }, { "wingolds", u.WinGolds }, { "winbase", u.WinBase },
-                { "state", u.State }, { "isbanker", 1 }, { "IsGetVip", u.IsGetVip }, { "pay", 0 }, { "jjtimes", 0 }, { "newPlayerFinish", 1 }, { "star", 0 },
+                { "state", u.State }, { "isbanker", 1 }, { "IsGetVip", u.IsGetVip }, { "pay", u.Pay }, { "jjtimes", 0 }, { "newPlayerFinish", 1 }, { "star", 0 },
             };
             var items = new List<KeyValuePair<string, string>>
             {
@@ -340,6 +341,9 @@ namespace GameServer
                 new("MobileCardOpen", "IPAD|IPHONE"),
                 new("rateurl", "http://www.pokerweb.example/rate"),
                 new("stophappi", "0"),
+                new("regThirtyActivity", "1"),
+                new("remainingTime", S(30 * 86400L)),
+                new("regThirtyTitle", "Your first 30 days: more chips for your money"),
             };
             var sb = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<config><options>\n");
             foreach (var kv in items)
@@ -353,6 +357,9 @@ namespace GameServer
             { "level", S(x.Level) }, { "exps", S(x.Exps) }, { "sex", x.Sex }, { "gender", x.Sex }, { "vip", x.Vip },
             { "avatar", "http://9d.gameserver.example/main/avataragent.php?id=" + x.Username }, { "logindate", S(Store.Now()) },
             { "friendsbonus", 0 }, { "state", "1" } };
+
+        // A world rank's record also names the player "name" and his golds "chip", the keys the client's map (Configs.FRIEND) reads.
+        static JO RankRecord(User x) { var r = FriendRecord(x); r.Add("name", x.Nickname); r.Add("chip", S(x.Golds)); return r; }
 
         static List<object> Friends(User u) => u.Friends.Select(Store.FindByUid).Where(x => x != null).Select(x => (object)FriendRecord(x)).ToList();
 

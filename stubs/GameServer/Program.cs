@@ -26,6 +26,7 @@ namespace GameServer
         public double BetweenRoundsSeconds = 1; // after the round's player list, before the next shuffle
         public int BaccaratDecks = 8;           // shoe size; a new shoe wipes the roads
         public long GuestGolds = 200000;
+        public int GuestPay = 0;                // what a new guest has paid ("pay"); the client shows paying players the agents
         public long WinBase = 50000;            // chest: bonus when a player's wins reach this
         public int Seed = 0;                    // 0 = random; otherwise decks are reproducible
     }
@@ -68,7 +69,8 @@ namespace GameServer
         public static int Main(string[] args)
         {
             int P(int i) => args.Length > i ? int.Parse(args[i], CultureInfo.InvariantCulture) : 0;
-            var s = GameServerHost.Start(P(0), P(1), P(2));
+            // A fourth argument is what new guests have paid (GuestPay).
+            var s = GameServerHost.Start(P(0), P(1), P(2), new GameServerSettings { GuestPay = P(3) });
             Console.WriteLine("HTTP listening on 127.0.0.1:" + s.HttpPort);
             Console.WriteLine("TABLE listening on 127.0.0.1:" + s.TablePort);
             Console.WriteLine("CHAT listening on 127.0.0.1:" + s.ChatPort);
@@ -153,7 +155,7 @@ namespace GameServer
     {
         public int Uid; public string Username, Nickname, Sex = "m", SessionKey, Pkey, AccessToken;
         public long Golds, Bank, StartGolds, MaxGolds, WinGolds, WinBase;
-        public int Vip, Level = 1, Exps, Charms, Stones, IsGetVip, State;
+        public int Vip, Level = 1, Exps, Charms, Stones, IsGetVip, State, Pay;
         public int Rounds, Wins, Bosses, UpBosses;
         public List<Mail> Mails = new List<Mail>();
         public HashSet<int> Friends = new HashSet<int>();
@@ -208,7 +210,7 @@ namespace GameServer
             {
                 Uid = uid, Username = "guest" + uid, Nickname = "Guest" + uid,
                 SessionKey = "sk" + uid + Token(12), Pkey = "pk" + uid + Token(12),
-                Golds = GameServerHost.Settings.GuestGolds, WinBase = GameServerHost.Settings.WinBase,
+                Golds = GameServerHost.Settings.GuestGolds, WinBase = GameServerHost.Settings.WinBase, Pay = GameServerHost.Settings.GuestPay,
             };
             u.StartGolds = u.MaxGolds = u.Golds;
             long now = Now();

@@ -136,7 +136,7 @@ namespace GameServer
                 tcp.NoDelay = true;
                 var c = new TConn(tcp);
                 lock (Store.Gate) Conns.Add(c);
-                _ = Task.Run(() => ReadLoop(c));
+                new System.Threading.Thread(() => ReadLoop(c)) { IsBackground = true }.Start(); // blocking reads: a thread of its own, not the pool's
             }
         }
 

@@ -335,7 +335,8 @@ public static class NGUITools
 	public static T AddWidget<T>(GameObject go) where T : UIWidget
 	{
 		GameObject child = AddChild(go);
-		child.name = typeof(T).Name;
+		// Named as NGUI names a widget: the type without its "UI" ("Texture", "Sprite", "Label").
+		child.name = typeof(T).Name.StartsWith("UI") ? typeof(T).Name.Substring(2) : typeof(T).Name;
 		return child.AddComponent<T>();
 	}
 

@@ -61,13 +61,19 @@ namespace UnityEngine
 		public byte[] bytes { get { return isDone ? task.Result : new byte[0]; } }
 		public string text { get { return isDone ? Encoding.UTF8.GetString(task.Result) : ""; } }
 
-		/// <summary>A blank texture standing for the downloaded image.</summary>
+		/// <summary>A blank texture standing for the downloaded image, of the image's size when it is a PNG (else 2x2).</summary>
 		public Texture2D texture {
 			get {
-				if (tex == null) tex = new Texture2D(2, 2) { name = url };
+				if (tex == null) {
+					byte[] b = bytes;
+					bool png = b.Length >= 24 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G';
+					tex = png ? new Texture2D(BigEndian(b, 16), BigEndian(b, 20)) { name = url } : new Texture2D(2, 2) { name = url };
+				}
 				return tex;
 			}
 		}
+
+		static int BigEndian(byte[] b, int at) { return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3]; }
 
 		public void LoadImageIntoTexture(Texture2D t) { }
 		public void Dispose() { }
