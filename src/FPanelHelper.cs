@@ -32,9 +32,17 @@ public class FPanelHelper : MonoBehaviour
 		}
 	}
 
+	/// <summary>An alert's helper is no panel to go back from: it leaves the stack at once.</summary>
 	public bool isAlert
 	{
-		set { alert = value; }
+		set
+		{
+			alert = value;
+			if (alert)
+			{
+				panels.Remove(this);
+			}
+		}
 	}
 
 	/// <summary>The screen's height in UI units (the UIRoot's manual height).</summary>

@@ -15,8 +15,9 @@ public class GameIPHONEPayItemButton : MonoBehaviour {
 	void Start () {
         GameObject playerInfoPanel = gameObject.transform.parent.gameObject;
 
-        // The direct parent must carry GameIPHONEPlayerInfoPanel.
-        clicked = new Clicked(playerInfoPanel.GetComponent<GameIPHONEPlayerInfoPanel>().itemPressed);
+        // The direct parent carries GameIPHONEPlayerInfoPanel, or the common card, which has its own itemPressed.
+        GameIPHONEPlayerInfoPanel gamePanel = playerInfoPanel.GetComponent<GameIPHONEPlayerInfoPanel>();
+        clicked = gamePanel != null ? new Clicked(gamePanel.itemPressed) : new Clicked(playerInfoPanel.GetComponent<CommonIPHONEPlayerInfoPanel>().itemPressed);
 	}
 
     void OnPress(bool pressed)
