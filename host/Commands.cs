@@ -25,12 +25,15 @@ public static class Commands
 				Debug.output = target == "on" ? Console.Out : null;
 				return now;
 			case "print":
-				Console.Write(Print(target == null ? null : Find(target)));
+				if (target != null && Find(target) == null) Console.WriteLine("  no active object " + target);
+				else Console.Write(Print(target == null ? null : Find(target)));
 				return now;
 			case "find":
+				// The text is the rest of the line, spaces and all.
+				string sought = line.Trim().Substring(4).Trim();
 				foreach (GameObject go in All()) {
 					string text = Text(go);
-					if (go.name.Contains(target ?? "") || (text != null && text.Contains(target ?? ""))) Console.WriteLine("  " + Path(go) + (text == null ? "" : "  \"" + text + "\""));
+					if (go.name.Contains(sought) || (text != null && text.Contains(sought))) Console.WriteLine("  " + Path(go) + (text == null ? "" : "  \"" + text + "\""));
 				}
 				return now;
 		}

@@ -1,7 +1,8 @@
 // The hall (HallScene, HallScene960x640): HallSceneManager, the top bar, the room list with its
 // lock checkbox, the tables (the carousel on phones) beside the single-room desk, the online list
-// with its friends tab, the function buttons, quick start, quit, and the chat: the board with its
-// input and send button on tablets and PC, the floating chat on phones.
+// with its friends tab, the function buttons (the panels they open are in Panels.cs), quick start,
+// quit, the daily tasks, and the chat: the board with its input and send button on tablets and PC,
+// the floating chat on phones.
 using UnityEngine;
 using GardeVio.PelteNo;
 
@@ -11,6 +12,8 @@ public static partial class Scenes
 	{
 		GameObject anchor;
 		GameObject panel = UIRoot(out anchor);
+		// Where a player's card (UserInfoPanel) opens in the hall.
+		Obj("TablePanel", panel);
 		GameObject manager = Obj("HallSceneManager");
 		manager.AddComponent<HallSceneManager>();
 		manager.AddComponent<SendAgentMsg>();
@@ -55,32 +58,35 @@ public static partial class Scenes
 		Button<HallAgentBtnClick>("AgentButton", functions, "Agents");
 		Button<CyradorHallNewAccountBtn>("AccountButton", functions, "Register");
 		Button<FPFreeBtDr>("FreeGoldsButton", functions, "Daily bonus");
-		Button<QuickStartButtonScript>("QuickStartButton", panel, "Quick start");
+		LoginHelpBtnClick feedback = Button<LoginHelpBtnClick>("FeedbackButton", functions, "Feedback");
+		feedback.rootTrans = panel.transform;
+		feedback.helpPrefab = (GameObject)Resources.Load(phone ? PhoneSupportPath : SupportPath);
+		GameObject quickStart = Button<QuickStartButtonScript>("QuickStartButton", panel, "Quick start").gameObject;
+		// The free chips menu is the quick start's to open.
+		Send("FreeChipsButton", functions, quickStart, "startFreeChips", "Free chips");
 		Button<QuitButtonScript>("QuitButton", panel, "Quit");
+		DailyTasks(panel);
 
 		if (phone) FloatChat(panel); else ChatBoard(panel);
-		Resources.Register("Profabs/FunctionPanel/FPanel-FreeGolds/FPanel-FreeGolds", DailyBonus);
 	}
 
-	/// <summary>The daily bonus the hall opens by itself on a new day (FPFreeBtDr): seven days, the claim button.</summary>
-	static GameObject DailyBonus()
+	/// <summary>
+	/// The daily tasks (GameDailyTaskMgr): the button that opens and closes the dialog with the
+	/// rounds and wins rewards; the manager's collider, spread over the screen while the dialog is
+	/// open, closes it too.
+	/// </summary>
+	static void DailyTasks(GameObject panel)
 	{
-		GameObject bonus = Obj("FPanel-FreeGolds");
-		bonus.AddComponent<BoxCollider>();
-		FPFreeGoldsDr panel = bonus.AddComponent<FPFreeGoldsDr>();
-		panel.DayTitle = Add<UISysFontLabel>("DayTitle", bonus);
-		panel.GoldsTitle = Add<UISysFontLabel>("GoldsTitle", bonus);
-		panel.Status = Obj("Status", bonus);
-		for (int i = 1; i <= 7; i++) {
-			FPDayDr day = Add<FPDayDr>("day" + i, panel.Status);
-			day.day = day.gameObject.AddComponent<UISprite>();
-			day.now = Add<UISprite>("Now", day.gameObject);
-			day.title = Label("Title", day.gameObject, "Day " + i);
-		}
-		UIButtonMessage collect = Button<UIButtonMessage>("Button", bonus, "Collect");
-		collect.target = bonus;
-		collect.functionName = "getGoldsOnClick";
-		return bonus;
+		GameObject go = Obj("DailyTask", panel);
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<UIButtonMessage>().functionName = "OnDailyTaskButtonClick";
+		GameDailyTaskMgr tasks = go.AddComponent<GameDailyTaskMgr>();
+		tasks.dailyTaskBtn = Send("DailyTaskButton", go, go, "OnDailyTaskButtonClick", "Daily tasks").GetComponent<UIButton>();
+		tasks.dialogBox = Obj("DailyTaskDialog", go);
+		tasks.roundName = Label("RoundTask", tasks.dialogBox);
+		tasks.roundBtn = Send("RoundButton", tasks.dialogBox, go, "OnReceiveRoundChipsButtonClick").GetComponent<UIButton>();
+		tasks.winName = Label("WinTask", tasks.dialogBox);
+		tasks.winBtn = Send("WinButton", tasks.dialogBox, go, "OnReceiveWinChipsButtonClick").GetComponent<UIButton>();
 	}
 
 	/// <summary>The room list ("HallManage" on phones): the column headers, one row per room, the lock checkbox.</summary>

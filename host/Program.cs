@@ -36,11 +36,14 @@ public static class Program
 
 		DateTime last = DateTime.UtcNow;
 		float waitUntil = 0f;
+		int errorsShown = 0;
 		while (!Application.quitRequested) {
 			DateTime now = DateTime.UtcNow;
 			float dt = (float)(now - last).TotalSeconds;
 			last = now;
 			Engine.Step(Mathf.Clamp(dt, 0.001f, 0.1f));
+			// The client's errors and exceptions show even with its log off.
+			for (; errorsShown < Debug.errors.Count; errorsShown++) Console.WriteLine("  error: " + Debug.errors[errorsShown]);
 			string command;
 			if (Time.time >= waitUntil && lines.TryTake(out command)) {
 				waitUntil = Commands.Run(command, Time.time);

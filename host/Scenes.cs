@@ -1,7 +1,6 @@
 // The scene table: for each scene name the code loads, the root objects that the scene's own
 // scripts and the user's actions need, named as the code finds them, with the inspector fields set
-// that the code reads. No art and no layout beyond names; prefabs are Resources' placeholders, but
-// for the message box and the daily bonus, which the scenes open by themselves.
+// that the code reads. No art and no layout beyond names; the panels' prefabs are in Panels.cs.
 using System;
 using UnityEngine;
 using GardeVio.PelteNo;
@@ -29,7 +28,7 @@ public static partial class Scenes
 	/// <summary>Builds the named scene (Engine.sceneLoader).</summary>
 	public static void Load(string name)
 	{
-		Resources.Register("Profabs/FunctionPanel/SettingPanel/FPanel-Alert", Alert);
+		Panels();
 		switch (name.Replace("960x640", "")) {
 			case "Login": Login(); break;
 			case "LoginProgress": LoginProgress(); break;
@@ -98,23 +97,6 @@ public static partial class Scenes
 		return panel;
 	}
 
-	/// <summary>The message box of every scene (FPAlertDialog): title, head, icon, and the buttons that close it.</summary>
-	static GameObject Alert()
-	{
-		GameObject alert = Obj("FPanel-Alert");
-		alert.AddComponent<FPAlertDialog>();
-		alert.AddComponent<FPanelHelper>();
-		alert.AddComponent<FPanelHelperSingle>();
-		// The confirm button sends its message (FPAlertDialog sets it) before it closes the box.
-		GameObject sure = Button<UIButtonMessage>("ButtonSure", alert, "OK").gameObject;
-		sure.AddComponent<FPAlertClose>();
-		Button<FPAlertClose>("ButtonCancel", alert, "Cancel");
-		Label("Title", alert);
-		Label("Head", alert);
-		Add<UISprite>("alertIcon", alert);
-		return alert;
-	}
-
 	// ---- Login and LoginProgress ----
 
 	static void Login()
@@ -132,7 +114,7 @@ public static partial class Scenes
 		account.GetComponent<CyradorHallNewAccountBtn>().loginType = CyradorRegLoginManager.formType.Login;
 		LoginHelpBtnClick help = Button<LoginHelpBtnClick>("HelpButton", buttons, "Help");
 		help.rootTrans = panel.transform;
-		help.helpPrefab = (GameObject)Resources.Load("Profabs/FunctionPanel/FPanel-Help");
+		help.helpPrefab = (GameObject)Resources.Load(HelpPath);
 		HallsSettingDr settingsButton = Button<HallsSettingDr>("SettingsButton", buttons, "Settings");
 		settingsButton.rootTrans = panel.transform;
 		settingsButton.settingPrefab = (GameObject)Resources.Load("Profabs/FunctionPanel/SettingPanel/FPanel-Setting");

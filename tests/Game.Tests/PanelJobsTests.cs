@@ -1,84 +1,43 @@
+using System.Linq;
+using GameServer;
 using GardeVio.PelteNo;
 using UnityEngine;
 using Xunit;
-using static Scenes;
 
-// The function panels' jobs (JOBS.md 2.4), opened from the hall; each prefab's objects are built
-// here as the prefab holds them.
+// The function panels' jobs (JOBS.md 2.4), opened from the hall's buttons; the panels are the
+// program's own (host/Panels.cs).
 public class PanelJobsTests : HallTestBase
 {
-	static GameObject Button(string name, GameObject parent, GameObject target, string function)
+	static void Click(string name) { Assert.True(UICamera.Click(GameObject.Find(name)), name); }
+
+	/// <summary>A tap that opens a panel, and the frame that starts it.</summary>
+	static void Open(string button)
 	{
-		UIButtonMessage b = Obj(name, parent).AddComponent<UIButtonMessage>();
-		b.target = target;
-		b.functionName = function;
-		return b.gameObject;
+		Click(button);
+		Engine.Step();
 	}
 
-	static GameObject Input(string name, GameObject parent)
-	{
-		GameObject input = Obj(name, parent);
-		Label("Label", input);
-		input.AddComponent<UIInput>();
-		return input;
-	}
+	static void Type(string name, string text) { Assert.True(UICamera.Type(GameObject.Find(name), text), name); }
 
-	static GameObject PersonInfoPrefab()
-	{
-		GameObject root = Obj("FPanel-PersonInfo");
-		root.AddComponent<FPanelHelper>();
-		FPStartPerInfo start = root.AddComponent<FPStartPerInfo>();
-		start.checkTabs = Obj("Tabs", root);
-		GameObject bank = Obj("Bank", root);
-		FPMyBankPanel panel = bank.AddComponent<FPMyBankPanel>();
-		panel.LabelBankGolds = Label("BankGolds", bank).gameObject;
-		panel.LabelGameGolds = Label("GameGolds", bank).gameObject;
-		panel.InputGetOut = Input("InputGetOut", bank);
-		panel.InputStore = Input("InputStore", bank);
-		Button("Save", bank, bank, "storeGolds");
-		Button("Get", bank, bank, "getOutGolds");
-		GameObject bankTab = Obj("MyBankBt", start.checkTabs);
-		bankTab.AddComponent<UICheckbox>();
-		bankTab.AddComponent<FPMyBankBtDriver>().targetReciever = bank;
-		GameObject tools = Obj("MyTools", start.checkTabs);
-		tools.AddComponent<UICheckbox>();
-		FPMyToolsRe toolList = tools.AddComponent<FPMyToolsRe>();
-		toolList.FPanelListViewGrid = Obj("Grid", tools).AddComponent<UIGrid>();
-		toolList.FPanelToolsItemPrefab = Obj("ToolItem");
-		FPMyToolItemDr tool = toolList.FPanelToolsItemPrefab.AddComponent<FPMyToolItemDr>();
-		tool.Card_Icon = Obj("Icon", toolList.FPanelToolsItemPrefab);
-		tool.Card_Icon.AddComponent<UIFilledSprite>();
-		tool.Card_info = Label("Info", toolList.FPanelToolsItemPrefab).gameObject;
-		tool.Card_name = Label("Name", toolList.FPanelToolsItemPrefab).gameObject;
-		tool.Card_state = Label("State", toolList.FPanelToolsItemPrefab).gameObject;
-		tool.Card_timeLen = Label("TimeLen", toolList.FPanelToolsItemPrefab).gameObject;
-		Obj("ButtonBuy", toolList.FPanelToolsItemPrefab);
-		Obj("FPanel_close", root).AddComponent<FPanelCloseDriver>();
-		return root;
-	}
+	static T[] Rows<T>(string list) where T : Component { return GameObject.Find(list).GetComponentsInChildren<T>(); }
 
-	void OpenPersonInfo(string path)
-	{
-		Resources.Register(path, PersonInfoPrefab);
-		UICamera.Click(GameObject.Find("BankButton"));
-	}
+	static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
 	[Fact]
 	public void TheBankSavesAndGivesBackGolds()
 	{
 		LoginAsGuest();
 		long golds = HallInfo.instance.player.golds;
-		OpenPersonInfo("Profabs/FunctionPanel/FPanel-PersonInfo/FPanel-PersonInfo");
-		UILabel bankGolds = GameObject.Find("BankGolds").GetComponent<UILabel>();
-		World.RunUntil(() => bankGolds.text == "0");
-		UICamera.Type(GameObject.Find("InputStore"), "1000");
-		UICamera.Click(GameObject.Find("Save"));
-		World.RunUntil(() => bankGolds.text == "1000");
+		Open("BankButton");
+		World.RunUntil(() => Text("BankGolds") == "0");
+		Type("InputStore", "1000");
+		Click("Save");
+		World.RunUntil(() => Text("BankGolds") == "1000");
 		Assert.Equal(golds - 1000, HallInfo.instance.player.golds);
-		UICamera.Type(GameObject.Find("InputGetOut"), "400");
-		UICamera.Click(GameObject.Find("Get"));
-		World.RunUntil(() => bankGolds.text == "600");
-		Assert.Equal((golds - 600).ToString(), GameObject.Find("GameGolds").GetComponent<UILabel>().text);
+		Type("InputGetOut", "400");
+		Click("Get");
+		World.RunUntil(() => Text("BankGolds") == "600");
+		Assert.Equal((golds - 600).ToString(), Text("GameGolds"));
 		Assert.Empty(Debug.errors);
 	}
 
@@ -87,95 +46,97 @@ public class PanelJobsTests : HallTestBase
 	{
 		LoginAsGuest(true);
 		GameObject hall = LoginSceneManager.rootPanel;
-		OpenPersonInfo("Profabs/FunctionPanel-IOS/FPanel-PersonInfo/FPanel-PersonInfo");
+		Open("BankButton");
 		Engine.Run(1f);
 		Assert.Equal(-FPanelHelper.scrW(), hall.transform.localPosition.x, 1);
-		UICamera.Click(GameObject.Find("FPanel_close"));
+		Click("FPanel_close");
 		Engine.Run(1f);
 		Assert.Null(GameObject.Find("FPanel-PersonInfo(Clone)"));
 		Assert.Equal(0, hall.transform.localPosition.x, 1);
 	}
 
-	static GameObject MailPrefab()
+	[Fact]
+	public void ANewNameIsTakenByTheServerAndShownInPersonInfo()
 	{
-		GameObject root = Obj("FPanel-Email");
-		root.AddComponent<FPanelHelper>();
-		root.AddComponent<FPEmailManager>();
-		FPEmailStartDr start = root.AddComponent<FPEmailStartDr>();
-		start.CheckTabs = Obj("Tabs", root);
-		GameObject inbox = Obj("Inbox", start.CheckTabs);
-		inbox.AddComponent<UICheckbox>();
-		FPInboxDriver driver = inbox.AddComponent<FPInboxDriver>();
-		driver.InboxList = Obj("InboxList", root);
-		driver.InboxList.AddComponent<UIDraggablePanel>();
-		driver.FPanelListGrid = Obj("MailGrid", driver.InboxList).AddComponent<UIGrid>();
-		GameObject look = driver.LookEmailObj = Obj("LookEmail", root);
-		FPEmailReadDriver reader = look.AddComponent<FPEmailReadDriver>();
-		reader.inboxTab = inbox;
-		reader.LookEmailObj = look;
-		reader.emailContentObj = Label("Content", look).gameObject;
-		reader.emailContentGrid = Obj("ContentGrid", look);
-		reader.emailContentGrid.AddComponent<UIGrid>();
-		Label("EmailTitle", look);
-		Label("EmailUserAndDate", look);
-		Label("EmailExtraGolds", look);
-		Obj("DefaultProfile", look).AddComponent<UIFilledSprite>();
-		Button("Delete", look, look, "delEmailOnClick");
-		GameObject item = driver.EmailItemPrefab = Obj("EmailItem");
-		FPEmailItemDriver row = item.AddComponent<FPEmailItemDriver>();
-		row.title = Label("Title", item);
-		row.dateinfo = Label("Date", item);
-		Obj("DefaultProfile", item).AddComponent<UIFilledSprite>().gameObject.AddComponent<FPBitmap>();
-		Obj("FP_Email_noGolds_noread", item).AddComponent<UIFilledSprite>();
-		Button("Look", item, item, "ButtonLookOnClick");
-		return root;
+		LoginAsGuest();
+		Open("PersonInfoButton");
+		Click("ChangNameBt");
+		Type("InputName", "Lucky Seven");
+		Click("ChangeName/ButtonSure");
+		World.RunUntil(() => HallInfo.instance.player.nickname == "Lucky Seven");
+		World.RunUntil(() => GameObject.Find("UserName").GetComponent<UISysFontLabel>().Text == "Lucky Seven");
+		Assert.Null(GameObject.Find("FPanel-ChangeName(Clone)"));
+		Assert.Equal("Lucky Seven", Store.FindByUid(HallInfo.instance.player.uid).Nickname);
+	}
+
+	[Fact]
+	public void AnOwnedCardIsUsedOnceADayFromMyTools()
+	{
+		LoginAsGuest();
+		User me = Store.FindByUid(HallInfo.instance.player.uid);
+		long golds = me.Golds;
+		Open("PersonInfoButton");
+		Open("MyTools");
+		// The rows of this player's cards (the list before the reply is the last player's).
+		World.RunUntil(() => Rows<FPMyToolItemDr>("ToolList").Any(r => r.workCardItem.upid == me.Props[0].Upid.ToString()));
+		FPMyToolItemDr card = Rows<FPMyToolItemDr>("ToolList")[0];
+		Assert.True(UICamera.Click(card.transform.Find("ButtonBuy").gameObject));
+		World.RunUntil(() => card.Card_state.activeSelf);
+		Assert.False(card.transform.Find("ButtonBuy").gameObject.activeSelf);
+		Assert.Equal(golds + 1000, me.Golds);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void TheWorldRankOpensAPlayersDetail()
+	{
+		LoginAsGuest();
+		Open("FriendsButton");
+		Click("LevelRank");
+		FPanelFriendItemValue row = Rows<FPanelFriendItemValue>("RankList")[0];
+		Assert.StartsWith("Guest", row.Label.text);
+		Assert.True(UICamera.Click(row.gameObject));
+		FPMyFriendInfoDr detail = Object.FindObjectOfType<FPMyFriendInfoDr>();
+		World.RunUntil(() => detail.Slv.GetComponent<UISysFontLabel>().Text != "");
+		Assert.Equal(row.Label.text, detail.NikeName.GetComponent<UISysFontLabel>().Text);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
 	public void AMailIsReadAndThenDeleted()
 	{
 		LoginAsGuest();
-		Resources.Register("Profabs/FunctionPanel/FPanel-Email/FPanel-Email", MailPrefab);
-		UICamera.Click(GameObject.Find("EmailButton"));
-		GameObject grid = GameObject.Find("MailGrid");
-		World.RunUntil(() => grid.GetComponentsInChildren<FPEmailItemDriver>().Length == 1);
-		Assert.Equal("Welcome", grid.GetComponentInChildren<FPEmailItemDriver>().title.text);
-		UICamera.Click(grid.GetComponentInChildren<FPEmailItemDriver>().transform.FindChild("Look").gameObject);
-		UILabel content = GameObject.Find("Content").GetComponent<UILabel>();
-		World.RunUntil(() => content.text != "");
-		Assert.StartsWith("Welcome to the tables.", content.text);
-		UICamera.Click(GameObject.Find("Delete"));
-		UICamera.Click(GameObject.Find("FPanel-Alert(Clone)").transform.FindChild("ButtonSure").gameObject);
+		Open("EmailButton");
+		World.RunUntil(() => Rows<FPEmailItemDriver>("InboxList").Length == 1);
+		FPEmailItemDriver row = Rows<FPEmailItemDriver>("InboxList")[0];
+		Assert.Equal("Welcome", row.title.text);
+		Assert.True(UICamera.Click(row.transform.Find("Look").gameObject));
+		World.RunUntil(() => Text("Content") != "");
+		Assert.StartsWith("Welcome to the tables.", Text("Content"));
+		Click("Delete");
+		Click("FPanel-Alert(Clone)/ButtonSure");
 		World.RunUntil(() => FPanelData.EmailList.Count == 0);
-		Assert.True(grid.activeInHierarchy);
-		Assert.Empty(grid.GetComponentsInChildren<FPEmailItemDriver>());
-		Assert.False(GameObject.Find("FPanel-Email(Clone)").transform.FindChild("LookEmail").gameObject.activeSelf);
+		Assert.Empty(Rows<FPEmailItemDriver>("InboxList"));
+		Assert.False(GameObject.Find("FPanel-Email(Clone)").transform.Find("LookEmail").gameObject.activeSelf);
 	}
 
-	static GameObject ShopPrefab()
+	[Fact]
+	public void AMailWithGoldsWrittenToAPlayerReachesHisInbox()
 	{
-		GameObject root = Obj("FPanel-Recharge");
-		root.AddComponent<FPanelHelper>();
-		FPBuyManager shop = root.AddComponent<FPBuyManager>();
-		shop.checkTabs = Obj("Tabs", root);
-		GameObject chips = Obj("BuyGolds", shop.checkTabs);
-		chips.AddComponent<UICheckbox>();
-		FPBuyGodsRefresh list = chips.AddComponent<FPBuyGodsRefresh>();
-		list.FPanelListViewGrid = Obj("ShopGrid", chips).AddComponent<UIGrid>();
-		GameObject item = list.FPanelBuyItemPrefab = Obj("BuyItem");
-		FPBuyItemDr row = item.AddComponent<FPBuyItemDr>();
-		row.Card_Icon = Obj("Icon", item);
-		row.Card_Icon.AddComponent<UIFilledSprite>();
-		row.Card_info = Label("Info", item).gameObject;
-		row.Card_name = Label("Name", item).gameObject;
-		row.Card_pricenew = Obj("PriceNew", item);
-		row.Card_pricenew.AddComponent<UISysFontLabel>();
-		row.Card_priceold = Obj("PriceOld", item);
-		row.Card_priceold.AddComponent<UISysFontLabel>();
-		row.NewCurrency = Obj("NewCurrency", item);
-		row.OldCurrency = Obj("OldCurrency", item);
-		Button("Buy", item, item, "buyButtonOnClick");
-		return root;
+		LoginAsGuest();
+		User me = Store.FindByUid(HallInfo.instance.player.uid);
+		long golds = me.Golds;
+		Open("EmailButton");
+		Click("WriteEmail");
+		Type("InputEmailId", me.Uid.ToString());
+		Type("InputEmailTitle", "Hello");
+		Type("InputEmailContent", "A note");
+		Type("InputEmailGolds", "500");
+		Click("Send");
+		World.RunUntil(() => AlertText() == "send succeess!");
+		Assert.Equal(golds - 500, me.Golds);
+		Assert.Equal(new[] { "Hello", "Welcome" }, me.Mails.Select(m => m.Title));
+		Assert.True(GameObject.Find("Inbox").GetComponent<UICheckbox>().isChecked);
 	}
 
 	[Fact]
@@ -183,17 +144,118 @@ public class PanelJobsTests : HallTestBase
 	{
 		LoginAsGuest();
 		long golds = HallInfo.instance.player.golds;
-		Resources.Register("Profabs/FunctionPanel/FPanel-Recharge/FPanel-Recharge", ShopPrefab);
-		UICamera.Click(GameObject.Find("ShopButton"));
-		GameObject grid = GameObject.Find("ShopGrid");
-		World.RunUntil(() => grid.GetComponentsInChildren<FPBuyItemDr>().Length == 4);
-		FPBuyItemDr first = grid.GetComponentsInChildren<FPBuyItemDr>()[0];
+		Open("ShopButton");
+		World.RunUntil(() => Rows<FPBuyItemDr>("BuyGolds").Length == 4);
+		FPBuyItemDr first = Rows<FPBuyItemDr>("BuyGolds")[0];
 		Assert.Equal("$1", first.Card_pricenew.GetComponent<UISysFontLabel>().Text);
-		UICamera.Click(first.transform.FindChild("Buy").gameObject);
+		Assert.True(UICamera.Click(first.transform.Find("Buy").gameObject));
 		Engine.Run(1f);
 		Assert.Contains(Device.commands, c => c.StartsWith(ExternalInterface.PAY_FINSH + " ") && c.Contains("com.example.paigow.chips1"));
 		Assert.Equal(golds, HallInfo.instance.player.golds);
 		Assert.Null(AlertText());
 		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void TheNoviceOfferPaysThroughTheDeviceWhichAnswersUnpaid()
+	{
+		LoginAsGuest();
+		long golds = HallInfo.instance.player.golds;
+		Open("ActiveButton");
+		World.RunUntil(() => GameObject.Find("Pay2") != null);
+		Click("Pay2");
+		Click("Recharge");
+		Engine.Run(1f);
+		Assert.Contains(Device.commands, c => c.StartsWith("7 ") && c.Contains("com.example.paigow.novice2"));
+		Assert.Equal(golds, HallInfo.instance.player.golds);
+		Assert.NotNull(GameObject.Find("NovicevPanel"));
+	}
+
+	[Fact]
+	public void TheAgentsAreListedAndAnApplicationReachesTheServer()
+	{
+		User agent;
+		lock (Store.Gate) {
+			agent = Store.NewGuest();
+			agent.Agent = true;
+			agent.AgentRid = "1";
+		}
+		GameServerHost.Settings.GuestPay = 1;
+		try {
+			LoginAsGuest();
+		} finally {
+			GameServerHost.Settings.GuestPay = 0;
+		}
+		Open("AgentButton");
+		World.RunUntil(() => Rows<FPanelAgenttem>("AgentList").Any(r => r.name.GetComponent<UISysFontLabel>().Text == agent.Nickname));
+		Open("Apply");
+		Type("InputName", "Lucky");
+		Type("InputRegion", "North");
+		Type("InputState", "Capital");
+		Type("InputPhone", "555");
+		Click("ButtonApply");
+		World.RunUntil(() => AlertText() == "agent_apply_success");
+		Assert.Null(GameObject.Find("FPanelApplyAgent(Clone)"));
+		User me = Store.FindByUid(HallInfo.instance.player.uid);
+		Assert.Equal(new[] { "Lucky", "North Capital", "555" }, new[] { me.AgentName, me.AgentRegion, me.AgentPhone });
+	}
+
+	[Fact]
+	public void TheDailyTasksOpenWithNothingToClaimAndCloseAgain()
+	{
+		LoginAsGuest();
+		GameObject dialog = GameObject.Find("DailyTask").GetComponent<GameDailyTaskMgr>().dialogBox;
+		Click("DailyTaskButton");
+		World.RunUntil(() => dialog.activeSelf);
+		Assert.False(UICamera.Touchable(dialog.transform.Find("RoundButton").gameObject));
+		Click("DailyTaskButton");
+		Assert.False(dialog.activeSelf);
+	}
+
+	[Fact]
+	public void FreeChipsAreClaimedOnceFromTheList()
+	{
+		LoginAsGuest();
+		long golds = HallInfo.instance.player.golds;
+		Open("FreeChipsButton");
+		Click("FreeChipsPanel(Clone)/GetFreeChips");
+		World.RunUntil(() => Rows<FreeChipsItem>("FreeChipsListPanel(Clone)").Length == 4);
+		FreeChipsItem free = Rows<FreeChipsItem>("FreeChipsListPanel(Clone)").Single(i => i.name.text == "Free chips");
+		Assert.True(UICamera.Click(free.btn.gameObject));
+		World.RunUntil(() => HallInfo.instance.player.golds == golds + 5000);
+		Assert.False(free.btn.enabled);
+		Assert.Equal(Localization.instance.Get("freechips_get_success"), AlertText());
+	}
+
+	[Fact]
+	public void AQuestionToSupportIsListedUnderTheAnsweredOnes()
+	{
+		LoginAsGuest(true);
+		Store.FindByUid(HallInfo.instance.player.uid).Feedback.Add(new[] { "Any bonus?", "Every day." });
+		Open("FeedbackButton");
+		World.RunUntil(() => Rows<FPQuestionItemDr>("Questions").Length == 2);
+		Assert.Equal(new[] { "Every day.", "Any bonus?" }, Rows<FPQuestionItemDr>("Questions").Select(q => q.content));
+		Type("QuestionInput", "Where is my bonus?");
+		Click("SendQuestion");
+		World.RunUntil(() => Rows<FPQuestionItemDr>("Questions").Length == 4);
+		Assert.Equal("Where is my bonus?", Rows<FPQuestionItemDr>("Questions")[3].content);
+	}
+
+	[Fact]
+	public void AnAccountRegisteredInTheHallLogsInUnderItsName()
+	{
+		LoginAsGuest();
+		Open("AccountButton");
+		Type("Email/Input", "lucky@example.com");
+		Type("Nickname/Input", "Lucky");
+		Type("Password/Input", "secret");
+		World.RunUntil(() => GameObject.Find("FPanel-RegLogin(Clone)/FPanel-Alert(Clone)") != null);
+		Click("FPanel-RegLogin(Clone)/FPanel-Alert(Clone)/ButtonSure");
+		World.RunUntil(() => Application.loadedLevelName == "Login");
+		Engine.Step();
+		Click("GuestButton");
+		World.RunUntil(() => Application.loadedLevelName == "HallScene" && Global.isInHall());
+		Assert.Equal("Lucky", HallInfo.instance.player.nickname);
+		Assert.True(CyradorRegLoginManager.isCyradorAcccountCreate);
 	}
 }

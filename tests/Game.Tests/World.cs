@@ -37,14 +37,20 @@ public static class World
 		Screen.height = 768;
 	}
 
-	/// <summary>Runs frames until the condition holds; fails the test after the given real seconds.</summary>
+	/// <summary>
+	/// Runs frames until the condition holds; fails the test after the given real seconds. The
+	/// frame clock keeps to real time, as the program's does, so that the client's clocks and
+	/// timeouts agree with the servers' phases and replies.
+	/// </summary>
 	public static void RunUntil(Func<bool> condition, double seconds = 10)
 	{
-		DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+		DateTime start = DateTime.UtcNow, last = start;
 		while (!condition()) {
-			if (DateTime.UtcNow > end) throw new TimeoutException("condition not reached in " + seconds + " s");
-			Engine.Step(1f / 30f);
-			System.Threading.Thread.Sleep(2);
+			DateTime now = DateTime.UtcNow;
+			if ((now - start).TotalSeconds > seconds) throw new TimeoutException("condition not reached in " + seconds + " s");
+			Engine.Step(Math.Clamp((float)(now - last).TotalSeconds, 0.001f, 0.1f));
+			last = now;
+			System.Threading.Thread.Sleep(5);
 		}
 	}
 }
