@@ -26,7 +26,6 @@ namespace GameServer
         public double BetweenRoundsSeconds = 1; // after the round's player list, before the next shuffle
         public int BaccaratDecks = 8;           // shoe size; a new shoe wipes the roads
         public long GuestGolds = 200000;
-        public int GuestPay = 0;                // what a new guest has paid ("pay"); the client shows paying players the agents
         public long WinBase = 50000;            // chest: bonus when a player's wins reach this
         public int Seed = 0;                    // 0 = random; otherwise decks are reproducible
     }
@@ -69,8 +68,7 @@ namespace GameServer
         public static int Main(string[] args)
         {
             int P(int i) => args.Length > i ? int.Parse(args[i], CultureInfo.InvariantCulture) : 0;
-            // A fourth argument is what new guests have paid (GuestPay).
-            var s = GameServerHost.Start(P(0), P(1), P(2), new GameServerSettings { GuestPay = P(3) });
+            var s = GameServerHost.Start(P(0), P(1), P(2));
             Console.WriteLine("HTTP listening on 127.0.0.1:" + s.HttpPort);
             Console.WriteLine("TABLE listening on 127.0.0.1:" + s.TablePort);
             Console.WriteLine("CHAT listening on 127.0.0.1:" + s.ChatPort);
@@ -210,7 +208,7 @@ namespace GameServer
             {
                 Uid = uid, Username = "guest" + uid, Nickname = "Guest" + uid,
                 SessionKey = "sk" + uid + Token(12), Pkey = "pk" + uid + Token(12),
-                Golds = GameServerHost.Settings.GuestGolds, WinBase = GameServerHost.Settings.WinBase, Pay = GameServerHost.Settings.GuestPay,
+                Golds = GameServerHost.Settings.GuestGolds, WinBase = GameServerHost.Settings.WinBase
             };
             u.StartGolds = u.MaxGolds = u.Golds;
             long now = Now();

@@ -180,12 +180,10 @@ public class PanelJobsTests : HallTestBase
 			agent.Agent = true;
 			agent.AgentRid = "1";
 		}
-		GameServerHost.Settings.GuestPay = 1;
-		try {
-			LoginAsGuest();
-		} finally {
-			GameServerHost.Settings.GuestPay = 0;
-		}
+		LoginAsGuest();
+		// A guest has paid nothing: the hall hides the agents. The test begins behind that check.
+		Assert.Null(GameObject.Find("AgentButton"));
+		HallAgentBtnClick.ShowBtn();
 		Open("AgentButton");
 		World.RunUntil(() => Rows<FPanelAgenttem>("AgentList").Any(r => r.name.GetComponent<UISysFontLabel>().Text == agent.Nickname));
 		Open("Apply");
