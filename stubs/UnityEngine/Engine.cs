@@ -19,7 +19,7 @@ namespace UnityEngine
 		static readonly List<Object> endOfFrameDestroys = new List<Object>();
 		static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
 		static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
-		static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
+		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
 		static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
 		static int deferDepth;
 		static string pendingLevel;
@@ -164,7 +164,7 @@ namespace UnityEngine
 
 		static MethodInfo[] Methods(Type type, string name)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name;
+			(Type, string) key = (type, name);
 			MethodInfo[] found;
 			if (methodCache.TryGetValue(key, out found)) return found;
 			List<MethodInfo> list = new List<MethodInfo>();
