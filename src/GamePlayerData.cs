@@ -167,13 +167,7 @@ public class GamePlayerData
 				added.Add(p);
 				continue;
 			}
-			p.goldStr = record["nCoins"].ToString();
-			p.golds = long.Parse(p.goldStr);
-			p.exps = Convert.ToInt32(record["nExps"]);
-			p.level = Convert.ToInt32(record["nLevel"]);
-			p.charms = Convert.ToInt32(record["nCharms"]);
-			p.winInfo = Convert.ToInt32(record["nWinInfo"]);
-			p.lampType = Convert.ToInt32(record["nLampType"]);
+			readCounts(p, record);
 			showGold(p);
 		}
 		return added;
@@ -222,15 +216,21 @@ public class GamePlayerData
 		p.uid = Convert.ToInt32(record["uid"]);
 		p.username = username;
 		p.nickname = (string)record["nickname"];
-		p.goldStr = record["nCoins"].ToString();
-		p.golds = long.Parse(p.goldStr);
 		p.pos = Convert.ToInt32(record["nPos"]);
 		p.vip = Convert.ToInt32(record["nVip"]);
-		p.level = Convert.ToInt32(record["nLevel"]);
+		readCounts(p, record);
+		return p;
+	}
+
+	/// <summary>What a later list refreshes: golds, exps, level, charms and the winning streak.</summary>
+	static void readCounts(Player p, Hashtable record)
+	{
+		p.goldStr = record["nCoins"].ToString();
+		p.golds = long.Parse(p.goldStr);
 		p.exps = Convert.ToInt32(record["nExps"]);
+		p.level = Convert.ToInt32(record["nLevel"]);
 		p.charms = Convert.ToInt32(record["nCharms"]);
 		p.winInfo = Convert.ToInt32(record["nWinInfo"]);
 		p.lampType = Convert.ToInt32(record["nLampType"]);
-		return p;
 	}
 }
