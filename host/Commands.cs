@@ -1,4 +1,5 @@
-// The user's actions, as NGUI would send them from a touch or a key, and a print of the scene.
+// The user's actions, as NGUI would send them from a touch or a key, a key of the device, and a
+// print of the scene.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,6 +28,17 @@ public static class Commands
 			case "print":
 				if (target != null && Find(target) == null) Console.WriteLine("  no active object " + target);
 				else Console.Write(Print(target == null ? null : Find(target)));
+				return now;
+			case "key":
+				// The key is down for one frame (Escape is Android's back key).
+				KeyCode key;
+				if (target == null || !Enum.TryParse(target, true, out key)) {
+					Console.WriteLine("  unknown key " + target);
+					return now;
+				}
+				Input.keysDown.Add(key);
+				Engine.Step();
+				Input.keysDown.Remove(key);
 				return now;
 			case "find":
 				// The text is the rest of the line, spaces and all.

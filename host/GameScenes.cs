@@ -324,8 +324,9 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The table chat. Phones: "ChatPanel" (FloatChatManager) whose input "ChatInput" sends on
-	/// submit. Tablets and PCs: the board "ChatBGameObject" (its list "ChatBPanel"), the input
-	/// "Input" and the send button "ChatSendButton".
+	/// submit, with the quick lines. Tablets and PCs: the board "ChatBGameObject" (its list
+	/// "ChatBPanel"), the input "Input", the send button "ChatSendButton" and, at Pai Gow tables,
+	/// "ChatDetailButton".
 	/// </summary>
 	static void Chat(GameObject panel)
 	{
@@ -338,6 +339,7 @@ public static partial class Scenes
 			chat.chatInput.ChatFont = input.label = Label("ChatFont", input.gameObject);
 			chat.chatInput.NameFont = Add<UISysFontLabel>("NameFont", input.gameObject);
 			input.eventReceiver = chat.gameObject;
+			QuickChat(chat);
 			Fill(chat);
 			return;
 		}
@@ -353,6 +355,13 @@ public static partial class Scenes
 		input.label = Label("Label", input.gameObject);
 		Fill(input.gameObject.AddComponent<ChangeSend>());
 		Touch<SendButtonScript>("ChatSendButton", board.gameObject).chatText = input.label.gameObject;
+		// Pai Gow's button that widens the chat (it moves the players without a seat too).
+		GardeVio.PelteNo.RoomInfo room = GardeVio.PelteNo.HallInfo.instance.currentRoomInfo;
+		if (room == null || room.type != BaccaratRoomType) {
+			GameChatDetailButton detail = Touch<GameChatDetailButton>("ChatDetailButton", board.gameObject);
+			detail.tablePanel = panel.transform.Find("TablePanel").gameObject;
+			Fill(detail);
+		}
 	}
 
 	/// <summary>

@@ -68,6 +68,8 @@ public static partial class Scenes
 		DailyTasks(panel);
 
 		if (phone) FloatChat(panel); else ChatBoard(panel);
+		// The notice board (chat notices, the daily tasks' rewards) shows in the hall too.
+		Resources.Register("GameIPHONEMessageShowBoard", () => Board<GameIPHONEMessageShowBoard>("GameIPHONEMessageShowBoard"));
 	}
 
 	/// <summary>
@@ -223,9 +225,8 @@ public static partial class Scenes
 			l.nameLabel = Label("Name", line);
 			return line;
 		});
-		chat.quickChat = Obj("QuickChat", chat.gameObject);
+		QuickChat(chat);
 		chat.QuickChatBack = Add<UISprite>("QuickChatBack", chat.gameObject);
-		chat.quickLabels = new UILabel[0];
 		chat.cancelPrivateBtn = Obj("CancelPrivateButton", chat.gameObject);
 		chat.cancelPrivateBtn.AddComponent<BoxCollider>();
 		chat.cancelPrivateBtn.AddComponent<UIButtonMessage>().target = chat.gameObject;
@@ -238,5 +239,21 @@ public static partial class Scenes
 		UIInput field = input.gameObject.AddComponent<UIInput>();
 		field.label = input.ChatFont;
 		field.eventReceiver = chat.gameObject;
+	}
+
+	/// <summary>A phone chat's quick lines ("QuickChat/Grid"), opened by an empty submit of its input: a tap sends one (FloatChatQuickMsg).</summary>
+	static void QuickChat(FloatChatManager chat)
+	{
+		chat.quickChat = Obj("QuickChat", chat.gameObject);
+		GameObject grid = Obj("Grid", chat.quickChat);
+		string[] lines = { "Hello everyone!", "Good luck!", "Hurry up, please." };
+		chat.quickLabels = new UILabel[lines.Length];
+		for (int i = 0; i < lines.Length; i++) {
+			GameObject item = Obj("QuickMsg" + i, grid);
+			item.AddComponent<BoxCollider>();
+			chat.quickLabels[i] = Label("Label", item, lines[i]);
+			Add<UISprite>("QuickChatSelect", item);
+			item.AddComponent<FloatChatQuickMsg>();
+		}
 	}
 }

@@ -724,6 +724,8 @@ public static partial class Scenes
 		form.ButtonGoLogin = Send("ButtonGoLogin", root, root, "OnGoLoginClick", "I have an account").GetComponent<UIButton>();
 		form.lostPassword = Send("LostPassword", root, root, "OnLostClick", "Lost password");
 		Send("ButtonClose", root, root, "OnClose", "Close");
+		// What the Android back key presses.
+		Button<FPanelCloseDriver>("FPanel_close", root, "Back");
 		return root;
 	}
 

@@ -10,9 +10,9 @@ public static class Program
 {
 	const string Usage =
 		"commands: click <object>   type <object> <text>   check <object> on|off   print [object]\n" +
-		"          find <text>      wait <seconds>         log on|off           quit\n" +
+		"          find <text>      wait <seconds>         log on|off           key <name>   quit\n" +
 		"<object> is a name or a path (a/b/c) of an active object, name@n the n-th (from 0) so named;\n" +
-		"print shows objects, their text and [sprite].";
+		"print shows objects, their text and [sprite]; key Escape is Android's back key.";
 
 	public static int Main(string[] args)
 	{

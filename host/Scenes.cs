@@ -119,6 +119,7 @@ public static partial class Scenes
 		settingsButton.rootTrans = panel.transform;
 		settingsButton.settingPrefab = (GameObject)Resources.Load("Profabs/FunctionPanel/SettingPanel/FPanel-Setting");
 		GameObject settings = settingsButton.gameObject;
+		Button<LocalButtonClick>("LocalButton", buttons, "Local");
 		Label("VersionLabel", panel).gameObject.AddComponent<VerBundle>();
 		if (phone) {
 			LocaleManager locale = buttons.AddComponent<LocaleManager>();

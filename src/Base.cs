@@ -12,7 +12,8 @@ public static class Base
 
 	/// <summary>
 	/// A phone is a handheld platform whose screen is wider than 3:2 (960x640 and longer); a
-	/// handheld with a squarer screen is a tablet; every other platform is a PC.
+	/// handheld with a squarer screen is a tablet; every other platform is a PC. It also sets the
+	/// app's version, device type and bundle id that the logins and the version check send.
 	/// </summary>
 	public static void init()
 	{
@@ -22,5 +23,8 @@ public static class Base
 		IOS_IPHONE = handheld && h > 0 && w / h >= 1.5f;
 		IOS_IPAD = handheld && !IOS_IPHONE;
 		PC = !handheld;
+		Configs.version = "1.0.0";
+		Configs.devicetype = BGTools.GetDeviceLoginModel();
+		Configs.bundleid = "com.gardevio.pelteno";
 	}
 }

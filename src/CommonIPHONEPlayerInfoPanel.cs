@@ -25,7 +25,7 @@ public class CommonIPHONEPlayerInfoPanel : MonoBehaviour, BGIRequestResult
 		BGTools.FindChild(gameObject, "PlayerLevelLabel").GetComponent<UILabel>().text = "Lv." + info["level"];
 		UISysFontLabel nameLabel = BGTools.FindChild(gameObject, "PlayerNameLabel").GetComponent<UISysFontLabel>();
 		nameLabel.Text = info["nickname"].ToString();
-		if (player.star > 0) {
+		if (player != null && player.star > 0) {
 			nameLabel.color = Color.red;
 		} 
 		// Mail and chat read nickname and uid from insance, so they need this reply first.

@@ -161,6 +161,11 @@ public class GameDailyTaskMgr : MonoBehaviour, BGIRequestResult
         transform.GetComponent<BoxCollider>().enabled = true;
 
         Hashtable roundTable = table["rounds"] as Hashtable;
+        // The server names the target fields "countr" and "countw"; these keys must match them
+        // exactly.
+        roundCount = Convert.ToInt32(roundTable["countr"]);
+        roundRemark = Convert.ToInt32(roundTable["remark"]);
+        roundRounds = Convert.ToInt32(roundTable["rounds"]);
         int roundRet = Convert.ToInt32(roundTable["ret"]);
         // A ret of 0 is the only value that enables the claim button.
         if (roundRet == 0)
@@ -171,15 +176,13 @@ public class GameDailyTaskMgr : MonoBehaviour, BGIRequestResult
         {
             EnableButton(roundBtn, false, DailyTaskType.Round);
         }
-        // The server names the target fields "countr" and "countw"; these keys must match them
-        // exactly.
-        roundCount = Convert.ToInt32(roundTable["countr"]);
-        roundRemark = Convert.ToInt32(roundTable["remark"]);
-        roundRounds = Convert.ToInt32(roundTable["rounds"]);
 
         roundName.Text = string.Format(Localization.instance.Get("daily_task_round_label_name"), roundCount);
 
         Hashtable winTable = table["wins"] as Hashtable;
+        winCount = Convert.ToInt32(winTable["countw"]);
+        winRemark = Convert.ToInt32(winTable["remark"]);
+        winRounds = Convert.ToInt32(winTable["wins"]);
         int winRet = Convert.ToInt32(winTable["ret"]);
         if (winRet == 0)
         {
@@ -189,9 +192,6 @@ public class GameDailyTaskMgr : MonoBehaviour, BGIRequestResult
         {
             EnableButton(winBtn, false, DailyTaskType.Win);
         }
-        winCount = Convert.ToInt32(winTable["countw"]);
-        winRemark = Convert.ToInt32(winTable["remark"]);
-        winRounds = Convert.ToInt32(winTable["wins"]);
 
         winName.Text = string.Format(Localization.instance.Get("daily_task_win_label_name"), winCount);
     }

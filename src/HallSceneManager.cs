@@ -4,8 +4,8 @@ using UnityEngine;
 /// The hall scene's manager, on the object "HallSceneManager" (Global.isInHall looks for it). It
 /// sets the hall going for the scripts that outlive the scenes: the function panels open under
 /// this scene's "Panel", the game socket (given up when a table is left) is taken again for the
-/// quick start and the tables, the chat handler finds this hall's online list, and the block text
-/// of the way back from a table goes.
+/// quick start and the tables, the chat handler finds this hall's online list, the block text
+/// of the way back from a table goes, and the free VIP trial is offered to a player who may have it.
 /// </summary>
 public class HallSceneManager : MonoBehaviour
 {
@@ -23,5 +23,6 @@ public class HallSceneManager : MonoBehaviour
 			sockets.GetComponent<ChatDataHandler>().findHallObject();
 		}
 		SVHUDManager.dismiss();
+		HallGetVipControl.checkGetVip();
 	}
 }

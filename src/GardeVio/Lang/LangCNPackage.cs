@@ -244,7 +244,10 @@ namespace GardeVio.Lang
 		 {"cansendingame","不能在游戏中发送"},
          { "full", "满" },
          {"idle", "闲" },
-         {"busy","忙"}
+         {"busy","忙"},
+         {"show_lotter_to_broadcast","{0}在{1}赢得彩金{2}筹码！"},
+         {"award_rebate","恭喜您获得VIP返水{0}筹码！"},
+         {"award_rebate_error","领取返水失败。"}
 		 
 		 };
 

@@ -918,6 +918,18 @@ namespace GardeVio.Lang
 			{
 				"busy",
 				"BUSY"
+			},
+			{
+				"show_lotter_to_broadcast",
+				"{0} won the jackpot of {2} chips at {1}!"
+			},
+			{
+				"award_rebate",
+				"You received a VIP rebate of {0} chips."
+			},
+			{
+				"award_rebate_error",
+				"Claiming the rebate failed."
 			}
 		};
 	}

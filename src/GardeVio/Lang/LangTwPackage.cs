@@ -252,7 +252,10 @@ namespace GardeVio.Lang
 			{"cansendingame","不能在遊戲中發送"},
 			{"full","滿"},
 			{"idle","閑"},
-			{"busy","忙"}
+			{"busy","忙"},
+			{"show_lotter_to_broadcast","{0}在{1}贏得彩金{2}籌碼！"},
+			{"award_rebate","恭喜您獲得VIP返水{0}籌碼！"},
+			{"award_rebate_error","領取返水失敗。"}
         };
     }
 }
