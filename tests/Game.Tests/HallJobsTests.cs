@@ -265,3 +265,141 @@ public class LoginRulesTests
 		World.Reset();
 	}
 }
+
+// Issue 14: the hall's start, the phone's card and chat, the notice board, the login screen.
+public class HallStartAndChatTests : HallTestBase
+{
+	[Fact]
+	public void TheHallOffersANewPlayerTheFreeVipTrial()
+	{
+		LoginAsGuest();
+		Assert.True(HallGetVipControl.showvip);
+		UICamera.Click(GameObject.Find("Vip_panel(Clone)/GetVip"));
+		World.RunUntil(() => AlertText() == LangPack.getLang("getvip_success", ""));
+		World.RunUntil(() => HallInfo.instance.player.vip == 1);
+		Assert.Null(GameObject.Find("Vip_panel(Clone)"));
+		Assert.False(HallGetVipControl.showvip);
+	}
+
+	[Fact]
+	public void TheDailyTasksShowTheServersCountsOnTheFirstOpening()
+	{
+		LoginAsGuest();
+		GameServer.Store.FindByUid(HallInfo.instance.player.uid).TaskRounds = 3;
+		GameDailyTaskMgr tasks = GameObject.Find("DailyTask").GetComponent<GameDailyTaskMgr>();
+		UICamera.Click(GameObject.Find("DailyTaskButton"));
+		World.RunUntil(() => tasks.dialogBox.activeSelf);
+		Assert.Equal("3/10", tasks.roundBtn.transform.Find("Label").GetComponent<UILabel>().text);
+		Assert.Equal("0/5", tasks.winBtn.transform.Find("Label").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void APhonesPlayerCardFromTheOnlineListFillsAndStartsAPrivateChat()
+	{
+		LoginAsGuest(true);
+		WaitForTheOnlineList();
+		Player me = HallInfo.instance.player;
+		UICamera.Click(GameObject.Find("OnlineItem(Clone)"));
+		Engine.Step();
+		CommonIPHONEPlayerInfoPanel card = CommonIPHONEPlayerInfoPanel.insance;
+		World.RunUntil(() => card._nickname == me.nickname);
+		Assert.Equal(me.golds.ToString("N0"), card.transform.Find("MoneyLabel").GetComponent<UILabel>().text);
+		UICamera.Click(card.addChat.gameObject);
+		FloatChatManager chat = GameObject.Find("ChatPanel").GetComponent<FloatChatManager>();
+		Assert.Equal(new object[] { me.uid, me.nickname }, new object[] { chat.toUid, chat.toNickname });
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void ANoticeInTheHallShowsOnTheBoardAndTheChatGoesOn()
+	{
+		LoginAsGuest();
+		ChatDataHandler chat = ByteSocketHanler.onlyone.GetComponent<ChatDataHandler>();
+		chat.onReceive(Pack(ChatIds.UPID_CHAT_NOTIFY, new NChatNotify { msg = "Maintenance at noon" }));
+		GameObject board = GameObject.Find("GameIPHONEMessageShowBoard(Clone)");
+		Assert.Equal("Maintenance at noon", board.GetComponent<GameIPHONEMessageShowBoard>().textLabel.GetComponent<UILabel>().text);
+		// The jackpot line a room's broadcast brings, in the language pack's words.
+		NChatMsg jackpot = new NChatMsg { type = NChatMsg.TYPE_GAME_BROADCAST, fromid = 7, fromnick = "Lucky", msg = "{\"cmd\":\"broadcastJackpot\",\"roomid\":\"11201\",\"golds\":\"50000\"}" };
+		chat.onReceive(Pack(ChatIds.UPID_CHAT, jackpot));
+		GameChatTextLine line = GameObject.Find("ChatBGameObject").GetComponentInChildren<GameChatTextLine>();
+		Assert.Equal(BanjiaoQuanjiaoTool.ToDBC(string.Format(LangPack.getLang("show_lotter_to_broadcast", ""), "Lucky", "Pai Gow Middle", "50000")), line.textLabel.GetComponent<UISysFontLabel>().Text);
+		Assert.Contains("Lucky", line.textLabel.GetComponent<UISysFontLabel>().Text);
+		Assert.Empty(Debug.errors);
+	}
+
+	static NDataPack Pack(short type, NDataObject body)
+	{
+		NDataPack pack = new NDataPack(type, 0, body);
+		pack.body().Position = 0;
+		return pack;
+	}
+
+	[Fact]
+	public void AQuickLineOfThePhonesChatIsSentToTheHall()
+	{
+		LoginAsGuest(true);
+		WaitForTheOnlineList();
+		UICamera.Type(GameObject.Find("FloatChatInput"), "");
+		UICamera.Click(GameObject.Find("QuickChat/Grid/QuickMsg1"));
+		GameObject list = GameObject.Find("ChatList");
+		World.RunUntil(() => list.GetComponentsInChildren<FloatChatLine>().Length > 0);
+		Assert.Contains("Good luck!", list.GetComponentInChildren<FloatChatLine>().textLabel.text);
+		Assert.False(GameObject.Find("ChatPanel").GetComponent<FloatChatManager>().quickChat.activeSelf);
+	}
+
+	[Fact]
+	public void ThePaiGowTablesChatWidensAndNarrowsAgain()
+	{
+		TableScene.SignIn();
+		TableScene.PaiGow();
+		HallGameChatManager chat = GameObject.Find("ChatBGameObject").GetComponent<HallGameChatManager>();
+		Engine.Step();
+		GameObject button = GameObject.Find("ChatDetailButton");
+		UICamera.Click(button);
+		Assert.True(chat.chatDetail.activeSelf);
+		Assert.Equal("gameScene_chatB_button", button.GetComponent<GameChatDetailButton>().backgroundSprite.GetComponent<UISprite>().spriteName);
+		UICamera.Click(button);
+		Assert.False(chat.chatDetail.activeSelf);
+		TableScene.NoExceptions();
+	}
+
+	[Fact]
+	public void OnAPhonesLoginScreenLocalIsComingSoonAndTheBackKeyClosesTheAccountForm()
+	{
+		StartAt("phone");
+		Assert.Equal("Ver 1.0.0", GameObject.Find("VersionLabel").GetComponent<UILabel>().text);
+		Assert.Equal("android", Configs.devicetype);
+		UICamera.Click(GameObject.Find("LocalButton"));
+		Assert.Equal(LangPack.getLang("comingsoon", ""), AlertText());
+		UnityEngine.Object.Destroy(GameObject.Find("FPanel-Alert(Clone)"));
+		UICamera.Click(GameObject.Find("AccountButton"));
+		Engine.Step();
+		Assert.NotNull(GameObject.Find("FPanel-RegLogin(Clone)"));
+		Commands.Run("key Escape", Time.time);
+		Engine.Run(1f);
+		Assert.Null(GameObject.Find("FPanel-RegLogin(Clone)"));
+		Assert.False(Application.quitRequested);
+	}
+
+	[Fact]
+	public void TheVipRebateIsAnnouncedWithItsAmountAndRefusedTheSecondTime()
+	{
+		LoginAsGuest();
+		UICamera.Click(GameObject.Find("PersonInfoButton"));
+		Engine.Step();
+		UICamera.Click(GameObject.Find("RebateBt"));
+		Engine.Step();
+		UICamera.Click(GameObject.Find("GetRebate"));
+		World.RunUntil(() => AlertText() == string.Format(LangPack.getLang("award_rebate", ""), "1000"));
+		Assert.Contains("1000", AlertText());
+		UnityEngine.Object.Destroy(GameObject.Find("FPanel-Alert(Clone)"));
+		Engine.Step();
+		UICamera.Click(GameObject.Find("PersonInfoButton"));
+		Engine.Step();
+		UICamera.Click(GameObject.Find("RebateBt"));
+		Engine.Step();
+		UICamera.Click(GameObject.Find("GetRebate"));
+		World.RunUntil(() => AlertText() == LangPack.getLang("award_rebate_error", ""));
+		Assert.NotEqual("", AlertText());
+	}
+}
