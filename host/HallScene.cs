@@ -1,8 +1,8 @@
 // The hall (HallScene, HallScene960x640): HallSceneManager, the top bar, the room list with its
 // lock checkbox, the tables (the carousel on phones) beside the single-room desk, the online list
 // with its friends tab, the function buttons (the panels they open are in Panels.cs), quick start,
-// quit, the daily tasks, and the chat: the board with its input and send button on tablets and PC,
-// the floating chat on phones.
+// quit, the daily tasks, the chat (the board with its input and send button on tablets and PC, the
+// floating chat with its quick lines on phones) and the notice board's prefab.
 using UnityEngine;
 using GardeVio.PelteNo;
 

@@ -364,7 +364,7 @@ public class HallStartAndChatTests : HallTestBase
 	}
 
 	[Fact]
-	public void OnAPhonesLoginScreenLocalIsComingSoonAndTheBackKeyClosesTheAccountForm()
+	public void APhonesLoginScreenShowsItsVersionAndTheBackKeyClosesTheAccountForm()
 	{
 		StartAt("phone");
 		Assert.Equal("Ver 1.0.0", GameObject.Find("VersionLabel").GetComponent<UILabel>().text);
@@ -394,11 +394,7 @@ public class HallStartAndChatTests : HallTestBase
 		Assert.Contains("1000", AlertText());
 		UnityEngine.Object.Destroy(GameObject.Find("FPanel-Alert(Clone)"));
 		Engine.Step();
-		UICamera.Click(GameObject.Find("PersonInfoButton"));
-		Engine.Step();
-		UICamera.Click(GameObject.Find("RebateBt"));
-		Engine.Step();
-		UICamera.Click(GameObject.Find("GetRebate"));
+		Assert.True(UICamera.Click(GameObject.Find("GetRebate")));
 		World.RunUntil(() => AlertText() == LangPack.getLang("award_rebate_error", ""));
 		Assert.NotEqual("", AlertText());
 	}
