@@ -369,7 +369,9 @@ public static partial class Scenes
 		root.AddComponent<FPEmailManager>();
 		FPEmailStartDr start = root.AddComponent<FPEmailStartDr>();
 		GameObject tabs = start.CheckTabs = Obj("Tabs", root);
-		FPInboxDriver inbox = Tab<FPInboxDriver>("Inbox", tabs, "Inbox");
+		// The inbox's driver before its checkbox: its OnClick shows the list before OnActivate fills it.
+		FPInboxDriver inbox = Button<FPInboxDriver>("Inbox", tabs, "Inbox");
+		inbox.gameObject.AddComponent<UICheckbox>().radioButtonRoot = tabs.transform;
 		FPWriteEmailTabDriver write = Tab<FPWriteEmailTabDriver>("WriteEmail", tabs, "Write");
 		inbox.WriteEmailTab = write.gameObject;
 		inbox.FPanelListGrid = List("InboxList", root).GetComponent<UIGrid>();

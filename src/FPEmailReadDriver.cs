@@ -168,7 +168,7 @@ public class FPEmailReadDriver : MonoBehaviour, BGIRequestResult {
 
 	/// <summary>
 	/// An empty response is ignored. For status "0", the player's chips are updated, the label
-	/// shows "0" and golds is cleared. Statuses "1" and "2" show messages, and any other status is
+	/// and golds show "0". Statuses "1" and "2" show messages, and any other status is
 	/// silent.
 	/// </summary>
 	public void dealGetGoldsMsg (string responeStr) {
@@ -186,7 +186,7 @@ public class FPEmailReadDriver : MonoBehaviour, BGIRequestResult {
 		   string desc =  string.Format(LangPack.getLang("get_bank_chips_ok"), golds, usergolds);
 		   HallInfo.instance.player.golds = System.Convert.ToInt64 (usergolds);
 		   transform.FindChild("EmailExtraGolds").GetComponent<UILabel>().Text = "0";
-		   fpEmail.golds = string.Empty;
+		   fpEmail.golds = "0";
 		   FPAlertDialog.show(gameObject,"success", FPAlertDialog.AlertStyle.Message,desc);
 		} else if (status == "1") {
 		   FPAlertDialog.show(gameObject,"success", FPAlertDialog.AlertStyle.Message,LangPack.getLang("failfindemail"));

@@ -256,4 +256,23 @@ public class PanelJobsTests : HallTestBase
 		Assert.Equal("Lucky", HallInfo.instance.player.nickname);
 		Assert.True(CyradorRegLoginManager.isCyradorAcccountCreate);
 	}
+
+	[Fact]
+	public void AMailsGoldsAreCollectedAndTheInboxListsItAgainAfterTheWriteTab()
+	{
+		LoginAsGuest();
+		long golds = HallInfo.instance.player.golds;
+		Open("EmailButton");
+		// This player's mail (the list before the reply is the last player's).
+		World.RunUntil(() => Rows<FPEmailItemDriver>("InboxList").Any(r => r.fpEmail.toid == HallInfo.instance.player.uid.ToString()));
+		Click("EmailItem(Clone)/Look");
+		Click("GetGolds");
+		World.RunUntil(() => HallInfo.instance.player.golds == golds + 1000);
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		Click("WriteEmail");
+		Click("Inbox");
+		Engine.Step();
+		Assert.Equal("Welcome", Rows<FPEmailItemDriver>("InboxList").Single().title.text);
+		Assert.Empty(Debug.errors);
+	}
 }
