@@ -425,6 +425,11 @@ public class FPBuyItemDr : MonoBehaviour,BGIRequestResult {
 	
 	
 	private void buyGoods(){
+		// A card paid with diamonds or chips: the server answers through analyzeData.
+		if(buyType == BuyType.workCard){
+			string url = Configs.HttpServerUrl + "/mobile/shop.php?ac=buyprops&pid=" + _workCardItem.pid + "&device=" + BGTools.GetDeviceLoginModel() + "&sk=" + UserData.sessionKey;
+			BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, FPBuyWorkCardTag);
+		}
 	}
 	
 	/// <summary>

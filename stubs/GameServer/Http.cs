@@ -172,6 +172,7 @@ namespace GameServer
                         {
                             case "myprops": return MyProps(u);
                             case "useprops": return UseProp(u, q, false);
+                            case "buyprops": return BuyProp(u, q);
                             default: return Reply.J(new JO { { "chip_consumption", PayItems(3, "discount") }, { "regthirtypay", PayItems(3, "novice") } });
                         }
                     case "/mobile/shop_paigow.php": return ShopList();
@@ -453,7 +454,7 @@ namespace GameServer
             return Reply.J(new JO { { "status", "1" }, { "nickname", n } });
         }
 
-        // ---- shop and props (purchases are the device's job) ----
+        // ---- shop and props (purchases with money are the device's job) ----
 
         static JO PayItem(int i, string tag, string payway) => new JO {
             { "pid", S(200 + i) }, { "payway", payway }, { "omoney", S((i + 1) * 2) }, { "money", S(i + 1) }, { "golds", S((i + 1) * 100000) },
@@ -520,6 +521,22 @@ namespace GameServer
             if (p == null || p.UsedDay == Store.Today()) return Reply.J(new JO { { "state", fail } });
             p.UsedDay = Store.Today(); u.AddGolds(p.BonusChips); u.Charms += p.BonusCharms;
             return Reply.J(new JO { { "state", ok }, { "upid", S(p.Upid) }, { "pid", S(p.Pid) }, { "bonuscharms", S(p.BonusCharms) }, { "bonuschips", S(p.BonusChips) }, { "bonusstones", "0" } });
+        }
+
+        /// <summary>A shop card bought with the player's diamonds and chips at its price: state 0 bought, 2 when they don't reach, 1 no such card.</summary>
+        static Reply BuyProp(User u, Dictionary<string, string> q)
+        {
+            var c = ShopProps().Cast<JO>().Select(j => j.ToDictionary(kv => kv.Key, kv => (string)kv.Value)).FirstOrDefault(j => j["pid"] == G(q, "pid"));
+            if (c == null) return Reply.J(new JO { { "state", "1" } });
+            int stones = int.Parse(c["pstones"]), pid = int.Parse(c["pid"]), days = int.Parse(c["timelen"]);
+            long chips = long.Parse(c["pchips"]), deadline = Store.Now() + days * 86400L;
+            if (u.Stones < stones || u.Golds < chips) return Reply.J(new JO { { "state", "2" } });
+            u.Stones -= stones; u.Golds -= chips;
+            int upid = u.Props.Select(p => p.Upid).DefaultIfEmpty(0).Max() + 1;
+            if (c["type"] == "2") u.Smiles.Add(new[] { pid, (int)deadline });
+            else u.Props.Add(new Prop { Upid = upid, Pid = pid, Icon = int.Parse(c["icon"]), TimeLen = days, Name = c["name"], Purpose = c["purpose"],
+                BonusChips = long.Parse(c["bonuschips"]), BonusCharms = int.Parse(c["bonuscharms"]) });
+            return Reply.J(new JO { { "state", "0" }, { "upid", S(upid) }, { "needstones", S(stones) }, { "needchips", S(chips) }, { "deadline", S(deadline) } });
         }
 
         // ---- daily bonus, daily tasks, free chips ----

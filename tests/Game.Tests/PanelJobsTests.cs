@@ -275,4 +275,28 @@ public class PanelJobsTests : HallTestBase
 		Assert.Equal("Welcome", Rows<FPEmailItemDriver>("InboxList").Single().title.text);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void ACardIsBoughtWithDiamondsOnlyWhenTheyReach()
+	{
+		LoginAsGuest();
+		User me = Store.FindByUid(HallInfo.instance.player.uid);
+		Open("ShopButton");
+		World.RunUntil(() => Rows<FPBuyItemDr>("BuyGolds").Length == 4);
+		Click("BuyCards");
+		GameObject buy = Rows<FPBuyItemDr>("BuyCards").Single(r => r.workCardItem.pid == "101").transform.Find("Buy").gameObject;
+		Assert.True(UICamera.Click(buy));
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		World.RunUntil(() => AlertText() == LangPack.getLang("money_noenough"));
+		Assert.Equal(2, me.Props.Count);
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		Engine.Step();
+		me.Stones = 10;
+		Assert.True(UICamera.Click(buy));
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		World.RunUntil(() => AlertText() != null && AlertText().StartsWith(LangPack.getLang("buy_success")));
+		Assert.Equal(0, me.Stones);
+		Assert.Contains(FPanelData.MyWorkCardList.Cast<FPWorkCardItem>(), c => c.upid == me.Props[2].Upid.ToString());
+		Assert.Empty(Debug.errors);
+	}
 }
