@@ -405,7 +405,10 @@ public static class NGUIDebug
 	public static void Log(string text) { Debug.Log(text); }
 }
 
-/// <summary>No language files are in the project: a key reads as itself.</summary>
+/// <summary>
+/// The language table: choosing a language loads its file by the language's name (Resources/&lt;name&gt;.txt
+/// of the program, shipped from src/Resources), one "key = text" a line; a key it lacks reads as itself.
+/// </summary>
 public class Localization : MonoBehaviour
 {
 	static Localization mInstance;
@@ -429,7 +432,17 @@ public class Localization : MonoBehaviour
 
 	public string currentLanguage {
 		get { return mLanguage ?? startingLanguage; }
-		set { mLanguage = value; }
+		set {
+			if (mLanguage == value) return;
+			mLanguage = value;
+			mDictionary.Clear();
+			string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", value + ".txt");
+			if (!System.IO.File.Exists(file)) return;
+			foreach (string line in System.IO.File.ReadAllLines(file)) {
+				int eq = line.IndexOf('=');
+				if (eq > 0 && !line.StartsWith("//")) mDictionary[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+			}
+		}
 	}
 
 	public string Get(string key)

@@ -192,7 +192,7 @@ public class PanelJobsTests : HallTestBase
 		Type("InputState", "Capital");
 		Type("InputPhone", "555");
 		Click("ButtonApply");
-		World.RunUntil(() => AlertText() == "agent_apply_success");
+		World.RunUntil(() => AlertText() == Localization.instance.Get("agent_apply_success"));
 		Assert.Null(GameObject.Find("FPanelApplyAgent(Clone)"));
 		User me = Store.FindByUid(HallInfo.instance.player.uid);
 		Assert.Equal(new[] { "Lucky", "North Capital", "555" }, new[] { me.AgentName, me.AgentRegion, me.AgentPhone });
@@ -298,5 +298,16 @@ public class PanelJobsTests : HallTestBase
 		Assert.Equal(0, me.Stones);
 		Assert.Contains(FPanelData.MyWorkCardList.Cast<FPWorkCardItem>(), c => c.upid == me.Props[2].Upid.ToString());
 		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void TheNoviceOfferCountsItsDaysInTheTWLanguageFile()
+	{
+		// A first start: the login scene chooses the language.
+		IpadlocaleManager.currentCountry = IpadlocaleManager.Country.NONE;
+		LoginAsGuest();
+		Open("ActiveButton");
+		World.RunUntil(() => GameObject.Find("LeftTime") != null);
+		Assert.Equal("剩餘31天", Text("LeftTime"));
 	}
 }
