@@ -192,7 +192,7 @@ public class PanelJobsTests : HallTestBase
 		Type("InputState", "Capital");
 		Type("InputPhone", "555");
 		Click("ButtonApply");
-		World.RunUntil(() => AlertText() == "agent_apply_success");
+		World.RunUntil(() => AlertText() == Localization.instance.Get("agent_apply_success"));
 		Assert.Null(GameObject.Find("FPanelApplyAgent(Clone)"));
 		User me = Store.FindByUid(HallInfo.instance.player.uid);
 		Assert.Equal(new[] { "Lucky", "North Capital", "555" }, new[] { me.AgentName, me.AgentRegion, me.AgentPhone });
@@ -255,5 +255,59 @@ public class PanelJobsTests : HallTestBase
 		World.RunUntil(() => Application.loadedLevelName == "HallScene" && Global.isInHall());
 		Assert.Equal("Lucky", HallInfo.instance.player.nickname);
 		Assert.True(CyradorRegLoginManager.isCyradorAcccountCreate);
+	}
+
+	[Fact]
+	public void AMailsGoldsAreCollectedAndTheInboxListsItAgainAfterTheWriteTab()
+	{
+		LoginAsGuest();
+		long golds = HallInfo.instance.player.golds;
+		Open("EmailButton");
+		// This player's mail (the list before the reply is the last player's).
+		World.RunUntil(() => Rows<FPEmailItemDriver>("InboxList").Any(r => r.fpEmail.toid == HallInfo.instance.player.uid.ToString()));
+		Click("EmailItem(Clone)/Look");
+		Click("GetGolds");
+		World.RunUntil(() => HallInfo.instance.player.golds == golds + 1000);
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		Click("WriteEmail");
+		Click("Inbox");
+		Engine.Step();
+		Assert.Equal("Welcome", Rows<FPEmailItemDriver>("InboxList").Single().title.text);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void ACardIsBoughtWithDiamondsOnlyWhenTheyReach()
+	{
+		LoginAsGuest();
+		User me = Store.FindByUid(HallInfo.instance.player.uid);
+		Open("ShopButton");
+		World.RunUntil(() => Rows<FPBuyItemDr>("BuyGolds").Length == 4);
+		Click("BuyCards");
+		GameObject buy = Rows<FPBuyItemDr>("BuyCards").Single(r => r.workCardItem.pid == "101").transform.Find("Buy").gameObject;
+		Assert.True(UICamera.Click(buy));
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		World.RunUntil(() => AlertText() == LangPack.getLang("money_noenough"));
+		Assert.Equal(2, me.Props.Count);
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		Engine.Step();
+		me.Stones = 10;
+		Assert.True(UICamera.Click(buy));
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		World.RunUntil(() => AlertText() != null && AlertText().StartsWith(LangPack.getLang("buy_success")));
+		Assert.Equal(0, me.Stones);
+		Assert.Contains(FPanelData.MyWorkCardList.Cast<FPWorkCardItem>(), c => c.upid == me.Props[2].Upid.ToString());
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void TheNoviceOfferCountsItsDaysInTheTWLanguageFile()
+	{
+		// A first start: the login scene chooses the language.
+		IpadlocaleManager.currentCountry = IpadlocaleManager.Country.NONE;
+		LoginAsGuest();
+		Open("ActiveButton");
+		World.RunUntil(() => GameObject.Find("LeftTime") != null);
+		Assert.Equal("剩餘31天", Text("LeftTime"));
 	}
 }
