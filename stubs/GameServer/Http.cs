@@ -145,7 +145,7 @@ namespace GameServer
                 return new Reply(200, "text/html; charset=utf-8", "<html><body><p>Help</p></body></html>");
             switch (p)
             {
-                case "/home/version": return Reply.J(new JO { { "status", "0" } });
+                case "/home/version": return Version(G(q, "nowver"));
                 // Every guest is a new player, in the first 30 days' offer.
                 case "/activity/activity_open.php": return Reply.J(new JO { { "regthirty", "1" }, { "chip_consumption", "1" } });
                 case "/facebook/mobile.php": case "/weibo/mobile.php": case "/tqq/mobile.php": return Login(q);
@@ -195,15 +195,21 @@ namespace GameServer
                         u.FreeGoldsTaken = true; u.AddGolds(5000);
                         return Reply.J(new JO { { "got_free_golds", new JO { { "rel", 1 }, { "golds", 5000 } } } });
                     case "/main/invitecall.php":
-                        u.AddGolds(1000);
+                        // Each friend the device reports invited (postendIDs) pays, up to the list's most.
+                        u.AddGolds(Math.Min(InviteMost, InviteEach * Names(G(q, "postendIDs")).Count()));
                         return Reply.J(new JO { { "golds", u.Golds } });
                     case "/main/becomefan.php":
                         if (u.LikeTaken) return Reply.J(new JO { { "ret", 0 } });
                         u.LikeTaken = true; u.AddGolds(2000);
                         return Reply.J(new JO { { "ret", 1 } });
                     case "/main/sendgift.php":
-                        u.AddGolds(500);
-                        return Reply.J(new JO { { "ret", "0" }, { "mycoin", 500 } });
+                        {
+                            // Each of his friends named (uids: usernames) pays, up to the list's most; none named, nothing.
+                            long gift = Math.Min(GiftMost, GiftEach * Names(G(q, "uids")).Count(n => Store.FindByName(n) is User f && u.Friends.Contains(f.Uid)));
+                            if (gift == 0) return Reply.J(new JO { { "ret", "1" }, { "mycoin", 0 } });
+                            u.AddGolds(gift);
+                            return Reply.J(new JO { { "ret", "0" }, { "mycoin", gift } });
+                        }
                     case "/game/freevip.php":
                         if (u.Vip != 0 || u.IsGetVip == 1) return Reply.J(new JO { { "ret", "1" } });
                         u.Vip = 1; u.IsGetVip = 1;
@@ -212,9 +218,10 @@ namespace GameServer
                     case "/main/match.php":
                         if (G(q, "cmd") == "vipbonus")
                         {
-                            if (u.RebateTaken) return Reply.J(new JO { { "result", "1" }, { "bonus", "0" } });
-                            u.RebateTaken = true; u.AddGolds(1000);
-                            return Reply.J(new JO { { "result", "0" }, { "bonus", "1000" } });
+                            long bonus = Rebate(u);
+                            if (bonus == 0) return Reply.J(new JO { { "result", "1" }, { "bonus", "0" } });
+                            u.Wagered = 0; u.AddGolds(bonus);
+                            return Reply.J(new JO { { "result", "0" }, { "bonus", S(bonus) } });
                         }
                         return Reply.J(Store.ByUid.Values.OrderByDescending(x => x.Golds).Take(20)
                             .Select(x => (object)new JO { { "username", x.Username }, { "nickname", x.Nickname }, { "scores", S(x.Golds) }, { "vip", x.Vip } }).ToList());
@@ -237,6 +244,35 @@ namespace GameServer
             "/game/freevip.php", "/main/luckylist.php", "/main/match.php", "/main/activity_rank.php", "/mobile/rateapp.php", "/mobile/promote/index.php", "/mobile/api.php" };
 
         static Reply NotFound() => new Reply(404, "text/plain", "not found");
+
+        /// <summary>A client older than the newest version (GameServerSettings.NewestVersion) must update; no version counts as oldest.</summary>
+        static Reply Version(string nowver)
+        {
+            string newest = GameServerHost.Settings.NewestVersion;
+            if (string.IsNullOrEmpty(newest) || !Older(nowver, newest)) return Reply.J(new JO { { "status", "0" } });
+            return Reply.J(new JO { { "status", "1" }, { "appurl", "http://www.pokerweb.example/download" },
+                { "updateinfo", "Version " + newest + " is out. Please update to keep playing." } });
+        }
+
+        static bool Older(string v, string newest)
+        {
+            int[] Parts(string s) => (s ?? "").Split('.').Select(x => int.TryParse(x, out int n) ? n : 0).ToArray();
+            int[] a = Parts(v), b = Parts(newest);
+            for (int i = 0; i < Math.Max(a.Length, b.Length); i++)
+            {
+                int x = i < a.Length ? a[i] : 0, y = i < b.Length ? b[i] : 0;
+                if (x != y) return x < y;
+            }
+            return false;
+        }
+
+        /// <summary>The distinct names of a JSON list of strings.</summary>
+        static IEnumerable<string> Names(string list) => (list ?? "").Trim('[', ']', ' ').Split(',').Select(s => s.Trim().Trim('"')).Where(s => s.Length > 0).Distinct();
+
+        const long InviteEach = 1000, InviteMost = 5000, GiftEach = 500, GiftMost = 2500;
+
+        /// <summary>The VIP rebate: his VIP level in percent of the golds he bet since the last one; none but a VIP gets one.</summary>
+        static long Rebate(User u) => u.Vip > 0 ? u.Wagered * u.Vip / 100 : 0;
 
         static User Session(Dictionary<string, string> q)
         {
@@ -295,6 +331,11 @@ namespace GameServer
             return NotFound();
         }
 
+        /// <summary>The items a player throws at others at a table (the config's props; payway 0: chips, 1: stones; item n is pid n).</summary>
+        public static readonly (int Pid, string Name, string Purpose, int Payway, long Price, int Charms)[] TableProps = {
+            (1, "Rose", "A rose: 1 charm", 0, 1000, 1), (2, "Beer", "A beer: 2 charms", 0, 2000, 2), (3, "Kiss", "A kiss: 5 charms", 0, 5000, 5),
+            (4, "Egg", "An egg: 1 charm less", 0, 1000, -1), (5, "Bomb", "A bomb: 5 charms less", 0, 5000, -5), (6, "Crown", "A crown: 20 charms", 1, 10, 20) };
+
         /// <summary>Chip values of every room (allChipAmountArr).</summary>
         public static readonly long[] AllChips = { 100, 500, 1000, 5000, 10000, 50000, 100000, 500000, 1000000 };
 
@@ -305,7 +346,7 @@ namespace GameServer
             for (int l = 1; l <= Store.MaxLevel; l++) levels.Add(l.ToString(CultureInfo.InvariantCulture), new JO { { "level", l }, { "exps", Store.LevelBase(l) }, { "up_exps", 10 * l } });
             var initdata = new JO {
                 { "systime", now },
-                { "props", ShopProps() },
+                { "props", TableProps.Select(t => (object)new JO { { "pid", t.Pid }, { "name", t.Name }, { "purpose", t.Purpose }, { "payway", t.Payway }, { "price", t.Price }, { "bonuscharms", t.Charms } }).ToList() },
                 { "worldranks", new JO {
                     { "golds", Store.ByUid.Values.OrderByDescending(x => x.Golds).Take(10).Select(x => (object)RankRecord(x)).ToList() },
                     { "level", Store.ByUid.Values.OrderByDescending(x => x.Exps).Take(10).Select(x => (object)RankRecord(x)).ToList() } } },
@@ -316,7 +357,7 @@ namespace GameServer
                 { "uid", u.Uid }, { "username", u.Username }, { "nickname", u.Nickname }, { "sex", u.Sex },
                 { "golds", u.Golds }, { "chip", u.Golds }, { "bank", u.Bank }, { "vip", u.Vip }, { "level", u.Level }, { "exps", u.Exps },
                 { "charms", u.Charms }, { "stones", u.Stones }, { "wingolds", u.WinGolds }, { "winbase", u.WinBase },
-                { "state", u.State }, { "isbanker", 1 }, { "IsGetVip", u.IsGetVip }, { "pay", u.Pay }, { "jjtimes", 0 }, { "newPlayerFinish", 1 }, { "star", 0 },
+                { "state", u.State }, { "isbanker", u.IsBanker }, { "IsGetVip", u.IsGetVip }, { "pay", u.Pay }, { "jjtimes", 0 }, { "newPlayerFinish", 1 }, { "star", 0 },
             };
             var items = new List<KeyValuePair<string, string>>
             {
@@ -330,12 +371,12 @@ namespace GameServer
                 new("shortpkey", Json.Write(new JO { { "nn", u.Nickname }, { "uid", u.Uid }, { "un", u.Username }, { "key", u.Pkey } })),
                 new("offline", "false"),
                 new("Levels", Json.Write(levels)),
-                new("inviteFriendSend", "1000"),
-                new("sendFriendGift", "500"),
-                new("platformfriends", "[]"),
+                new("inviteFriendSend", S(InviteEach)),
+                new("sendFriendGift", S(GiftEach)),
+                new("platformfriends", Json.Write(Friends(u))),   // no platform here: his friends are the game's
                 new("gamefriends", Json.Write(Friends(u))),
                 new("sysboard", "Welcome to the tables!"),
-                new("vipbonus", Json.Write(new JO { { "status", u.RebateTaken ? "1" : "0" }, { "canget", u.RebateTaken ? "false" : "true" }, { "bonus", "1000" } })),
+                new("vipbonus", Json.Write(new JO { { "status", Rebate(u) > 0 ? "0" : "1" }, { "canget", Rebate(u) > 0 ? "true" : "false" }, { "bonus", S(Rebate(u)) } })),
                 new("systemBankerChipDouble", "3"),
                 new("MobileGuestNotice", "IPAD|IPHONE|ANDROID"),
                 new("MobileCardOpen", "IPAD|IPHONE"),
@@ -380,6 +421,7 @@ namespace GameServer
         {
             string ac = G(q, "ac");
             long amount = L(q, "amount");
+            if (u.IsBanker == 0) return Reply.J(new JO { { "ret", 4 }, { "msg", "No bank opened" } });
             if (ac == "get" || ac == "save")
             {
                 if (amount <= 0) return Reply.J(new JO { { "ret", 1 }, { "msg", "Invalid amount" } });
@@ -564,8 +606,8 @@ namespace GameServer
         static Reply FreeList(User u) => Reply.J(new JO {
             { "free_golds", new JO { { "title", "Free chips" }, { "chips", "5000" }, { "statu", u.FreeGoldsTaken ? 0 : 1 } } },
             { "page_like", new JO { { "title", "Like our page" }, { "chips", "2000" }, { "statu", u.LikeTaken ? 0 : 1 } } },
-            { "invite_friend", new JO { { "title", "Invite friends" }, { "chips", "1000" }, { "statu", 1 } } },
-            { "send_gift", new JO { { "title", "Send gifts" }, { "chips", "500" }, { "statu", 1 } } } });
+            { "invite_friend", new JO { { "title", "Invite friends" }, { "chips", S(InviteMost) }, { "statu", 1 } } },
+            { "send_gift", new JO { { "title", "Send gifts" }, { "chips", S(GiftMost) }, { "statu", 1 } } } });
 
         static Reply Feedback(User u, Dictionary<string, string> q)
         {

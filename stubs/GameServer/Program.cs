@@ -28,6 +28,7 @@ namespace GameServer
         public long GuestGolds = 200000;
         public long WinBase = 50000;            // chest: bonus when a player's wins reach this
         public int Seed = 0;                    // 0 = random; otherwise decks are reproducible
+        public string NewestVersion;            // the newest client version (fourth start argument); null: none newer
     }
 
     /// <summary>The three listeners and their actual ports.</summary>
@@ -68,7 +69,7 @@ namespace GameServer
         public static int Main(string[] args)
         {
             int P(int i) => args.Length > i ? int.Parse(args[i], CultureInfo.InvariantCulture) : 0;
-            var s = GameServerHost.Start(P(0), P(1), P(2));
+            var s = GameServerHost.Start(P(0), P(1), P(2), new GameServerSettings { NewestVersion = args.Length > 3 ? args[3] : null });
             Console.WriteLine("HTTP listening on 127.0.0.1:" + s.HttpPort);
             Console.WriteLine("TABLE listening on 127.0.0.1:" + s.TablePort);
             Console.WriteLine("CHAT listening on 127.0.0.1:" + s.ChatPort);
@@ -153,14 +154,15 @@ namespace GameServer
     {
         public int Uid; public string Username, Nickname, Sex = "m", SessionKey, Pkey, AccessToken;
         public long Golds, Bank, StartGolds, MaxGolds, WinGolds, WinBase;
-        public int Vip, Level = 1, Exps, Charms, Stones, IsGetVip, State, Pay;
+        public int Vip, Level = 1, Exps, Charms, Stones, IsGetVip, State, Pay, IsBanker;   // the bank, VIP and pay only as bought
+        public long Wagered;                                 // golds bet since the last VIP rebate
         public int Rounds, Wins, Bosses, UpBosses;
         public List<Mail> Mails = new List<Mail>();
         public HashSet<int> Friends = new HashSet<int>();
         public List<Prop> Props = new List<Prop>();
         public List<int[]> Smiles = new List<int[]>();      // {pid, deadline}
         public int DailyDay; public string DailyClaimed = "";
-        public bool FreeGoldsTaken, RebateTaken, LikeTaken;
+        public bool FreeGoldsTaken, LikeTaken;
         public int TaskRounds, TaskWins; public bool TaskRoundsTaken, TaskWinsTaken;
         public List<string[]> Feedback = new List<string[]>(); // {ask, answer}
         public bool Agent; public string AgentRid = "", AgentName = "", AgentRegion = "", AgentPhone = "", AgentQQ = "", AgentInfo = "";
@@ -214,9 +216,6 @@ namespace GameServer
             long now = Now();
             u.Mails.Add(new Mail { Pid = nextMail++, FromId = 0, FromName = "system", FromNick = "System", Title = "Welcome",
                 Body = "Welcome to the tables. Here are some chips to start with.", Golds = 1000, SendTime = now });
-            u.Props.Add(new Prop { Upid = nextUpid++, Pid = 101, Icon = 1, TimeLen = 6, Name = "Daily chips card", Purpose = "Collect 1000 chips once a day", BonusChips = 1000, BonusCharms = 1 });
-            u.Props.Add(new Prop { Upid = nextUpid++, Pid = 701, Icon = 701, TimeLen = 29, Name = "Diamond card", Purpose = "Collect 5000 chips once a day", BonusChips = 5000, BonusCharms = 5, Diamond = true });
-            u.Smiles.Add(new[] { 7, (int)(now + 7 * 86400) }); // emoticon set 7 owned for a week; set 8 not owned
             ByUid[uid] = u; BySession[u.SessionKey] = u; ByPkey[u.Pkey] = u; ByName[u.Username] = u;
             return u;
         }

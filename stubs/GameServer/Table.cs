@@ -623,7 +623,7 @@ namespace GameServer
         void Played(Player p, long net)
         {
             var u = p.U;
-            u.Rounds++; u.TaskRounds++; if (net > 0) { u.Wins++; u.TaskWins++; }
+            u.Rounds++; u.TaskRounds++; u.Wagered += p.Total; if (net > 0) { u.Wins++; u.TaskWins++; }
             int before = u.Level; u.Exps++; u.Level = Store.LevelFor(u.Exps);
             if (u.Level != before) All(H.GameMsg, new JO { { "type", 3 }, { "username", u.Username }, { "nLevel", u.Level } });
             if (net > 0)
@@ -820,18 +820,29 @@ namespace GameServer
             var parts = arg.Split('|');
             if (parts.Length < 2 || !int.TryParse(parts[0], out int pid)) return;
             var to = players.FirstOrDefault(x => x.U.Username == parts[1]);
-            if (to == null || to.Pos < 0) return;
-            to.U.Charms += 1;
-            All(H.UseProp, new JO { { "fromname", p.U.Username }, { "toname", to.U.Username }, { "nPid", pid }, { "nBonusChips", 0 }, { "nBonusCharms", 1 } });
+            if (to == null || to.Pos < 0 || !PayProp(p, pid, 1, out int charms)) return;
+            to.U.Charms += charms;
+            All(H.UseProp, new JO { { "fromname", p.U.Username }, { "toname", to.U.Username }, { "nPid", pid }, { "nBonusChips", 0 }, { "nBonusCharms", charms } });
         }
 
         void MassProp(Player p, string arg)
         {
             if (!int.TryParse(arg, out int pid) || p.Pos < 0) return;
             var to = players.Where(x => x != p && x.Pos >= 0).ToList();
-            if (to.Count == 0) return;
-            foreach (var x in to) x.U.Charms += 1;
-            All(H.MassProp, new JO { { "fromname", p.U.Username }, { "toname", to.Select(x => (object)x.U.Username).ToList() }, { "nPid", pid }, { "nBonusChips", 0 }, { "nBonusCharms", 1 } });
+            if (to.Count == 0 || !PayProp(p, pid, to.Count, out int charms)) return;
+            foreach (var x in to) x.U.Charms += charms;
+            All(H.MassProp, new JO { { "fromname", p.U.Username }, { "toname", to.Select(x => (object)x.U.Username).ToList() }, { "nPid", pid }, { "nBonusChips", 0 }, { "nBonusCharms", charms } });
+        }
+
+        /// <summary>The item's price (the config's props) for n players, from his chips or stones; false for an unknown item or one he can't pay for.</summary>
+        static bool PayProp(Player p, int pid, int n, out int charms)
+        {
+            var t = Routes.TableProps.FirstOrDefault(x => x.Pid == pid);
+            charms = t.Charms;
+            long cost = t.Price * n;
+            if (t.Pid == 0 || cost > (t.Payway == 0 ? p.U.Golds : p.U.Stones)) return false;
+            if (t.Payway == 0) p.U.AddGolds(-cost); else p.U.Stones -= (int)cost;
+            return true;
         }
 
         void Befriend(Player p, string toName)

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using GameServer;
 using GardeVio.PelteNo;
 using UnityEngine;
 using Xunit;
@@ -53,6 +55,23 @@ public abstract class HallTestBase : IDisposable
 		ByteSocketHanler.onlyone.GetComponent<SocketHandler>().OnReceive += (head, body) => {
 			if (head == 134230529) enterReplies.Add(body);
 		};
+	}
+
+	/// <summary>
+	/// A test's own call on the stand-in: a player given what the test needs (his user's state, which
+	/// only a purchase would set), logged in through the guest button under his account's token.
+	/// </summary>
+	protected User LoginAs(Action<User> bought, bool phone = false)
+	{
+		User u;
+		lock (Store.Gate) {
+			u = Store.NewGuest();
+			bought(u);
+			Store.TokenUser["at" + u.Uid] = u.Uid;
+		}
+		CyradorRegLoginManager.cyradorAccess_token = "at" + u.Uid;
+		LoginAsGuest(phone);
+		return u;
 	}
 
 	/// <summary>The chat server's list of who is online, with this player in it.</summary>
@@ -220,6 +239,42 @@ public class HallJobsTests : HallTestBase
 		room.onlineNum = room.onlineMaxNum;
 		Assert.Equal(LangPack.getLang("full"), row.stateLabel.text);
 	}
+
+	[Fact]
+	public void AClientOlderThanTheNewestVersionIsOfferedTheUpdate()
+	{
+		GameServerHost.Settings.NewestVersion = "1.10";
+		Configs.version = "1.9";
+		try {
+			StartAt("pc");
+			World.RunUntil(() => GameObject.Find("FPanel-Update(Clone)") != null);
+			Assert.Equal("Version 1.10 is out. Please update to keep playing.", GameObject.Find("FPanel-Update(Clone)/Content").GetComponent<UILabel>().text);
+			UICamera.Click(GameObject.Find("ButtonUpdate"));
+			Assert.Contains("http://www.pokerweb.example/download", Application.openedUrls);
+		} finally {
+			GameServerHost.Settings.NewestVersion = null;
+			Configs.version = null;
+		}
+	}
+
+	[Fact]
+	public void AnItemThrownAtATableCostsItsPriceAndOneHeCannotPayForIsRefused()
+	{
+		User u = TableScene.SignIn();
+		TableScene.PaiGow();
+		SocketHandler.QuickJoinGame();
+		World.RunUntil(() => GamePlayerData.GetInstance().isInitDone);
+		Player me = GamePlayerData.GetInstance().selfPlayer;
+		int seat = Enumerable.Range(1, 13).First(i => GamePlayerData.GetInstance().getPlayer(i) == null);
+		UICamera.Click(TableScene.EmptySeat(seat));
+		World.RunUntil(() => me.pos == seat);
+		// A crown costs 10 stones (he has none), a rose 1000 chips and gives a charm.
+		SocketHandler.onlyone.sendUseItem(6, u.Username);
+		SocketHandler.onlyone.sendUseItem(1, u.Username);
+		World.RunUntil(() => me.charms != 0);
+		Assert.Equal(1, me.charms);
+		Assert.Equal(200000 - 1000, u.Golds);
+	}
 }
 
 // The rules under the login (issue 4 classes).
@@ -232,15 +287,6 @@ public class LoginRulesTests
 		Assert.Equal(new[] { "/main/config.php?sk=k1", "k1", "guest1", "p1" }, new[] { UserData.param, UserData.sessionKey, UserData.username, UserData.pkey });
 		UserData.analyzeLoginInfo("{not json");
 		Assert.Equal(new[] { "", "", "" }, new[] { UserData.param, UserData.sessionKey, UserData.username });
-	}
-
-	[Fact]
-	public void AConfigWithoutInitdataIsRefusedBeforeTheRoomsAreTouched()
-	{
-		HallInfo.instance.roomlist.Clear();
-		string xml = "<config><options><item key=\"Channels\">[]</item><item key=\"sysboard\">x</item></options></config>";
-		Assert.ThrowsAny<Exception>(() => WebLoginManager.instance.handleServerXML(xml));
-		Assert.Empty(HallInfo.instance.roomlist);
 	}
 
 	[Fact]

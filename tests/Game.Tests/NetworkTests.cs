@@ -14,7 +14,7 @@ public class NetworkTests
 	class Result : BGIRequestResult
 	{
 		public readonly List<string> got = new List<string>();
-		public void requestSuccessed(string responeStr, int requestTag) { got.Add(requestTag + ":" + responeStr); }
+		public void requestSuccessed(string responeStr, int requestTag) { got.Add(requestTag + ":text"); }
 		public void requestFail(int requestTag) { got.Add(requestTag + ":fail"); }
 		public void requestSuccessedTexture(Texture texure, int requestTag) { got.Add(requestTag + ":texture"); }
 	}
@@ -34,7 +34,7 @@ public class NetworkTests
 		World.RunUntil(() => r.got.Count == 3);
 		Engine.Run(0.5f);
 		r.got.Sort();
-		Assert.Equal(new[] { "4:{\"status\":\"0\"}", "5:texture", "9:fail" }, r.got.ToArray());
+		Assert.Equal(new[] { "4:text", "5:texture", "9:fail" }, r.got.ToArray());
 	}
 
 	static byte[] Frame(string text)

@@ -26,7 +26,7 @@ public class PanelJobsTests : HallTestBase
 	[Fact]
 	public void TheBankSavesAndGivesBackGolds()
 	{
-		LoginAsGuest();
+		LoginAs(u => u.IsBanker = 1);
 		long golds = HallInfo.instance.player.golds;
 		Open("BankButton");
 		World.RunUntil(() => Text("BankGolds") == "0");
@@ -46,7 +46,7 @@ public class PanelJobsTests : HallTestBase
 	{
 		LoginAsGuest(true);
 		GameObject hall = LoginSceneManager.rootPanel;
-		Open("BankButton");
+		Open("PersonInfoButton");
 		Engine.Run(1f);
 		Assert.Equal(-FPanelHelper.scrW(), hall.transform.localPosition.x, 1);
 		Click("FPanel_close");
@@ -72,8 +72,7 @@ public class PanelJobsTests : HallTestBase
 	[Fact]
 	public void AnOwnedCardIsUsedOnceADayFromMyTools()
 	{
-		LoginAsGuest();
-		User me = Store.FindByUid(HallInfo.instance.player.uid);
+		User me = LoginAs(u => u.Props.Add(new Prop { Upid = 1, Pid = 101, Icon = 1, TimeLen = 6, Name = "Daily chips card", BonusChips = 1000, BonusCharms = 1 }));
 		long golds = me.Golds;
 		Open("PersonInfoButton");
 		Open("MyTools");
@@ -180,10 +179,7 @@ public class PanelJobsTests : HallTestBase
 			agent.Agent = true;
 			agent.AgentRid = "1";
 		}
-		LoginAsGuest();
-		// A guest has paid nothing: the hall hides the agents. The test begins behind that check.
-		Assert.Null(GameObject.Find("AgentButton"));
-		HallAgentBtnClick.ShowBtn();
+		LoginAs(u => u.Pay = 1);
 		Open("AgentButton");
 		World.RunUntil(() => Rows<FPanelAgenttem>("AgentList").Any(r => r.name.GetComponent<UISysFontLabel>().Text == agent.Nickname));
 		Open("Apply");
@@ -255,5 +251,65 @@ public class PanelJobsTests : HallTestBase
 		World.RunUntil(() => Application.loadedLevelName == "HallScene" && Global.isInHall());
 		Assert.Equal("Lucky", HallInfo.instance.player.nickname);
 		Assert.True(CyradorRegLoginManager.isCyradorAcccountCreate);
+	}
+
+	[Fact]
+	public void AGuestOwnsNothingBoughtTheBankIsRefusedWithTheClientsAlertAndTheRebateIsDisabled()
+	{
+		LoginAsGuest();
+		Assert.Null(GameObject.Find("AgentButton"));
+		Assert.Equal(0, HallInfo.instance.player.salayNum);
+		Assert.Equal(0, HallInfo.instance.smileArr.size);
+		Open("BankButton");
+		Assert.Equal(LangPack.getLang("no_bank_tip"), AlertText());
+		Assert.Null(GameObject.Find("FPanel-PersonInfo(Clone)"));
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		Open("PersonInfoButton");
+		Click("RebateBt");
+		Assert.False(GameObject.Find("GetRebate").GetComponent<BoxCollider>().enabled);
+	}
+
+	[Fact]
+	public void AVipCollectsHisRebateOnWhatHeBet()
+	{
+		User me = LoginAs(u => { u.Vip = 2; u.Wagered = 50000; });
+		long golds = me.Golds;
+		Open("PersonInfoButton");
+		Click("RebateBt");
+		Assert.Equal("1000", GameObject.Find("RebateDialog(Clone)/Bonus").GetComponent<UILabel>().text);
+		Click("GetRebate");
+		World.RunUntil(() => AlertText() != null);
+		Assert.Equal(string.Format(LangPack.getLang("award_rebate"), "1000"), AlertText());
+		Assert.Equal(golds + 1000, me.Golds);
+		Assert.Equal(0, me.Wagered);
+	}
+
+	[Fact]
+	public void GiftsAndInvitesPayForEachFriendNamed()
+	{
+		User me = LoginAs(u => { User f = Store.NewGuest(); u.Friends.Add(f.Uid); f.Friends.Add(u.Uid); });
+		long golds = me.Golds;
+		Open("FreeChipsButton");
+		Click("FreeChipsPanel(Clone)/GetFreeChips");
+		World.RunUntil(() => Rows<FreeChipsItem>("FreeChipsListPanel(Clone)").Length == 4);
+		Assert.True(UICamera.Click(Rows<FreeChipsItem>("FreeChipsListPanel(Clone)").Single(i => i.name.text == "Send gifts").btn.gameObject));
+		Engine.Step();
+		Click("SendGift");
+		Engine.Run(1f);
+		Assert.Equal(golds, me.Golds);
+		Assert.True(UICamera.Click(Rows<FreeChipsInviteItem>("FreeChips_SendGift(Clone)")[0].gameObject));
+		Click("SendGift");
+		World.RunUntil(() => HallInfo.instance.player.golds == golds + 500);
+		Assert.Equal(golds + 500, me.Golds);
+		// The device reports two friends invited.
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		Open("FreeChipsButton");
+		Click("FreeChipsPanel(Clone)/GetFreeChips");
+		World.RunUntil(() => Rows<FreeChipsItem>("FreeChipsListPanel(Clone)").Length == 4);
+		Assert.True(UICamera.Click(Rows<FreeChipsItem>("FreeChipsListPanel(Clone)").Single(i => i.name.text == "Invite friends").btn.gameObject));
+		Engine.Step();
+		Object.FindObjectOfType<FreeChipsInvite>().InviteFinish("{\"status\":\"0\",\"postendIDs\":[\"fb1\",\"fb2\"]}");
+		World.RunUntil(() => HallInfo.instance.player.golds == golds + 2500);
+		Assert.Equal(golds + 2500, me.Golds);
 	}
 }
