@@ -154,7 +154,7 @@ namespace GameServer
     {
         public int Uid; public string Username, Nickname, Sex = "m", SessionKey, Pkey, AccessToken;
         public long Golds, Bank, StartGolds, MaxGolds, WinGolds, WinBase;
-        public int Vip, Level = 1, Exps, Charms, Stones, IsGetVip, State, Pay, IsBanker;   // the bank, VIP and pay only as bought
+        public int Vip, Level = 1, Exps, Charms, Stones, IsGetVip, State, Pay, IsBanker;   // bank, VIP, pay: none at start (only a purchase, the free VIP trial or a test sets them)
         public long Wagered;                                 // golds bet since the last VIP rebate
         public int Rounds, Wins, Bosses, UpBosses;
         public List<Mail> Mails = new List<Mail>();
