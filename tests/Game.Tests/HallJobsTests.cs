@@ -426,22 +426,4 @@ public class HallStartAndChatTests : HallTestBase
 		Assert.Null(GameObject.Find("FPanel-RegLogin(Clone)"));
 		Assert.False(Application.quitRequested);
 	}
-
-	[Fact]
-	public void TheVipRebateIsAnnouncedWithItsAmountAndRefusedTheSecondTime()
-	{
-		LoginAsGuest();
-		UICamera.Click(GameObject.Find("PersonInfoButton"));
-		Engine.Step();
-		UICamera.Click(GameObject.Find("RebateBt"));
-		Engine.Step();
-		UICamera.Click(GameObject.Find("GetRebate"));
-		World.RunUntil(() => AlertText() == string.Format(LangPack.getLang("award_rebate", ""), "1000"));
-		Assert.Contains("1000", AlertText());
-		UnityEngine.Object.Destroy(GameObject.Find("FPanel-Alert(Clone)"));
-		Engine.Step();
-		Assert.True(UICamera.Click(GameObject.Find("GetRebate")));
-		World.RunUntil(() => AlertText() == LangPack.getLang("award_rebate_error", ""));
-		Assert.NotEqual("", AlertText());
-	}
 }

@@ -324,7 +324,7 @@ public class PanelJobsTests : HallTestBase
 	}
 
 	[Fact]
-	public void AVipCollectsHisRebateOnWhatHeBet()
+	public void AVipCollectsHisRebateOnWhatHeBetAndIsRefusedTheSecondTime()
 	{
 		User me = LoginAs(u => { u.Vip = 2; u.Wagered = 50000; });
 		long golds = me.Golds;
@@ -336,6 +336,10 @@ public class PanelJobsTests : HallTestBase
 		Assert.Equal(string.Format(LangPack.getLang("award_rebate"), "1000"), AlertText());
 		Assert.Equal(golds + 1000, me.Golds);
 		Assert.Equal(0, me.Wagered);
+		Object.Destroy(GameObject.Find("FPanel-Alert(Clone)"));
+		Engine.Step();
+		Assert.True(UICamera.Click(GameObject.Find("GetRebate")));
+		World.RunUntil(() => AlertText() == LangPack.getLang("award_rebate_error"));
 	}
 
 	[Fact]
