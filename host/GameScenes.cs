@@ -150,6 +150,7 @@ public static partial class Scenes
 		});
 		Resources.Register("Baccarat" + phoneName + "SeatPlayer", () => {
 			GameObject s = W("BaccaratSeatPlayer");
+			s.tag = "seat_player";
 			foreach (string n in new[] { "border", "nameLabel", "chipLabel", "levelLabel", "levelIcon", "background", "headAreaTouch", "expandButton", "anotherAreaTouch", "brightLampborder" }) W(n, s);
 			W("effect", s).AddComponent<GameSitDownEffect>();
 			for (int i = 1; i <= 6; i++) W("interactButton" + i, s).AddComponent<BaccaratInteractButton>();
@@ -162,6 +163,13 @@ public static partial class Scenes
 		Resources.Register(phone ? "BaccaratIPHONENoSeatCell" : "BaccaratNoSeatPlayer", () => {
 			GameObject c = W("BaccaratNoSeatPlayer");
 			Fill(c.AddComponent<BaccaratNoSeatPlayerInfo>());
+			return c;
+		});
+		Resources.Register("BaccaratBankerCell", () => {
+			GameObject c = W("BaccaratBankerCell");
+			c.AddComponent<UIPanel>();
+			foreach (string n in new[] { "nameLabel", "coinLabel", "levelLabel" }) W(n, c);
+			c.AddComponent<BaccaratBankerCell>();
 			return c;
 		});
 		GameObject chipButton = ChipButton("SelectStatus", typeof(BoxCollider), typeof(BaccaratGameChipButton), typeof(UIButtonColor));
@@ -205,22 +213,107 @@ public static partial class Scenes
 		seats.partObject = PartBanker(table);
 		Fill(seats);
 		BaccaratBrightLampManager lamps = go.AddComponent<BaccaratBrightLampManager>();
-		lamps.lampGrid = W("lampGrid", table);
+		lamps.lampGrid = W("lampGrid", LampsAndJackpots(table));
 		lamps.lampGrid.AddComponent<UIGrid>();
 		lamps.lampCellPrefab = lampCell;
 		Fill(lamps);
 		BaccaratGameSceneManager scene = go.AddComponent<BaccaratGameSceneManager>();
-		scene.beadPlateRoadPanel = W("beadPlateRoadPanel", table);
-		scene.bigRoadPanel = W("bigRoadPanel", table);
+		Roads(table, scene);
 		scene.clockObject = Clock(table);
 		scene.corverObj = W("cover", table);
-		foreach (string n in new[] { "BaccaratDeskCover", "bankerCoverBorder", "playerCoverBorder", "bankerPairCoverBorder", "playerPairCoverBorder", "tieCoverBorder" }) W(n, scene.corverObj);
-		Fill(scene.corverObj.AddComponent<BaccaratAccountCover>()).baccaratGameSceneManager = scene;
+		BaccaratAccountCover cover = scene.corverObj.AddComponent<BaccaratAccountCover>();
+		cover.deskCover = W("BaccaratDeskCover", scene.corverObj);
+		cover.bankerCoverBorderObj = W("bankerCoverBorder", scene.corverObj);
+		cover.playerCoverBorderObj = W("playerCoverBorder", scene.corverObj);
+		cover.bankerPairCoverBorderObj = W("bankerPairCoverBorder", scene.corverObj);
+		cover.playerPairCoverBorderObj = W("playerPairCoverBorder", scene.corverObj);
+		cover.tieCoverBorderObj = W("tieCoverBorder", scene.corverObj);
+		Fill(cover).baccaratGameSceneManager = scene;
 		scene.deskPanel = table;
 		scene.chestSlider = W("chest", table).AddComponent<UIScrollBar>();
 		scene.emoPanel = Emoticons(table);
 		Fill(scene);
 		go.AddComponent<BaccaratGameDataSocketHandler>();
+	}
+
+	/// <summary>
+	/// The roads on the record panel: the bead plate, and the big road in a holder of its own (the
+	/// switches show or hide the holder's children). Tablets and PCs: the panel slides out on a
+	/// touch, the tabs "beadPlateRoadTab" and "bigRoadTab" switch. Phones: "switchRoadButton".
+	/// </summary>
+	static void Roads(GameObject table, BaccaratGameSceneManager scene)
+	{
+		GameObject record = W("recordPanel", table);
+		scene.beadPlateRoadPanel = W("beadPlateRoadPanel", record);
+		scene.bigRoadPanel = W("bigRoadPanel", W("bigRoad", record));
+		if (phone) {
+			SwitchRoad4Iphone road = Touch<SwitchRoad4Iphone>("switchRoadButton", record);
+			road.beadPlateRoadPanel = scene.beadPlateRoadPanel;
+			road.bigRoadPanel = scene.bigRoadPanel;
+			road.parentPanel = table;
+			return;
+		}
+		record.AddComponent<BoxCollider>();
+		BaccaratIPADRecordPanel slide = record.AddComponent<BaccaratIPADRecordPanel>();
+		slide.extendPos = new Vector3(0, -200, 0);
+		slide.moveTime = 0.3f;
+		GameBetInfoTabBtn tabs = W("roadTabs", record).AddComponent<GameBetInfoTabBtn>();
+		tabs.beadPlateRoadPanel = scene.beadPlateRoadPanel;
+		tabs.bigRoadPanel = scene.bigRoadPanel;
+		tabs.parentPanel = table;
+		tabs.beadPlateRoadCheckBox = Tab("beadPlateRoadTab", tabs.gameObject, true);
+		Tab("bigRoadTab", tabs.gameObject, false);
+		foreach (UICheckbox tab in tabs.GetComponentsInChildren<UICheckbox>()) {
+			UIButtonMessage message = tab.gameObject.AddComponent<UIButtonMessage>();
+			message.target = tabs.gameObject;
+			message.functionName = tab.name == "bigRoadTab" ? "ShowBigRoadPanel" : "ShowBeadPlateRoadPanel";
+		}
+	}
+
+	/// <summary>
+	/// The lamp list (returned) and the jackpot list (BaccaratJackpotManager): on tablets and PCs
+	/// two panels switched by "recordAndLightButton"; on phones the window "lampWindows", opened by
+	/// "lampButton" in the pop-up menu, closed by its "closeButton", with the tabs "lampTab" and
+	/// "jackpotTab".
+	/// </summary>
+	static GameObject LampsAndJackpots(GameObject table)
+	{
+		GameObject lights, jackpots;
+		if (phone) {
+			GameObject panel = table.transform.parent.gameObject;
+			GameObject window = W("lampWindows", panel);
+			window.transform.localPosition = new Vector3(10000, 10000, -10);
+			BaccaratIPHONETabBtn tabs = window.AddComponent<BaccaratIPHONETabBtn>();
+			tabs.lampList = lights = W("lampList", window);
+			tabs.jackpotList = jackpots = W("jackpotList", window);
+			tabs.lampCheckbox = Tab("lampTab", window, false);
+			tabs.lampCheckbox.functionName = "ShowLampList";
+			tabs.jackpotCheckbox = Tab("jackpotTab", window, true);
+			tabs.jackpotCheckbox.functionName = "ShowJackpotList";
+			Touch<BaccaratIPHONEAwayWindows>("closeButton", window);
+			BaccaratIPHONEWindows open = Touch<BaccaratIPHONEWindows>("lampButton", panel.transform.Find("PopWindows").gameObject);
+			open.windowsPanel = window;
+			open.isJustForBaccaratIphone = true;
+		} else {
+			BaccaratRecordAndLightButton button = Touch<BaccaratRecordAndLightButton>("recordAndLightButton", table);
+			button.lightPanelTrans = (lights = W("lightPanel", table)).transform;
+			button.jackpotPanelTrans = (jackpots = W("jackpotPanel", table)).transform;
+		}
+		BaccaratJackpotManager jackpot = jackpots.AddComponent<BaccaratJackpotManager>();
+		jackpot.jackpotGrid = W("jackpotGrid", jackpots);
+		jackpot.jackpotGrid.AddComponent<UIGrid>();
+		jackpot.jackpotCellPrefab = Prefab("BaccaratJackpotCellIphone", typeof(BaccaratJackpotCellIphone));
+		return lights;
+	}
+
+	/// <summary>A tab: a checkbox of the parent's radio group that tells the parent.</summary>
+	static UICheckbox Tab(string name, GameObject parent, bool on)
+	{
+		UICheckbox tab = Touch<UICheckbox>(name, parent);
+		tab.radioButtonRoot = parent.transform;
+		tab.eventReceiver = parent;
+		tab.startsChecked = on;
+		return tab;
 	}
 
 	// ---- what both tables share ----

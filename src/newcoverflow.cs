@@ -44,6 +44,8 @@ public class newcoverflow : MonoBehaviour {
 
 	IEnumerator init() {
 
+		// A new carousel has no table in the middle yet, whatever the last one had.
+		currentIndex = -1;
 		if (GardeVio.PelteNo.HallInfo.instance.roomlist != null)
 		{
 			photosCount = GardeVio.PelteNo.HallInfo.instance.roomlist.Count;

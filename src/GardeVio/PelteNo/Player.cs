@@ -40,10 +40,10 @@ namespace GardeVio.PelteNo
 			set { SET("golds", value); }
 		}
 
-		/// <summary>The golds as the server wrote them, kept apart from golds by its callers.</summary>
+		/// <summary>The golds as text: the server's text sets golds, and the labels read golds.</summary>
 		public string goldStr {
-			get { return (string)GET("goldStr", "0"); }
-			set { SET("goldStr", value); }
+			get { return golds.ToString(); }
+			set { golds = long.Parse(value); }
 		}
 
 		public long chip {
