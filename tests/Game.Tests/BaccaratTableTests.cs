@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using GameServer;
 using GardeVio.PelteNo;
 using UnityEngine;
 using Xunit;
@@ -139,10 +140,160 @@ public class BaccaratTableTests
 		}
 	}
 
-	/// <summary>A Baccarat room info with this road (betinfo).</summary>
-	static string Room(string road)
+	[Fact]
+	public void TheBigRoadTabIsForAVipAndTheRecordPanelSlidesOut()
 	{
-		return "{'nTableId':1,'nRounds':6,'nBosschips':'0','betinfo':" + road + ",'ApplyBossList':'','lotteryid':''}";
+		User u = TableScene.SignIn();
+		BaccaratGameSceneManager scene = TableScene.Baccarat();
+		using (FakeTable t = TableScene.Join("211-01", Room("[1,0]"), TableScene.Rec(UserData.username, 5, 200000))) {
+			World.RunUntil(() => Signs<BaccaratBeadPlateRoadSign>(scene.beadPlateRoadPanel).Length == 2);
+			// A guest is no VIP: the tab tells so and the bead plate stays.
+			UICamera.Check(GameObject.Find("bigRoadTab"), true);
+			World.RunUntil(() => Boards<GameMessageBox>().Contains(LangPack.getLang("see_big_road_need_vip", "")));
+			Assert.True(GameObject.Find("beadPlateRoadTab").GetComponent<UICheckbox>().isChecked);
+			Assert.False(scene.bigRoadPanel.activeInHierarchy);
+			// Made a VIP on the server, the player sees the big road instead.
+			lock (Store.Gate) u.Vip = 1;
+			UserData.param = "/main/config.php?sk=" + u.SessionKey;
+			WebLoginManager.instance.getServerXML();
+			World.RunUntil(() => HallInfo.instance.player.vip == 1);
+			UICamera.Check(GameObject.Find("bigRoadTab"), true);
+			Engine.Step();
+			Assert.True(scene.bigRoadPanel.activeInHierarchy);
+			Assert.False(Signs<BaccaratBeadPlateRoadSign>(scene.beadPlateRoadPanel)[0].activeSelf);
+			// A touch on the record panel slides it out, another back.
+			BaccaratIPADRecordPanel record = UnityEngine.Object.FindObjectOfType<BaccaratIPADRecordPanel>();
+			UICamera.Click(record.gameObject);
+			World.RunUntil(() => record.transform.localPosition == record.extendPos);
+			UICamera.Click(record.gameObject);
+			World.RunUntil(() => record.transform.localPosition == record.withdrawPos);
+		}
+	}
+
+	[Fact]
+	public void ARoomsJackpotAsksForItsWinnersAndTheButtonSwitchesToTheLamps()
+	{
+		UserData.sessionKey = TableScene.SignIn().SessionKey;
+		Base.PC = false;
+		Base.IOS_IPAD = true;
+		BaccaratGameSceneManager scene = TableScene.Baccarat();
+		BaccaratJackpotManager jackpot = BaccaratJackpotManager.onlyone;
+		GameObject old = NGUITools.AddChild(jackpot.jackpotGrid, jackpot.jackpotCellPrefab);
+		using (FakeTable t = TableScene.Join("211-01", Room("[]", "7"), TableScene.Rec(UserData.username, 5, 200000))) {
+			// The server's list replaces the old one.
+			World.RunUntil(() => old == null);
+			((BGIRequestResult)jackpot).requestSuccessed("[{\"nickname\":\"bob\",\"changes\":\"250000\",\"ltime\":\"2026-12-14 01:05:28\"}]", 1);
+			BaccaratJackpotCellIphone cell = jackpot.jackpotGrid.GetComponentInChildren<BaccaratJackpotCellIphone>();
+			Assert.Equal(new[] { "bob", NumberUtil.formatLongNumber("250000", 5), " 01:05" }, new[] { cell.nicknameLabel.text, cell.jackpotNumLabel.text, cell.jackpotTimeLabel.text });
+			// The jackpot shows first; the button puts the lamps in its place, and back.
+			Transform lamps = scene.GetComponent<BaccaratBrightLampManager>().lampGrid.transform.parent, jackpots = jackpot.transform;
+			Assert.Equal(10000, lamps.localPosition.x);
+			UICamera.Click(GameObject.Find("recordAndLightButton"));
+			World.RunUntil(() => lamps.localPosition.x == 370 && jackpots.localPosition.x == 10000);
+			UICamera.Click(GameObject.Find("recordAndLightButton"));
+			World.RunUntil(() => lamps.localPosition.x == 10000 && jackpots.localPosition.x == 347);
+			TableScene.NoExceptions();
+		}
+	}
+
+	[Fact]
+	public void OnAPhoneTheMenuOpensTheLampAndJackpotWindowAndTheRoadButtonIsForAVip()
+	{
+		TableScene.SignIn();
+		Base.PC = false;
+		Base.IOS_IPHONE = Scenes.phone = true;
+		TableScene.Baccarat();
+		GameObject window = GameObject.Find("lampWindows");
+		UICamera.Click(GameObject.Find("showPopWindowButton"));
+		UICamera.Click(GameObject.Find("lampButton"));
+		Engine.Step();
+		Assert.Equal(new Vector3(0, 0, -200), window.transform.localPosition);
+		Assert.Equal(new[] { "jackpotList" }, new[] { "lampList", "jackpotList" }.Where(n => BGTools.FindChild(window, n).activeSelf));
+		UICamera.Check(GameObject.Find("lampTab"), true);
+		Engine.Step();
+		Assert.Equal(new[] { "lampList" }, new[] { "lampList", "jackpotList" }.Where(n => BGTools.FindChild(window, n).activeSelf));
+		UICamera.Click(GameObject.Find("closeButton"));
+		Assert.Equal(10000, window.transform.localPosition.x);
+		// The road button: a guest is no VIP.
+		UICamera.Click(GameObject.Find("switchRoadButton"));
+		World.RunUntil(() => Boards<GameIPHONEMessageShowBoard>().Contains(LangPack.getLang("see_big_road_need_vip", "")));
+		TableScene.NoExceptions();
+	}
+
+	[Fact]
+	public void EachItemButtonOfASeatSendsItsItemAndAQueuedBankerIsListed()
+	{
+		TableScene.SignIn();
+		TableScene.Baccarat();
+		using (FakeTable t = TableScene.Join("211-01", Room("[]"), TableScene.Rec(UserData.username, 5, 200000), TableScene.Rec("bob", 6, 80000))) {
+			// Items 1-6 at bob's seat: the third goes to him as item 3.
+			GameObject bob = BaccaratPlayerData.GetInstance().getPlayer("bob").playerGameObject;
+			UICamera.Click(BGTools.FindChild(bob, "expandButton"));
+			UICamera.Click(BGTools.FindChild(bob, "interactButton3"));
+			Assert.False(BGTools.FindChild(bob, "interactButton3").activeSelf);
+			UICamera.Click(BGTools.FindChild(bob, "payItemButton"));
+			Assert.Equal("02PROP3|bob", t.Expect("02PROP"));
+			// bob queues to bank: his row in the banker list.
+			t.Send(12369, "{'result':0,'username':'bob','nickname':'bob','nCoins':'80000','nLevel':2}");
+			World.RunUntil(() => GameObject.Find("BankerCellbob") != null);
+			Assert.Equal(NumberUtil.formatLongNumber("80000", 0), BGTools.FindChild(GameObject.Find("BankerCellbob"), "coinLabel").GetComponent<UILabel>().text);
+			TableScene.NoExceptions();
+		}
+	}
+
+	[Fact]
+	public void ADoubledLastBetTakesItsGoldsFromTheSeat()
+	{
+		TableScene.SignIn();
+		TableScene.Baccarat();
+		using (FakeTable t = TableScene.Join("211-01", Room("[]"), TableScene.Rec(UserData.username, 5, 200000))) {
+			t.Send(134230042, "{'roomState':2,'totalTime':15,'costTime':0,'bottomPourArr':[[],[],[],[],[]]}");
+			TableScene.BettingOpen();
+			UICamera.Click(GameObject.Find("betDoubleAgainButton"));
+			t.Expect("05LPOP2");
+			t.Send(12376, "{'nresult':0,'nSign':2,'username':'" + UserData.username + "','nTotal':'40000','list':[{'ChipSets':4,'bChip':4,'bGate':0}]}");
+			World.RunUntil(() => BaccaratPlayerData.GetInstance().selfPlayer.golds == 160000);
+			Assert.Equal("$ 160K", BGTools.FindChild(BaccaratPlayerData.GetInstance().selfPlayer.playerGameObject, "chipLabel").GetComponent<UILabel>().text);
+		}
+	}
+
+	[Fact]
+	public void OnAPhoneAJackpotWinShowersTheWinnersSeatAndTheCoverShowsTheResult()
+	{
+		TableScene.SignIn();
+		Base.PC = false;
+		Base.IOS_IPHONE = Scenes.phone = true;
+		BaccaratGameSceneManager scene = TableScene.Baccarat();
+		using (FakeTable t = TableScene.Join("211-01", Room("[]"), TableScene.Rec(UserData.username, 5, 200000))) {
+			// My seat, as I asked for it.
+			UICamera.Click(TableScene.EmptySeat(6));
+			t.Expect("05SITD6");
+			t.Send(134230042, "{'roomState':2,'totalTime':15,'costTime':0,'bottomPourArr':[[],[],[],[],[]]}");
+			t.Send(134230119, "{'awardgolds':'5000','username':'" + UserData.username + "'}");
+			t.Send(134230042, "{'roomState':3}");
+			t.Send(134230042, "{'roomState':4,'cardArr':[['a3','b2'],['c8','d1']],'pointArr':[5,5,9,9]}");
+			GameObject seat = BaccaratPlayerData.GetInstance().selfPlayer.playerGameObject;
+			World.RunUntil(() => BGTools.FindChild(seat, "jackpot_effect") != null, 20);
+			Assert.Contains(string.Format(LangPack.getLang("award_lottery", string.Empty), "5000"), Boards<GameIPHONEMessageShowBoard>());
+			// The cover: one set of borders, the banker's won.
+			GameObject cover = scene.corverObj;
+			World.RunUntil(() => BGTools.FindChild(cover, "bankerCoverBorder").activeSelf);
+			Assert.Equal(BaccaratAccountCover.winBPicName, BGTools.FindChild(cover, "bankerCoverBorder").GetComponent<UISprite>().spriteName);
+			Assert.Null(BGTools.FindChild(cover, "bankerCoverBorderObj"));
+			TableScene.NoExceptions();
+		}
+	}
+
+	/// <summary>A Baccarat room info with this road (betinfo) and jackpot.</summary>
+	static string Room(string road, string lottery = "")
+	{
+		return "{'nTableId':1,'nRounds':6,'nBosschips':'0','betinfo':" + road + ",'ApplyBossList':'','lotteryid':'" + lottery + "'}";
+	}
+
+	/// <summary>The texts of the message boards of this kind.</summary>
+	static string[] Boards<T>() where T : GameIPHONEMessageShowBoard
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Select(b => ((T)b).textLabel.GetComponent<UILabel>().text).ToArray();
 	}
 
 	/// <summary>A big-road cell: column, row down from the start (z -5 after the first).</summary>
@@ -154,7 +305,7 @@ public class BaccaratTableTests
 
 	static GameObject[] Signs<T>(GameObject panel) where T : Component
 	{
-		return panel.GetComponentsInChildren<T>().Select(c => c.gameObject).ToArray();
+		return panel.GetComponentsInChildren<T>(true).Select(c => c.gameObject).ToArray();
 	}
 
 	/// <summary>The names in the lamp list, top first.</summary>
@@ -171,5 +322,27 @@ static partial class TableScene
 	{
 		Engine.Build(Scenes.Baccarat);
 		return GameObject.Find("GameSceneManager").GetComponent<BaccaratGameSceneManager>();
+	}
+}
+
+// The phone's way from the Baccarat table back to the hall, from the program's start.
+public class BaccaratPhoneHallTests : HallTestBase
+{
+	[Fact]
+	public void ThePhoneGoesFromTheBaccaratTableBackToTheHallsCarousel()
+	{
+		LoginAsGuest(phone: true);
+		WaitForTheOnlineList();
+		Engine.sceneLoader = Scenes.Load;
+		// The fifth table of the carousel, tapped twice: the Baccarat room.
+		World.RunUntil(() => GameObject.Find("table4") != null);
+		UICamera.Click(GameObject.Find("table4/Table"));
+		UICamera.Click(GameObject.Find("table4/Table"));
+		World.RunUntil(() => BaccaratPlayerData.GetInstance().selfPlayer.pos > 0, 20);
+		UICamera.Click(GameObject.Find("showPopWindowButton"));
+		UICamera.Click(GameObject.Find("toHallButton"));
+		UICamera.Click(GameObject.Find("okButton"));
+		World.RunUntil(() => GameObject.Find("table6") != null);
+		Assert.Empty(Debug.errors);
 	}
 }
