@@ -165,6 +165,7 @@ public static partial class Scenes
 			Fill(c.AddComponent<BaccaratNoSeatPlayerInfo>());
 			return c;
 		});
+		Resources.Register("GameItemAnimation", () => Prefab("GameItemAnimation", typeof(UISprite), typeof(GameItemAnimation)));
 		Resources.Register("BaccaratBankerCell", () => {
 			GameObject c = W("BaccaratBankerCell");
 			c.AddComponent<UIPanel>();

@@ -233,6 +233,8 @@ public class BaccaratTableTests
 			Assert.False(BGTools.FindChild(bob, "interactButton3").activeSelf);
 			UICamera.Click(BGTools.FindChild(bob, "payItemButton"));
 			Assert.Equal("02PROP3|bob", t.Expect("02PROP"));
+			t.Send(12381, "{'fromname':'" + UserData.username + "','toname':'bob','nPid':3,'nBonusChips':0,'nBonusCharms':1}");
+			World.RunUntil(() => UnityEngine.Object.FindObjectOfType<GameItemAnimation>() != null);
 			// bob queues to bank: his row in the banker list.
 			t.Send(12369, "{'result':0,'username':'bob','nickname':'bob','nCoins':'80000','nLevel':2}");
 			World.RunUntil(() => GameObject.Find("BankerCellbob") != null);
