@@ -340,7 +340,7 @@ public class BaccaratPhoneHallTests : HallTestBase
 		World.RunUntil(() => GameObject.Find("table4") != null);
 		UICamera.Click(GameObject.Find("table4/Table"));
 		UICamera.Click(GameObject.Find("table4/Table"));
-		World.RunUntil(() => BaccaratPlayerData.GetInstance().selfPlayer.pos > 0, 20);
+		World.RunUntil(() => GameObject.Find("showPopWindowButton") != null && BaccaratGameSceneManager.fast_roomid != null, 20);
 		UICamera.Click(GameObject.Find("showPopWindowButton"));
 		UICamera.Click(GameObject.Find("toHallButton"));
 		UICamera.Click(GameObject.Find("okButton"));
