@@ -76,7 +76,24 @@ public static partial class Scenes
 	{
 		GameObject seat = Prefab("seat", typeof(GameSitDownPlayerInfo));
 		W("backgroundSprite", seat).AddComponent<GameSitDownSpriteClick>();
-		seat.GetComponent<GameSitDownPlayerInfo>().effect.AddComponent<GameSitDownEffect>();
+		GameSitDownPlayerInfo info = seat.GetComponent<GameSitDownPlayerInfo>();
+		info.effect.AddComponent<GameSitDownEffect>();
+		// Items on a player: expandButton shows the six item buttons (items 1..6), the one picked goes
+		// to "GamePayItemButton", whose tap uses it on the seat's player; on phones modeTouchArea
+		// opens the player's card, elsewhere it folds the buttons away.
+		On(info.expandButton, seat, "expandButtonClicked");
+		On(info.modeTouchArea, seat, phone ? "showInfo" : "toNoramlaStatus");
+		GameObject[] items = { info.interact0, info.interact1, info.interact2, info.interact3, info.interact4, info.interact5 };
+		for (int i = 0; i < items.Length; i++) {
+			items[i].AddComponent<BoxCollider>();
+			items[i].AddComponent<GameSitDownItemButton>().index = i + 1;
+			items[i].SetActive(false);
+		}
+		GameObject pay = W("GamePayItemButton", seat);
+		pay.AddComponent<BoxCollider>();
+		pay.AddComponent<GamePayItemButton>();
+		W("itemSprite", pay);
+		pay.SetActive(false);
 		GameObject chipButton = ChipButton("SelectStatu\u001Cs");
 		GameObject button = W("Button", chipButton);
 		button.AddComponent<BoxCollider>();
@@ -230,6 +247,8 @@ public static partial class Scenes
 	{
 		Resources.Register("GameMessageBox", () => Board<GameMessageBox>("GameMessageBox"));
 		Resources.Register("GameIPHONEMessageShowBoard", () => Board<GameIPHONEMessageShowBoard>("GameIPHONEMessageShowBoard"));
+		Resources.Register("showChestInfo", TaskChest);
+		Resources.Register("packtot", () => Prefab("packtot", typeof(JackPotAnimalManager)));
 		GameObject anchor;
 		GameObject panel = UIRoot(out anchor);
 		GameObject table = W("TablePanel", panel);
@@ -238,9 +257,64 @@ public static partial class Scenes
 			Label("selfGoldLabel", table);
 		} else {
 			Touch<GameBackButton>("backButton", panel);
+			Touch<GameStandUpButton>("standupButton", panel);
 		}
 		Chat(panel);
+		JackPot(table);
 		return table;
+	}
+
+	/// <summary>Makes go a button that sends function to target.</summary>
+	static void On(GameObject go, GameObject target, string function)
+	{
+		go.AddComponent<BoxCollider>();
+		UIButtonMessage b = go.AddComponent<UIButtonMessage>();
+		b.target = target;
+		b.functionName = function;
+	}
+
+	/// <summary>The task chest (showTaskChest): its two titles, the text, the reward background and "FightingUpClose".</summary>
+	static GameObject TaskChest()
+	{
+		GameObject chest = Prefab("showChestInfo", typeof(showTaskChest));
+		On(chest.GetComponent<showTaskChest>().FightingUpClose.gameObject, chest, "close");
+		return chest;
+	}
+
+	/// <summary>
+	/// The jackpot "JackPot": a tap opens (or closes) the winners list "StarListPanel", its titles
+	/// per jackpot (winnerNineTitle, winnerGaoji, winnerDoubleTitle: the inspector's, for the
+	/// default id), the tabs checkBoxInfo and checkBoxWinner, and the list StarListp (StarList)
+	/// whose rows show name, num and time.
+	/// </summary>
+	static void JackPot(GameObject table)
+	{
+		GameObject jackpot = W("JackPot", table);
+		On(jackpot, jackpot, "ShowStarListPanel");
+		GameObject list = jackpot.AddComponent<JackPot>().StarListPrefab = Prefab("StarListPanel");
+		StarListPanel panel = list.AddComponent<StarListPanel>();
+		string[][] titles = {
+			new[] { "winnerNineTitle", "icon", "icon_bg", "nine_1", "nine_2", "nine_3", "nine_4" },
+			new[] { "winnerGaoji" },
+			new[] { "winnerDoubleTitle", "icon", "icon_bg", "double_17", "double_18", "double_19", "double_24" } };
+		foreach (string[] t in titles) {
+			panel.WinnerTitle = W(t[0], list);
+			for (int i = 1; i < t.Length; i++) W(t[i], panel.WinnerTitle);
+			panel.WinnerTitle.SetActive(false);
+		}
+		Fill(panel);
+		W("Grid", panel.StarListp).AddComponent<UIGrid>();
+		StarList rows = panel.StarListp.AddComponent<StarList>();
+		rows.listItem = Prefab("StarListItem", typeof(UIPanel));
+		foreach (string n in new[] { "name", "num", "time" }) W(n, rows.listItem);
+		foreach (GameObject tab in new[] { panel.checkBoxInfo, panel.checkBoxWinner }) {
+			tab.AddComponent<BoxCollider>();
+			UICheckbox box = tab.AddComponent<UICheckbox>();
+			box.radioButtonRoot = list.transform;
+			box.eventReceiver = list;
+			box.startsChecked = tab == panel.checkBoxWinner;
+			box.functionName = box.startsChecked ? "onWinner" : "onInfo";
+		}
 	}
 
 	/// <summary>A message board prefab with its "textLabel".</summary>
@@ -260,11 +334,59 @@ public static partial class Scenes
 		return b;
 	}
 
-	/// <summary>The shared bank's panel (shown on tables with partners) and the "partButton" beside it, which the handlers reach from the start.</summary>
+	/// <summary>
+	/// The shared bank's panel (shown on tables with partners) and the "partButton" beside it, which
+	/// the handlers reach from the start; the prefabs it opens: the partners' list, its rows, the
+	/// share chooser and the partners' message.
+	/// </summary>
 	static GameObject PartBanker(GameObject table)
 	{
+		Resources.Register("PartBanderList", PartnerList);
+		Resources.Register("PartBanderItem", () => Prefab("PartBanderItem", typeof(UIPanel), typeof(PartBanderItem)));
+		Resources.Register("PartBander-SelectChips", ShareChooser);
+		Resources.Register("PartBander-Message", PartnerMessage);
 		Fill(Touch<GameBePartBtn>("partButton", table));
 		return W("partBanker", table);
+	}
+
+	/// <summary>The partners' list (PartBanderList): the rows' grid in "list", "bePartBtn" (take a share), "unPartBtn" (leave), "noItemInfo", "leftChipsLabel" and "Close".</summary>
+	static GameObject PartnerList()
+	{
+		GameObject root = Prefab("PartBanderList");
+		PartBanderList list = root.AddComponent<PartBanderList>();
+		list.grid = W("grid", W("list", root));
+		list.grid.AddComponent<UIGrid>();
+		Fill(list);
+		On(list.bePartBtn, root, "OnClickBePart");
+		On(list.unPartBtn, root, "onClickUnPart");
+		Button<FPClickDestroy>("Close", root);
+		return root;
+	}
+
+	/// <summary>The share chooser (PartBanderSelectChips): the amount, its "slider", "addBtn", "subBtn", "applyBtn" (its label "btnLabel"), "info" and "Close".</summary>
+	static GameObject ShareChooser()
+	{
+		GameObject root = Prefab("PartBander-SelectChips");
+		PartBanderSelectChips chooser = root.AddComponent<PartBanderSelectChips>();
+		GameObject apply = W("applyBtn", root);
+		On(apply, root, "OnClickApply");
+		chooser.btnLabel = W("btnLabel", apply);
+		Fill(chooser).slider.AddComponent<UISlider>().eventReceiver = root;
+		On(chooser.addBtn, root, "OnClickAdd");
+		On(chooser.subBtn, root, "OnClickSub");
+		Button<FPClickDestroy>("Close", root);
+		return root;
+	}
+
+	/// <summary>The partners' message (PartBanderMessage): its text, "share", "bePart", "win" and "cancel".</summary>
+	static GameObject PartnerMessage()
+	{
+		GameObject root = Prefab("PartBander-Message", typeof(PartBanderMessage));
+		PartBanderMessage message = root.GetComponent<PartBanderMessage>();
+		On(message.share, root, "OnClickShare");
+		On(message.bePart, root, "OnClickBePart");
+		On(W("cancel", root), root, "OnClickCencal");
+		return root;
 	}
 
 	/// <summary>The betting clock and its "ProgressBar".</summary>

@@ -274,7 +274,7 @@ namespace GameServer
 
         JO RoomInfo()
         {
-            var jo = new JO { { "nTableId", 1 } };
+            var jo = new JO { { "nTableId", 1 }, { "part", S(PartMin) }, { "ratio", 15 } };   // the shared bank: least share, size in tenths of minbosscoin
             if (room.Baccarat)
             {
                 var signs = new List<object>(road.Select(x => (object)x));
@@ -775,6 +775,7 @@ namespace GameServer
         }
 
         long PartTotal => (long)(room.MinBossCoin * 1.5);
+        long PartMin => room.MinBossCoin / 10;
 
         JO Partners() => new JO { { "nresult", 0 }, { "num", players.Count(x => x.Stake > 0) },
             { "list", players.Where(x => x.Stake > 0).Select(x => (object)new JO { { "uid", x.U.Uid }, { "golds", x.Stake } }).ToList() } };
@@ -784,7 +785,7 @@ namespace GameServer
             long.TryParse(arg, NumberStyles.Integer, CultureInfo.InvariantCulture, out long golds);
             long staked = players.Sum(x => x.Stake);
             if (room.NoBanker) { Send(p, H.BePart, new JO { { "nresult", 4 } }); return; }
-            if (golds <= 0 || golds > p.U.Golds || staked >= PartTotal) { Send(p, H.BePart, new JO { { "nresult", 1 } }); return; }
+            if (golds < PartMin || golds > p.U.Golds || staked >= PartTotal) { Send(p, H.BePart, new JO { { "nresult", 1 } }); return; }
             p.Stake += golds;
             All(H.BePart, new JO { { "nresult", 0 }, { "uid", p.U.Uid }, { "golds", golds }, { "left", Math.Max(0, PartTotal - staked - golds) },
                 { "nn", Uri.EscapeDataString(p.U.Nickname) }, { "total", staked + golds } });

@@ -196,6 +196,126 @@ public class PaiGowTableTests
 		}
 	}
 
+	[Fact]
+	public void APartnerTakesAShareOfTheBankSeesItInTheListAndLeavesIt()
+	{
+		TableScene.SignIn();
+		TableScene.PaiGow();
+		SocketHandler.QuickJoinGame();
+		World.RunUntil(() => GamePlayerData.GetInstance().isInitDone && HallInfo.instance.currentRoomInfo.totlePartChip > 0);
+		GameBePartBtn part = GameBePartBtn.onlyOne;
+		// The list, its "take a share" button, the chooser: 100,000 more than the least share, sent as 05PART.
+		UICamera.Click(part.gameObject);
+		UICamera.Click(UnityEngine.Object.FindObjectOfType<PartBanderList>().bePartBtn);
+		Engine.Step();
+		PartBanderSelectChips chooser = UnityEngine.Object.FindObjectOfType<PartBanderSelectChips>();
+		UICamera.Click(chooser.addBtn);
+		UICamera.Click(chooser.btnLabel.transform.parent.gameObject);
+		World.RunUntil(() => part.Statue == 1);
+		long share = part.GetChipsByUid(HallInfo.instance.player.uid);
+		Assert.InRange(share, 110000, 120000);
+
+		// The list shows my share; "leave" sends 05UNPT and the stand-in takes me out.
+		UICamera.Click(part.gameObject);
+		Engine.Step();
+		PartBanderList list = UnityEngine.Object.FindObjectOfType<PartBanderList>();
+		Assert.Equal(NumberUtil.formatAddDou(share.ToString()) + Localization.instance.Get("chip"), list.grid.GetComponentInChildren<PartBanderItem>().chipsLabel.GetComponent<UILabel>().text);
+		UICamera.Click(list.unPartBtn);
+		World.RunUntil(() => part.Statue == 0 && part.GetPartBanderList().Count == 0);
+		TableScene.NoExceptions();
+	}
+
+	[Fact]
+	public void TheTaskChestOpensWithTheRoundsResultAndTheRestOfTheResultStillShows()
+	{
+		TableScene.SignIn();
+		TableScene.PaiGow();
+		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 1, 200000))) {
+			Player me = GamePlayerData.GetInstance().selfPlayer;
+			t.Send(134230105, "{'mine':[200,400,-100,0],'nPosGolds':" + TableScene.Seats("[200,400,-100,0]") + ",'nPosTimes':" + TableScene.Seats("[2,4,1,1]") + ",'ndeltexp':3}");
+			t.Send(134230132, "{'un':'" + UserData.username + "','bonus':5000}");
+			t.Send(12313, "{'num':1,'list':[" + TableScene.Rec(UserData.username, 1, 205500) + "]}");
+			showTaskChest chest = null;
+			World.RunUntil(() => (chest = UnityEngine.Object.FindObjectOfType<showTaskChest>()) != null);
+			Assert.True(chest.ReWardtitle.gameObject.activeSelf);
+			Assert.Equal(0, HallInfo.instance.player.wingolds);
+			Assert.Equal("+500", me.playerGameObject.GetComponent<GameSitDownPlayerInfo>().changeCoinLabel.GetComponent<UILabel>().text);
+			UICamera.Click(chest.FightingUpClose.gameObject);
+			Engine.Step();
+			Assert.True(chest == null);
+			TableScene.NoExceptions();
+		}
+	}
+
+	[Fact]
+	public void TheJackpotListsItsWinnersAndALotteryMarksTheWinnersSeat()
+	{
+		TableScene.SignIn();
+		TableScene.PaiGow();
+		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 4, 200000))) {
+			// The jackpot opens the winners list (luckylist.php); its rows name each winner.
+			UICamera.Click(GameObject.Find("JackPot"));
+			Engine.Step();
+			StarListPanel list = UnityEngine.Object.FindObjectOfType<StarListPanel>();
+			list.analyzeStarList("[{\"uid\":7,\"username\":\"bob\",\"nickname\":\"Bob\",\"changes\":\"25000\",\"ltime\":\"1700000000\"}]");
+			Assert.Equal("Bob", BGTools.FindChild(list.StarListp, "name").GetComponent<UISysFontLabel>().Text);
+			UICamera.Click(list.checkBoxInfo);
+			Assert.True(list.WinnerTitle.activeSelf && !list.StarListp.activeSelf);
+			Assert.Equal("winnerDoubleTitle", list.WinnerTitle.name);
+
+			// A lottery for me: with the round's result its effect lands on my seat.
+			t.Send(134230131, "[{'un':'" + UserData.username + "','lottery':'5000'}]");
+			t.Send(134230105, "{'mine':[0,0,0,0],'nPosGolds':" + TableScene.Seats("[0,0,0,0]") + ",'nPosTimes':" + TableScene.Seats("[1,1,1,1]") + ",'ndeltexp':1}");
+			t.Send(12313, "{'num':1,'list':[" + TableScene.Rec(UserData.username, 4, 205000) + "]}");
+			JackPotAnimalManager effect = null;
+			World.RunUntil(() => (effect = UnityEngine.Object.FindObjectOfType<JackPotAnimalManager>()) != null);
+			Vector3 seat = GameConfigs.getSeatPos(4);
+			Assert.Equal(new Vector3(seat.x, seat.y, -200), effect.transform.localPosition);
+			TableScene.NoExceptions();
+		}
+	}
+
+	[Fact]
+	public void AnItemIsUsedOnAPlayerFromHisSeatOnTabletsAndFromHisCardOnPhones()
+	{
+		TableScene.SignIn();
+		TableScene.PaiGow();
+		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 1, 200000), TableScene.Rec("bob", 2, 80000))) {
+			// bob's seat: expand, pick item 3, use it: 02PROP3|bob.
+			GameSitDownPlayerInfo bob = GamePlayerData.GetInstance().getPlayer("bob").playerGameObject.GetComponent<GameSitDownPlayerInfo>();
+			UICamera.Click(bob.expandButton);
+			Engine.Step();
+			UICamera.Click(bob.interact2);
+			GameObject pay = BGTools.FindChild(bob.gameObject, "GamePayItemButton");
+			Assert.Equal("gameScene_item3", BGTools.FindChild(pay, "itemSprite").GetComponent<UISprite>().spriteName);
+			UICamera.Click(pay);
+			t.Expect("02PROP3|bob");
+			Assert.False(bob.interact0.activeSelf);
+		}
+
+		// On a phone the seat's touch area opens the player's card with its items.
+		TableScene.SignIn();
+		Base.PC = false;
+		Base.IOS_IPHONE = Scenes.phone = true;
+		Engine.Build(() => Scenes.Load("GameScene960x640"));
+		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 1, 200000), TableScene.Rec("bob", 2, 80000))) {
+			UICamera.Click(GamePlayerData.GetInstance().getPlayer("bob").playerGameObject.GetComponent<GameSitDownPlayerInfo>().modeTouchArea);
+			World.RunUntil(() => GameIPHONEPlayerInfoPanel.insance != null);
+			TableScene.NoExceptions();
+		}
+	}
+
+	[Fact]
+	public void ASeatedPlayerStandsUpOnATablet()
+	{
+		TableScene.SignIn();
+		TableScene.PaiGow();
+		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 3, 200000))) {
+			UICamera.Click(GameObject.Find("standupButton"));
+			t.Expect("05SDUP");
+		}
+	}
+
 	/// <summary>Betting, the deal (banker first) and, once the cards lie, the compare with these points.</summary>
 	static void Round(FakeTable t, GamePokersManager pokers, string points, string doubled)
 	{
@@ -233,6 +353,7 @@ static partial class TableScene
 		Servers s = World.Server;
 		User u;
 		lock (Store.Gate) u = Store.NewGuest();
+		UserData.sessionKey = u.SessionKey;
 		string xml = http.GetStringAsync("http://127.0.0.1:" + s.HttpPort + "/main/config.php?sk=" + u.SessionKey).Result;
 		WebLoginManager.instance.handleServerXML(xml);
 		GameObject socket = new GameObject("socket");
