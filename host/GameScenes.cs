@@ -74,26 +74,7 @@ public static partial class Scenes
 	/// <summary>The Pai Gow table: GameSceneManager with its siblings, the four areas (area1..area4), seats, chips and cards.</summary>
 	public static void PaiGow()
 	{
-		GameObject seat = Prefab("seat", typeof(GameSitDownPlayerInfo));
-		W("backgroundSprite", seat).AddComponent<GameSitDownSpriteClick>();
-		GameSitDownPlayerInfo info = seat.GetComponent<GameSitDownPlayerInfo>();
-		info.effect.AddComponent<GameSitDownEffect>();
-		// Items on a player: expandButton shows the six item buttons (items 1..6), the one picked goes
-		// to "GamePayItemButton", whose tap uses it on the seat's player; on phones modeTouchArea
-		// opens the player's card, elsewhere it folds the buttons away.
-		On(info.expandButton, seat, "expandButtonClicked");
-		On(info.modeTouchArea, seat, phone ? "showInfo" : "toNoramlaStatus");
-		GameObject[] items = { info.interact0, info.interact1, info.interact2, info.interact3, info.interact4, info.interact5 };
-		for (int i = 0; i < items.Length; i++) {
-			items[i].AddComponent<BoxCollider>();
-			items[i].AddComponent<GameSitDownItemButton>().index = i + 1;
-			items[i].SetActive(false);
-		}
-		GameObject pay = W("GamePayItemButton", seat);
-		pay.AddComponent<BoxCollider>();
-		pay.AddComponent<GamePayItemButton>();
-		W("itemSprite", pay);
-		pay.SetActive(false);
+		GameObject seat = Engine.BuildAsset(Seat);
 		GameObject chipButton = ChipButton("SelectStatu\u001Cs");
 		GameObject button = W("Button", chipButton);
 		button.AddComponent<BoxCollider>();
@@ -150,6 +131,33 @@ public static partial class Scenes
 		scene.betDoubleAgainButton = chips.betAgainDoubleButton;
 		Fill(scene);
 		go.AddComponent<GameSocketDataHandler>();
+	}
+
+	/// <summary>
+	/// The seat prefab (GameSitDownPlayerInfo). Items on a player: expandButton shows the six item
+	/// buttons (items 1..6), the one picked goes to "GamePayItemButton", whose tap uses it on the
+	/// seat's player; on phones modeTouchArea opens the player's card, elsewhere it folds the buttons away.
+	/// </summary>
+	static GameObject Seat()
+	{
+		GameObject seat = Prefab("seat", typeof(GameSitDownPlayerInfo));
+		W("backgroundSprite", seat).AddComponent<GameSitDownSpriteClick>();
+		GameSitDownPlayerInfo info = seat.GetComponent<GameSitDownPlayerInfo>();
+		info.effect.AddComponent<GameSitDownEffect>();
+		On(info.expandButton, seat, "expandButtonClicked");
+		On(info.modeTouchArea, seat, phone ? "showInfo" : "toNoramlaStatus");
+		GameObject[] items = { info.interact0, info.interact1, info.interact2, info.interact3, info.interact4, info.interact5 };
+		for (int i = 0; i < items.Length; i++) {
+			items[i].AddComponent<BoxCollider>();
+			items[i].AddComponent<GameSitDownItemButton>().index = i + 1;
+			items[i].SetActive(false);
+		}
+		GameObject pay = W("GamePayItemButton", seat);
+		pay.AddComponent<BoxCollider>();
+		pay.AddComponent<GamePayItemButton>();
+		W("itemSprite", pay);
+		pay.SetActive(false);
+		return seat;
 	}
 
 	// ---- Baccarat ----
@@ -291,7 +299,13 @@ public static partial class Scenes
 	{
 		GameObject jackpot = W("JackPot", table);
 		On(jackpot, jackpot, "ShowStarListPanel");
-		GameObject list = jackpot.AddComponent<JackPot>().StarListPrefab = Prefab("StarListPanel");
+		jackpot.AddComponent<JackPot>().StarListPrefab = Engine.BuildAsset(WinnersList);
+	}
+
+	/// <summary>The winners list (StarListPanel).</summary>
+	static GameObject WinnersList()
+	{
+		GameObject list = Prefab("StarListPanel");
 		StarListPanel panel = list.AddComponent<StarListPanel>();
 		string[][] titles = {
 			new[] { "winnerNineTitle", "icon", "icon_bg", "nine_1", "nine_2", "nine_3", "nine_4" },
@@ -315,6 +329,7 @@ public static partial class Scenes
 			box.startsChecked = tab == panel.checkBoxWinner;
 			box.functionName = box.startsChecked ? "onWinner" : "onInfo";
 		}
+		return list;
 	}
 
 	/// <summary>A message board prefab with its "textLabel".</summary>

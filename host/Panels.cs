@@ -671,7 +671,7 @@ public static partial class Scenes
 	/// <summary>
 	/// A player's card (UserInfoPanel, the phone's two, the friend request): its values and buttons
 	/// as widgets named after its fields, the labels it finds by name, the level bar, the item
-	/// buttons with their backgrounds; a touch on the card closes it.
+	/// buttons (items 1..6) with their backgrounds; a touch on the card closes it.
 	/// </summary>
 	static GameObject Card<T>() where T : MonoBehaviour
 	{
@@ -687,7 +687,7 @@ public static partial class Scenes
 				GameObject b = W(f.Name, card);
 				b.AddComponent<BoxCollider>();
 				W("Background", b);
-				if (f.Name != "useItemButton") b.AddComponent<GameIPHONEPayItemButton>();
+				if (f.Name != "useItemButton") b.AddComponent<GameIPHONEPayItemButton>().currentIndex = int.Parse(f.Name.Substring("itemButton".Length));
 				f.SetValue(panel, b);
 			}
 		}

@@ -204,7 +204,7 @@ public class PaiGowTableTests
 		SocketHandler.QuickJoinGame();
 		World.RunUntil(() => GamePlayerData.GetInstance().isInitDone && HallInfo.instance.currentRoomInfo.totlePartChip > 0);
 		GameBePartBtn part = GameBePartBtn.onlyOne;
-		// The list, its "take a share" button, the chooser: 100,000 more than the least share, sent as 05PART.
+		// The list, its "take a share" button, the chooser (the least share, raised by 100,000): 05PART.
 		UICamera.Click(part.gameObject);
 		UICamera.Click(UnityEngine.Object.FindObjectOfType<PartBanderList>().bePartBtn);
 		Engine.Step();
@@ -293,14 +293,20 @@ public class PaiGowTableTests
 			Assert.False(bob.interact0.activeSelf);
 		}
 
-		// On a phone the seat's touch area opens the player's card with its items.
+		// On a phone the seat's touch area opens the player's card (a user of the stand-in), whose item 3 goes to him.
 		TableScene.SignIn();
 		Base.PC = false;
 		Base.IOS_IPHONE = Scenes.phone = true;
 		Engine.Build(() => Scenes.Load("GameScene960x640"));
-		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 1, 200000), TableScene.Rec("bob", 2, 80000))) {
-			UICamera.Click(GamePlayerData.GetInstance().getPlayer("bob").playerGameObject.GetComponent<GameSitDownPlayerInfo>().modeTouchArea);
-			World.RunUntil(() => GameIPHONEPlayerInfoPanel.insance != null);
+		string carol;
+		lock (Store.Gate) carol = Store.NewGuest().Username;
+		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 1, 200000), TableScene.Rec(carol, 2, 80000))) {
+			UICamera.Click(GamePlayerData.GetInstance().getPlayer(carol).playerGameObject.GetComponent<GameSitDownPlayerInfo>().modeTouchArea);
+			Engine.Step();
+			GameIPHONEPlayerInfoPanel card = GameIPHONEPlayerInfoPanel.insance;
+			UICamera.Click(card.itemButton3);
+			UICamera.Click(card.useItem.gameObject);
+			t.Expect("02PROP3|" + carol);
 			TableScene.NoExceptions();
 		}
 	}
