@@ -250,7 +250,7 @@ public static partial class Scenes
 
 	// ---- what both tables share ----
 
-	/// <summary>The UI root with the table panel, the message boards, the chat and the way back to the hall; returns "TablePanel".</summary>
+	/// <summary>The UI root with the table panel, the message boards, the task chest and the lottery effect, the chat, the jackpot, standing up and the way back to the hall; returns "TablePanel".</summary>
 	static GameObject Table()
 	{
 		Resources.Register("GameMessageBox", () => Board<GameMessageBox>("GameMessageBox"));
@@ -393,12 +393,13 @@ public static partial class Scenes
 		return root;
 	}
 
-	/// <summary>The partners' message (PartBanderMessage): its text, "share", "bePart", "win" and "cancel".</summary>
+	/// <summary>The partners' message (PartBanderMessage): its text, "share" (with its tick "select"), "bePart", "win" and "cancel".</summary>
 	static GameObject PartnerMessage()
 	{
 		GameObject root = Prefab("PartBander-Message", typeof(PartBanderMessage));
 		PartBanderMessage message = root.GetComponent<PartBanderMessage>();
 		On(message.share, root, "OnClickShare");
+		message.select.transform.parent = message.share.transform;
 		On(message.bePart, root, "OnClickBePart");
 		On(W("cancel", root), root, "OnClickCencal");
 		return root;
