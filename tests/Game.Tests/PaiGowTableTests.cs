@@ -302,8 +302,8 @@ public class PaiGowTableTests
 		lock (Store.Gate) carol = Store.NewGuest().Username;
 		using (FakeTable t = TableScene.Join("111-01", TableScene.PaiGowRoom, TableScene.Rec(UserData.username, 1, 200000), TableScene.Rec(carol, 2, 80000))) {
 			UICamera.Click(GamePlayerData.GetInstance().getPlayer(carol).playerGameObject.GetComponent<GameSitDownPlayerInfo>().modeTouchArea);
-			Engine.Step();
 			GameIPHONEPlayerInfoPanel card = GameIPHONEPlayerInfoPanel.insance;
+			World.RunUntil(() => card._nickname != null);
 			UICamera.Click(card.itemButton3);
 			UICamera.Click(card.useItem.gameObject);
 			t.Expect("02PROP3|" + carol);
