@@ -174,17 +174,30 @@ namespace GameServer
                         m.WriteInt(toid); m.WriteUTF(toname); m.WriteUTF(tonick); m.WriteUTF(msg);
                         if (mt == 0)
                         {
-                            foreach (var o in clients.Where(o => o.Listed && (o.Uid == toid || (toid == 0 && o.Username == toname)))) o.Send(ChatIds.UPID_CHAT, m);
+                            var to = clients.Where(o => o.Listed && (o.Uid == toid || (toid == 0 && o.Username == toname))).ToList();
+                            foreach (var o in to) o.Send(ChatIds.UPID_CHAT, m);
+                            if (to.Count == 0) c.Send(ChatIds.UPID_CHAT, m, 1);   // result 1: not online
                         }
                         else if (mt == 3)
                         {
-                            foreach (var o in clients.Where(o => o.Listed && o.RoomId.Length > 0 && o.RoomId == c.RoomId)) o.Send(ChatIds.UPID_CHAT, m);
+                            // The table server knows the sender's table, also when it was entered by quick start.
+                            var t = TableServer.TableOf(c.Uid);
+                            foreach (var o in clients.Where(o => o.Listed && (t != null ? TableServer.TableOf(o.Uid) == t : o.RoomId.Length > 0 && o.RoomId == c.RoomId))) o.Send(ChatIds.UPID_CHAT, m);
                         }
                         else Broadcast(ChatIds.UPID_CHAT, m);
                         break;
                     }
                 // UPID_IDL and anything else: no reply.
             }
+        }
+
+        /// <summary>An operator's line to everyone online: a notify board, or a system message (200).</summary>
+        public void Notify(string msg, bool board)
+        {
+            var b = new ByteArray();
+            if (board) { b.WriteUTF(msg); b.WriteObject(new ASObject()); }
+            else { b.WriteByte(200); b.WriteInt(0); b.WriteUTF("system"); b.WriteUTF("System"); b.WriteInt(0); b.WriteUTF(""); b.WriteUTF(""); b.WriteUTF(msg); }
+            Broadcast(board ? ChatIds.UPID_CHAT_NOTIFY : ChatIds.UPID_CHAT, b);
         }
 
         static ByteArray Info(ChatClient c, bool online) { var b = new ByteArray(); WriteInfo(b, c, online); return b; }

@@ -86,7 +86,8 @@ namespace GameServer
                         foreach (var kv in ParseQuery(Encoding.UTF8.GetString(body))) if (!q.ContainsKey(kv.Key)) q[kv.Key] = kv.Value;
 
                     Reply r2;
-                    try { r2 = Routes.Handle(method, path, q); }
+                    // Golds a request changed reach their owners at a table (coin update).
+                    try { lock (Store.Gate) { var golds = Store.ByUid.ToDictionary(k => k.Key, k => k.Value.Golds); r2 = Routes.Handle(method, path, q); TableServer.CoinUpdates(golds); } }
                     catch (Exception e) { Console.Error.WriteLine("HTTP " + path + ": " + e); r2 = new Reply(500, "text/plain", "server fault"); }
                     var hdr = "HTTP/1.1 " + r2.Status + " " + (r2.Status == 200 ? "OK" : r2.Status == 404 ? "Not Found" : "Error") + "\r\n" +
                               "Content-Type: " + r2.Type + "\r\nContent-Length: " + r2.Body.Length + "\r\nConnection: close\r\n\r\n";
@@ -208,7 +209,12 @@ namespace GameServer
                         if (u.Vip != 0 || u.IsGetVip == 1) return Reply.J(new JO { { "ret", "1" } });
                         u.Vip = 1; u.IsGetVip = 1;
                         return Reply.J(new JO { { "ret", "0" } });
-                    case "/main/luckylist.php": return Reply.J(new List<object>());
+                    case "/main/luckylist.php":
+                        {
+                            // A jackpot's winners: the lotteryid's room, else the room of the player's table.
+                            var room = Rooms.All.FirstOrDefault(r => r.LotteryId == G(q, "lotteryid")) ?? Rooms.All.FirstOrDefault(r => r.Table == TableServer.TableOf(u.Uid));
+                            return Reply.J(room?.Winners.ToList() ?? new List<JO>());
+                        }
                     case "/main/match.php":
                         if (G(q, "cmd") == "vipbonus")
                         {
@@ -256,6 +262,8 @@ namespace GameServer
                 if (token != null && token.StartsWith("at", StringComparison.Ordinal) && !Store.TokenUser.ContainsKey(token) && !Store.Accounts.Values.Any(a => a[2] == token))
                     return Reply.J(new JO { { "error", new JO { { "type", "OAuthException" }, { "description", "Invalid access token" } } } });
                 if (!string.IsNullOrEmpty(token) && Store.TokenUser.TryGetValue(token, out int uid)) u = Store.FindByUid(uid);
+                if (u != null && u.Locked)
+                    return Reply.J(new JO { { "error", "locked" }, { "state", "2" }, { "action", "This account is locked by the operator." }, { "nickname", u.Nickname }, { "uid", u.Uid } });
                 if (u == null)
                 {
                     u = Store.NewGuest();

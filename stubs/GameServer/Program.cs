@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -28,6 +29,9 @@ namespace GameServer
         public long GuestGolds = 200000;
         public long WinBase = 50000;            // chest: bonus when a player's wins reach this
         public int Seed = 0;                    // 0 = random; otherwise decks are reproducible
+        public int PaiGowJackpotPoint = 12;     // an area's hand at this point or above (12: a pair) wins the jackpot
+        public int BaccaratJackpotPoint = 9;    // the winning side's first two cards at this point (9: a natural nine) win it
+        public int LightAwardStreak = 5;        // a lamp's award every this many wins in a row (Baccarat)
     }
 
     /// <summary>The three listeners and their actual ports.</summary>
@@ -59,7 +63,27 @@ namespace GameServer
             Store.TablePort = s.TablePort; Store.ChatPort = s.ChatPort;
             s.Http = new HttpServer(httpPort);
             s.HttpPort = s.Http.Port;
-            return s;
+            return current = s;
+        }
+
+        static Servers current;
+
+        /// <summary>An operator's line: notify|system &lt;text&gt;, lock|drop &lt;username&gt;. Returns what it did.</summary>
+        public static string Operator(string line)
+        {
+            var p = line.Trim().Split(' ', 2);
+            string arg = p.Length > 1 ? p[1].Trim() : "";
+            lock (Store.Gate)
+                switch (p[0])
+                {
+                    case "notify": case "system": current.Chat.Notify(arg, p[0] == "notify"); return "sent";
+                    case "lock":
+                        var u = Store.FindByName(arg);
+                        if (u == null) return "no user " + arg;
+                        u.Locked = true; return "locked " + arg;
+                    case "drop": return TableServer.Drop(arg) ? "dropped " + arg : arg + " is at no table";
+                }
+            return "unknown: " + line;
         }
     }
 
@@ -68,11 +92,20 @@ namespace GameServer
         public static int Main(string[] args)
         {
             int P(int i) => args.Length > i ? int.Parse(args[i], CultureInfo.InvariantCulture) : 0;
+            // After the ports, settings as name=value (e.g. LightAwardStreak=1).
+            foreach (var a in args.Skip(3).Select(a => a.Split('=', 2)))
+            {
+                var f = typeof(GameServerSettings).GetField(a[0]);
+                f.SetValue(GameServerHost.Settings, Convert.ChangeType(a[1], f.FieldType, CultureInfo.InvariantCulture));
+            }
             var s = GameServerHost.Start(P(0), P(1), P(2));
             Console.WriteLine("HTTP listening on 127.0.0.1:" + s.HttpPort);
             Console.WriteLine("TABLE listening on 127.0.0.1:" + s.TablePort);
             Console.WriteLine("CHAT listening on 127.0.0.1:" + s.ChatPort);
             Console.Out.Flush();
+            // Operator lines on standard input; at its end the servers keep running.
+            for (string line; (line = Console.ReadLine()) != null;)
+                if (line.Trim().Length > 0) Console.WriteLine(GameServerHost.Operator(line));
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }
@@ -163,6 +196,7 @@ namespace GameServer
         public bool FreeGoldsTaken, RebateTaken, LikeTaken;
         public int TaskRounds, TaskWins; public bool TaskRoundsTaken, TaskWinsTaken;
         public List<string[]> Feedback = new List<string[]>(); // {ask, answer}
+        public bool Locked;                                    // by the operator: a login answers the locked-account error
         public bool Agent; public string AgentRid = "", AgentName = "", AgentRegion = "", AgentPhone = "", AgentQQ = "", AgentInfo = "";
 
         public void AddGolds(long d) { Golds += d; if (Golds < 0) Golds = 0; if (Golds > MaxGolds) MaxGolds = Golds; }

@@ -21,7 +21,7 @@ namespace GameServer
         public const int Enter = 134230529, UserList = 12313, State = 134230042, GameMsg = 134230043, Boss = 12369,
             RoomInfo = 12370, Place = 12373, Bet = 12374, StandUp = 12375, LastBet = 12376, Result = 134230105,
             BetInfo = 134230106, Smile = 134230107, UseProp = 12381, Friend = 12384, MassProp = 12388, Relife = 12394,
-            CanRelife = 134230123, LightType = 134230124, Box = 134230132, BePart = 12405, UnPart = 12406, Partners = 12407;
+            CanRelife = 134230123, LightType = 134230124, Box = 134230132, Coin = 134230110, LightAward = 134230119, Lottery = 134230131, BePart = 12405, UnPart = 12406, Partners = 12407;
     }
 
     /// <summary>One room of the Channels list; each room has one table (tableid 1).</summary>
@@ -31,6 +31,8 @@ namespace GameServer
         public long Base, BetLeast, MinBossCoin, MinBring, MaxBring; public long[] Chips;
         public int OnlineMax = 100, MaxBanker = 10;
         public Table Table;
+        public string LotteryId; public long Jackpot;                 // the room's jackpot, fed by 1% of every round's bets
+        public readonly List<JO> Winners = new List<JO>();           // its last winners, newest first (luckylist.php)
         public bool Baccarat => Index == 2;
         public bool NoBanker => RoomId.EndsWith("03", StringComparison.Ordinal);
         public bool Affordable(long golds) => golds >= MinBring && (MaxBring == 0 || golds <= MaxBring);
@@ -49,13 +51,13 @@ namespace GameServer
         static readonly long[] Low = { 100, 500, 1000, 5000, 10000 }, Mid = { 1000, 5000, 10000, 50000, 100000 }, High = { 10000, 50000, 100000, 500000, 1000000 };
         public static readonly List<Room> All = new List<Room>
         {
-            new Room { RoomId = "111-01", Name = "Pai Gow Novice", Index = 1, Rid = 1, Base = 100, BetLeast = 100, MinBossCoin = 100000, MinBring = 0, Chips = Low },
-            new Room { RoomId = "112-02", Name = "Pai Gow Middle", Index = 1, Rid = 2, Base = 1000, BetLeast = 1000, MinBossCoin = 1000000, MinBring = 20000, Chips = Mid },
-            new Room { RoomId = "113-03", Name = "Pai Gow Open", Index = 1, Rid = 3, Base = 100, BetLeast = 100, MinBossCoin = 100000, MinBring = 0, Chips = Low },
-            new Room { RoomId = "114-04", Name = "Pai Gow VIP", Index = 1, Rid = 4, Base = 10000, BetLeast = 10000, MinBossCoin = 10000000, MinBring = 1000000, Chips = High },
-            new Room { RoomId = "211-01", Name = "Baccarat Novice", Index = 2, Rid = 1, Base = 100, BetLeast = 100, MinBossCoin = 500000, MinBring = 0, Chips = Low },
-            new Room { RoomId = "212-02", Name = "Baccarat Middle", Index = 2, Rid = 2, Base = 1000, BetLeast = 1000, MinBossCoin = 2000000, MinBring = 20000, Chips = Mid },
-            new Room { RoomId = "213-03", Name = "Baccarat Open", Index = 2, Rid = 3, Base = 100, BetLeast = 100, MinBossCoin = 500000, MinBring = 0, Chips = Low },
+            new Room { RoomId = "111-01", LotteryId = "17", Name = "Pai Gow Novice", Index = 1, Rid = 1, Base = 100, BetLeast = 100, MinBossCoin = 100000, MinBring = 0, Chips = Low },
+            new Room { RoomId = "112-02", LotteryId = "18", Name = "Pai Gow Middle", Index = 1, Rid = 2, Base = 1000, BetLeast = 1000, MinBossCoin = 1000000, MinBring = 20000, Chips = Mid },
+            new Room { RoomId = "113-03", LotteryId = "19", Name = "Pai Gow Open", Index = 1, Rid = 3, Base = 100, BetLeast = 100, MinBossCoin = 100000, MinBring = 0, Chips = Low, OnlineMax = 1 },
+            new Room { RoomId = "114-04", LotteryId = "24", Name = "Pai Gow VIP", Index = 1, Rid = 4, Base = 10000, BetLeast = 10000, MinBossCoin = 10000000, MinBring = 1000000, Chips = High },
+            new Room { RoomId = "211-01", LotteryId = "1", Name = "Baccarat Novice", Index = 2, Rid = 1, Base = 100, BetLeast = 100, MinBossCoin = 500000, MinBring = 0, Chips = Low },
+            new Room { RoomId = "212-02", LotteryId = "2", Name = "Baccarat Middle", Index = 2, Rid = 2, Base = 1000, BetLeast = 1000, MinBossCoin = 2000000, MinBring = 20000, Chips = Mid },
+            new Room { RoomId = "213-03", LotteryId = "3", Name = "Baccarat Open", Index = 2, Rid = 3, Base = 100, BetLeast = 100, MinBossCoin = 500000, MinBring = 0, Chips = Low },
         };
         public static Room Find(string roomid) => All.FirstOrDefault(r => r.RoomId == roomid);
         public static Room QuickPick(long golds) => All.FirstOrDefault(r => !r.Baccarat && r.Affordable(golds));
@@ -115,7 +117,7 @@ namespace GameServer
 
         public TableServer(int port)
         {
-            lock (Store.Gate) { Conns.Clear(); foreach (var r in Rooms.All) { r.Table?.Stop(); r.Table = new Table(r); } }
+            lock (Store.Gate) { Conns.Clear(); foreach (var r in Rooms.All) { r.Table?.Stop(); r.Table = new Table(r); r.Jackpot = r.Base * 100; r.Winners.Clear(); } }
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Task.Run(AcceptLoop);
@@ -173,6 +175,26 @@ namespace GameServer
             return true;
         }
 
+        /// <summary>The table a user's live connection is at (caller holds Gate).</summary>
+        public static Table TableOf(int uid) => Conns.FirstOrDefault(c => c.U?.Uid == uid && !c.Closed)?.T;
+
+        /// <summary>Tells each user at a table whose golds differ from before of his new golds (caller holds Gate).</summary>
+        public static void CoinUpdates(Dictionary<int, long> before)
+        {
+            foreach (var u in Store.ByUid.Values)
+                if (before.TryGetValue(u.Uid, out long g) && g != u.Golds)
+                    foreach (var c in Conns.Where(c => c.U == u && c.T != null))
+                        c.Send(H.Coin, new JO { { "nDeltGold", u.Golds - g }, { "nGold", u.Golds.ToString(CultureInfo.InvariantCulture) } });
+        }
+
+        /// <summary>Closes a user's table socket (caller holds Gate).</summary>
+        public static bool Drop(string username)
+        {
+            var mine = Conns.Where(c => c.U?.Username == username && !c.Closed).ToList();
+            foreach (var c in mine) c.Close();
+            return mine.Count > 0;
+        }
+
         static void Command(TConn c, string text)
         {
             if (text.Length < 6) return;
@@ -205,7 +227,8 @@ namespace GameServer
                     o.CloseSoon();
                 }
             if (c.T != null && c.T != room.Table) c.T.Disconnected(c);
-            if (!room.Table.Has(u) && room.Table.Count >= room.OnlineMax) { c.Send(H.Enter, Fail(7)); return; }
+            // A full room is busy (2): the client offers to try again.
+            if (!room.Table.Has(u) && room.Table.Count >= room.OnlineMax) { c.Send(H.Enter, Fail(2)); return; }
             c.U = u; c.T = room.Table;
             room.Table.Join(c, u);
         }
@@ -290,7 +313,8 @@ namespace GameServer
             }
             jo.Add("nBosschips", S(bankerWin));
             jo.Add("ApplyBossList", queue.Count == 0 ? (object)"" : queue.Select(q => (object)new JO { { "username", q.U.Username }, { "nCoins", S(q.U.Golds) }, { "nickname", q.U.Nickname }, { "nLevel", q.U.Level } }).ToList());
-            jo.Add("lotteryid", "");
+            // Baccarat's id is for the table's jackpot panel (BaccaratJackpotManager), which the host's scene does not hold yet.
+            jo.Add("lotteryid", room.Baccarat ? "" : room.LotteryId);
             return jo;
         }
 
@@ -348,7 +372,7 @@ namespace GameServer
                     break;
                 case 2:
                     jo.Add("totalTime", Cfg.BetSeconds); jo.Add("costTime", forJoiner ? Cost : 0);
-                    if (room.Baccarat) jo.Add("cardnum", shoe.Count);
+                    if (room.Baccarat) { jo.Add("cardnum", shoe.Count); jo.Add("lottery", S(room.Jackpot)); }
                     break;
                 case 4:
                     jo.Add("cardArr", cards);
@@ -531,6 +555,8 @@ namespace GameServer
             }
             bankerRounds++; bankerWin += bankerDelta.Sum();
             if (banker != null) { banker.U.AddGolds(bankerDelta.Sum()); banker.U.Bosses++; }
+            // The jackpot: an area whose hand reaches PaiGowJackpotPoint (a pair) pays its bettors.
+            PayJackpot(players.Where(p => p != banker && Enumerable.Range(1, 4).Any(a => points[a] >= Cfg.PaiGowJackpotPoint && p.On(a) > 0)).ToList());
             var groupInfo = new JO { { "betinfo", Enumerable.Range(1, 4).Select(a => (object)(points[a] > points[0] ? 1 : 0)).ToList() }, { "nRounds", bankerRounds } };
             foreach (var p in players)
             {
@@ -596,6 +622,9 @@ namespace GameServer
             seatGolds[0] = bankerDelta.Select(S).ToArray();
             bankerRounds++; bankerWin += bankerDelta.Sum();
             if (banker != null) { banker.U.AddGolds(bankerDelta.Sum()); banker.U.Bosses++; }
+            // The jackpot: the winning side's first two cards at BaccaratJackpotPoint (a natural nine) pay its bettors.
+            int side = pw ? 0 : bw ? 3 : -1;
+            if (side >= 0 && bPoints[side == 0 ? 0 : 2] >= Cfg.BaccaratJackpotPoint) PayJackpot(players.Where(p => p != banker && p.On(side) > 0).ToList());
             var lights = new List<object>();
             foreach (var pl in players)
             {
@@ -604,7 +633,13 @@ namespace GameServer
                 if (d != null)
                 {
                     pl.U.AddGolds(net); Played(pl, net);
-                    if (net > 0) { pl.Streak++; lights.Add(new JO { { "username", pl.U.Username }, { "ltimes", pl.Streak }, { "ltype", 1 } }); }
+                    if (net > 0)
+                    {
+                        pl.Streak++; lights.Add(new JO { { "username", pl.U.Username }, { "ltimes", pl.Streak }, { "ltype", 1 } });
+                        // Every LightAwardStreak wins in a row, the lamp's award: a tenth of the jackpot.
+                        if (pl.Streak % Math.Max(1, Cfg.LightAwardStreak) == 0)
+                            All(H.LightAward, new JO { { "username", pl.U.Username }, { "awardgolds", S(Win(pl, room.Jackpot / 10)) } });
+                    }
                     else if (net < 0)
                     {
                         if (pl.Streak >= 3) { pl.LostStreak = pl.Streak; Send(pl, H.CanRelife, new JO { { "golds", RelifeCost(pl) } }); }
@@ -616,6 +651,24 @@ namespace GameServer
             }
             if (lights.Count > 0) All(H.LightType, new JO { { "wInfo", lights } });
             RememberBets();
+        }
+
+        /// <summary>Pays a winner from the jackpot and lists him (luckylist.php); returns the golds.</summary>
+        long Win(Player p, long golds)
+        {
+            room.Jackpot -= golds; p.U.AddGolds(golds);
+            room.Winners.Insert(0, new JO { { "uid", p.U.Uid }, { "username", p.U.Username }, { "nickname", p.U.Nickname }, { "changes", S(golds) }, { "ltime", DateTime.UtcNow.ToString("MM-dd HH:mm", CultureInfo.InvariantCulture) } });
+            if (room.Winners.Count > 20) room.Winners.RemoveAt(20);
+            return golds;
+        }
+
+        /// <summary>The round's bets feed the jackpot (1%); its lucky bettors share half of it (the lottery message).</summary>
+        void PayJackpot(List<Player> lucky)
+        {
+            room.Jackpot += players.Sum(p => p.Total) / 100;
+            if (lucky.Count == 0) return;
+            long share = room.Jackpot / 2 / lucky.Count;
+            All(H.Lottery, lucky.Select(p => (object)new JO { { "un", p.U.Username }, { "lottery", S(Win(p, share)) } }).ToList());
         }
 
         long RelifeCost(Player p) => room.BetLeast * 10 * Math.Max(1, p.LostStreak);
