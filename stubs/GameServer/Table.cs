@@ -653,11 +653,14 @@ namespace GameServer
             RememberBets();
         }
 
+        /// <summary>When a winner was paid: Pai Gow's list (StarList) reads seconds since 1970, Baccarat's (BaccaratJackpotCellIphone) a date.</summary>
+        string LotteryTime() => room.Baccarat ? DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : S(Store.Now());
+
         /// <summary>Pays a winner from the jackpot and lists him (luckylist.php); returns the golds.</summary>
         long Win(Player p, long golds)
         {
             room.Jackpot -= golds; p.U.AddGolds(golds);
-            room.Winners.Insert(0, new JO { { "uid", p.U.Uid }, { "username", p.U.Username }, { "nickname", p.U.Nickname }, { "changes", S(golds) }, { "ltime", DateTime.UtcNow.ToString("MM-dd HH:mm", CultureInfo.InvariantCulture) } });
+            room.Winners.Insert(0, new JO { { "uid", p.U.Uid }, { "username", p.U.Username }, { "nickname", p.U.Nickname }, { "changes", S(golds) }, { "ltime", LotteryTime() } });
             if (room.Winners.Count > 20) room.Winners.RemoveAt(20);
             return golds;
         }

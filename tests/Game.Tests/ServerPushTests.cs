@@ -68,8 +68,13 @@ public class ServerPushTests : HallTestBase
 				return UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Any(t => t.name == "packtot(Clone)" && t.localPosition == seat);
 			}, 60);
 			Assert.Equal("17", GameSceneManager.jackpotId);
-			ArrayList list = MiniJSON.jsonDecode(Get("/main/luckylist.php?ac=lotterylist&sk=" + UserData.sessionKey)) as ArrayList;
-			Assert.Contains(list.Cast<Hashtable>(), w => (string)w["username"] == UserData.username);
+			// The jackpot's list names me, with the time of the win.
+			UICamera.Click(GameObject.Find("JackPot"));
+			GameObject row = null;
+			World.RunUntil(() => (row = GameObject.Find("StarListItem(Clone)")) != null);
+			Assert.Equal(HallInfo.instance.player.nickname, BGTools.FindChild(row, "name").GetComponent<UISysFontLabel>().Text);
+			Assert.StartsWith(DateTime.Now.ToString("yyyy-MM-dd"), BGTools.FindChild(row, "time").GetComponent<UILabel>().Text);
+			Assert.DoesNotContain(Debug.errors, e => e.Contains("Exception"));
 		} finally {
 			cfg.PaiGowJackpotPoint = point;
 			cfg.CompareSeconds = compare;
