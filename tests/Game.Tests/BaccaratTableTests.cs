@@ -277,6 +277,7 @@ public class BaccaratTableTests
 			GameObject seat = BaccaratPlayerData.GetInstance().selfPlayer.playerGameObject;
 			World.RunUntil(() => BGTools.FindChild(seat, "jackpot_effect") != null, 20);
 			Assert.Contains(string.Format(LangPack.getLang("award_lottery", string.Empty), "5000"), Boards<GameIPHONEMessageShowBoard>());
+			Assert.Contains(Boards<GameIPHONEMessageShowBoard>(), b => b.Contains("5000"));
 			// The cover: one set of borders, the banker's won.
 			GameObject cover = scene.corverObj;
 			World.RunUntil(() => BGTools.FindChild(cover, "bankerCoverBorder").activeSelf);

@@ -247,7 +247,9 @@ namespace GardeVio.Lang
          {"busy","忙"},
          {"show_lotter_to_broadcast","{0}在{1}赢得彩金{2}筹码！"},
          {"award_rebate","恭喜您获得VIP返水{0}筹码！"},
-         {"award_rebate_error","领取返水失败。"}
+         {"award_rebate_error","领取返水失败。"},
+         {"award_lottery","恭喜您赢得彩金{0}筹码！"},
+         {"relife_prompt","花费{0}筹码转运，是否继续？"}
 		 
 		 };
 

@@ -930,6 +930,14 @@ namespace GardeVio.Lang
 			{
 				"award_rebate_error",
 				"Claiming the rebate failed."
+			},
+			{
+				"award_lottery",
+				"Congratulations! You won {0} chips from the jackpot!"
+			},
+			{
+				"relife_prompt",
+				"Change your luck for {0} chips?"
 			}
 		};
 	}

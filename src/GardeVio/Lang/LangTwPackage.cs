@@ -255,7 +255,9 @@ namespace GardeVio.Lang
 			{"busy","忙"},
 			{"show_lotter_to_broadcast","{0}在{1}贏得彩金{2}籌碼！"},
 			{"award_rebate","恭喜您獲得VIP返水{0}籌碼！"},
-			{"award_rebate_error","領取返水失敗。"}
+			{"award_rebate_error","領取返水失敗。"},
+			{"award_lottery","恭喜您贏得彩金{0}籌碼！"},
+			{"relife_prompt","花費{0}籌碼轉運，是否繼續？"}
         };
     }
 }
