@@ -336,7 +336,7 @@ public class BaccaratPhoneHallTests : HallTestBase
 	{
 		LoginAsGuest(phone: true);
 		WaitForTheOnlineList();
-		Engine.sceneLoader = Scenes.Load;
+		LoadTables();
 		// The fifth table of the carousel, tapped twice: the Baccarat room.
 		World.RunUntil(() => GameObject.Find("table4") != null);
 		UICamera.Click(GameObject.Find("table4/Table"));

@@ -52,9 +52,32 @@ public abstract class HallTestBase : IDisposable
 		Engine.Step();
 		UnityEngine.Object.Destroy(GameObject.Find("FreeGoldsButton"));
 		// The game socket's answers to entering a room.
-		ByteSocketHanler.onlyone.GetComponent<SocketHandler>().OnReceive += (head, body) => {
-			if (head == 134230529) enterReplies.Add(body);
-		};
+		ByteSocketHanler.onlyone.GetComponent<SocketHandler>().OnReceive += RecordEnterReply;
+	}
+
+	void RecordEnterReply(int head, string body)
+	{
+		if (head == 134230529) enterReplies.Add(body);
+	}
+
+	/// <summary>
+	/// From the hall on, the table scenes too, as the program loads them. The answers to entering
+	/// are then read from the line the client logs of each message it handles: a handler on the
+	/// socket would take the messages that wait in the hall for the table's own handler.
+	/// </summary>
+	protected void LoadTables()
+	{
+		ByteSocketHanler.onlyone.GetComponent<SocketHandler>().OnReceive -= RecordEnterReply;
+		Debug.output = new LogLines(line => { if (line.StartsWith("134230529")) RecordEnterReply(134230529, line.Substring(9)); });
+		Engine.sceneLoader = Scenes.Load;
+	}
+
+	class LogLines : System.IO.TextWriter
+	{
+		readonly Action<string> each;
+		public LogLines(Action<string> each) { this.each = each; }
+		public override System.Text.Encoding Encoding { get { return System.Text.Encoding.UTF8; } }
+		public override void WriteLine(string line) { each(line); }
 	}
 
 	/// <summary>

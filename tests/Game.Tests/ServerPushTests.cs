@@ -21,7 +21,7 @@ public class ServerPushTests : HallTestBase
 		LoginAsGuest(phone);
 		GameIPHONEMessageShowBoard.messageArray.Clear();
 		RoomData.selectRoom(null);   // the scene a quick start builds follows the last room
-		Engine.sceneLoader = Scenes.Load;
+		LoadTables();
 	}
 
 	static string Get(string path)
