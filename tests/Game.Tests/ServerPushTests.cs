@@ -93,12 +93,13 @@ public class ServerPushTests : HallTestBase
 			Hall();
 			WaitForTheOnlineList();
 			string award = null;
-			ByteSocketHanler.onlyone.GetComponent<SocketHandler>().OnReceive += (head, body) => {
-				if (head == 134230119) award = body;
-			};
 			UICamera.Click(Row("Baccarat Middle"));
 			UICamera.Click(Row("Baccarat Middle"));
 			World.RunUntil(() => Application.loadedLevelName == "GameScene" && BaccaratPlayerData.GetInstance().selfPlayer.pos > 0, 20);
+			// Once the table handles the socket (before, a handler of the test's would take what waits for it).
+			ByteSocketHanler.onlyone.GetComponent<SocketHandler>().OnReceive += (head, body) => {
+				if (head == 134230119) award = body;
+			};
 			BaccaratChipManager chips = GameObject.Find("GameSceneManager").GetComponent<BaccaratChipManager>();
 			// A bet on the player each round, until a win brings the award and my broadcast of it comes back.
 			World.RunUntil(() => {
