@@ -23,9 +23,11 @@ public class PartBanderSelectChips : MonoBehaviour {
     long currChips;
 
     GameChipManager chipManager;
+    BaccaratChipManager baccaratChipManager;
 	// Use this for initialization
 	void Start () {
         chipManager = GameObject.Find("GameSceneManager").GetComponent<GameChipManager>();
+        baccaratChipManager = GameObject.Find("GameSceneManager").GetComponent<BaccaratChipManager>();
 
         // The current banker cannot join the pool. The panel closes at once, with a message only
         // on iPhone and iPad.
@@ -103,9 +105,11 @@ public class PartBanderSelectChips : MonoBehaviour {
             // The amount is read from the slider again, mapping 0..1 to minPartChip..golds, e.g.
             // min 100,000, golds 1,100,000 and 0.5 give 600,000.
             long currChips = (long)(HallInfo.instance.currentRoomInfo.minPartChip + (HallInfo.instance.player.golds - HallInfo.instance.currentRoomInfo.minPartChip) * slider.GetComponent<UISlider>().sliderValue);
-            // The request is refused if the amount exceeds golds minus four times
-            // myAreaTotalCoins[4], e.g. 1,000,000 - 4 × 50,000 allows up to 800,000.
-            if ((HallInfo.instance.player.golds - chipManager.myAreaTotalCoins[4] * 4) < currChips) {
+            // The request is refused if the amount exceeds golds minus four times what is bet at
+            // the table (Pai Gow's myAreaTotalCoins[4], Baccarat's [5]), e.g. 1,000,000 - 4 × 50,000
+            // allows up to 800,000.
+            long bet = chipManager != null ? chipManager.myAreaTotalCoins[4] : baccaratChipManager.myAreaTotalCoins[5];
+            if ((HallInfo.instance.player.golds - bet * 4) < currChips) {
                 if (Base.IOS_IPHONE) {
                     GameIPHONEMessageShowBoard.showBoard(LangPack.getLang("beBankerFail", string.Empty));
                 } else if (Base.IOS_IPAD || Base.PC) {

@@ -260,6 +260,28 @@ public class BaccaratTableTests
 	}
 
 	[Fact]
+	public void APartnerTakesAShareOfTheBankAtTheBaccaratTableAndLeavesIt()
+	{
+		TableScene.SignIn();
+		TableScene.Baccarat();
+		SocketHandler.onlyone.sendPkey("211-01", 1, 1);
+		World.RunUntil(() => BaccaratPlayerData.GetInstance().selfPlayer.pos > 0 && HallInfo.instance.currentRoomInfo.totlePartChip > 0, 20);
+		GameBePartBtn part = GameBePartBtn.onlyOne;
+		// The chooser's apply weighs my golds against what I have bet at this table: 05PART.
+		UICamera.Click(part.gameObject);
+		UICamera.Click(UnityEngine.Object.FindObjectOfType<PartBanderList>().bePartBtn);
+		Engine.Step();
+		PartBanderSelectChips chooser = UnityEngine.Object.FindObjectOfType<PartBanderSelectChips>();
+		UICamera.Click(chooser.btnLabel.transform.parent.gameObject);
+		World.RunUntil(() => part.Statue == 1);
+		Assert.InRange(part.GetChipsByUid(HallInfo.instance.player.uid), HallInfo.instance.currentRoomInfo.minPartChip, 200000);
+		UICamera.Click(part.gameObject);
+		UICamera.Click(UnityEngine.Object.FindObjectOfType<PartBanderList>().unPartBtn);
+		World.RunUntil(() => part.Statue == 0 && part.GetPartBanderList().Count == 0);
+		TableScene.NoExceptions();
+	}
+
+	[Fact]
 	public void OnAPhoneAJackpotWinShowersTheWinnersSeatAndTheCoverShowsTheResult()
 	{
 		TableScene.SignIn();
