@@ -83,6 +83,7 @@ public class PanelJobsTests : HallTestBase
 		World.RunUntil(() => card.Card_state.activeSelf);
 		Assert.False(card.transform.Find("ButtonBuy").gameObject.activeSelf);
 		Assert.Equal(golds + 1000, me.Golds);
+		Assert.Equal(golds + 1000, HallInfo.instance.player.golds);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -293,6 +294,25 @@ public class PanelJobsTests : HallTestBase
 		World.RunUntil(() => AlertText() != null && AlertText().StartsWith(LangPack.getLang("buy_success")));
 		Assert.Equal(0, me.Stones);
 		Assert.Contains(FPanelData.MyWorkCardList.Cast<FPWorkCardItem>(), c => c.upid == me.Props[0].Upid.ToString());
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void ACardBoughtWithGoldsTakesThemFromTheGoldsThePersonInfoShows()
+	{
+		LoginAsGuest();
+		long golds = HallInfo.instance.player.golds;
+		Open("ShopButton");
+		World.RunUntil(() => Rows<FPBuyItemDr>("BuyGolds").Length == 4);
+		Click("BuyCards");
+		Assert.True(UICamera.Click(Rows<FPBuyItemDr>("BuyCards").Single(r => r.workCardItem.pid == "7").transform.Find("Buy").gameObject));
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		World.RunUntil(() => AlertText() != null && AlertText().StartsWith(LangPack.getLang("buy_success")));
+		Assert.Equal(golds - 5000, HallInfo.instance.player.golds);
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		Click("FPanel_close");
+		Open("PersonInfoButton");
+		World.RunUntil(() => Text("HasGoldsNow") == (golds - 5000).ToString());
 		Assert.Empty(Debug.errors);
 	}
 

@@ -46,9 +46,10 @@ namespace GardeVio.PelteNo
 			set { golds = long.Parse(value); }
 		}
 
+		/// <summary>The server's "golds" under its other name: reads and writes golds.</summary>
 		public long chip {
-			get { return (long)GET("chip", 0L); }
-			set { SET("chip", value); }
+			get { return golds; }
+			set { golds = value; }
 		}
 
 		public int vip {
