@@ -177,6 +177,7 @@ namespace GameServer
                             var to = clients.Where(o => o.Listed && (o.Uid == toid || (toid == 0 && o.Username == toname))).ToList();
                             foreach (var o in to) o.Send(ChatIds.UPID_CHAT, m);
                             if (to.Count == 0) c.Send(ChatIds.UPID_CHAT, m, 1);   // result 1: not online
+                            else if (!to.Contains(c)) c.Send(ChatIds.UPID_CHAT, m);   // the sender's own copy
                         }
                         else if (mt == 3)
                         {

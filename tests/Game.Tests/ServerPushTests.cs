@@ -171,6 +171,24 @@ public class ServerPushTests : HallTestBase
 	}
 
 	[Fact]
+	public void APrivateMessageToAPlayerOnlineComesBackToItsSender()
+	{
+		Hall();
+		WaitForTheOnlineList();
+		User other;
+		lock (Store.Gate) other = Store.NewGuest();
+		// The other player's chat connection, logged in and listed.
+		using (TcpClient peer = new TcpClient("127.0.0.1", World.Server.ChatPort)) {
+			peer.GetStream().Write(new NDataPack(ChatIds.UPID_CLIENT_LOGIN, 0, new ChatLogin { uid = other.Uid, username = other.Username, nickname = other.Nickname, pkey = other.Pkey }).generate(false));
+			peer.GetStream().Write(new NDataPack(ChatIds.UPID_CHANGE_INFO, 0, new NChatInfo { uid = other.Uid }).generate(false));
+			World.RunUntil(() => HallInfo.instance.onlineListSort.ContainsKey(other.Uid));
+			ByteSocketHanler.onlyone.GetComponent<ChatDataHandler>().PRIVATE_SEND_MESSAGE(other.Uid, other.Username, other.Nickname, "are you there");
+			World.RunUntil(() => ChatLines().Length == 1);
+			Assert.Equal("您to[" + other.Nickname + "]:are you there", ChatLines()[0].textLabel.GetComponent<UISysFontLabel>().Text);
+		}
+	}
+
+	[Fact]
 	public void RoomChatAtATableEnteredByQuickStartReachesTheTable()
 	{
 		Hall();
