@@ -273,15 +273,21 @@ public class PanelJobsTests : HallTestBase
 		Assert.Empty(Debug.errors);
 	}
 
+	/// <summary>The shop's cards tab, and the "Buy" of the card with this pid.</summary>
+	static GameObject CardsBuyButton(string pid)
+	{
+		Open("ShopButton");
+		World.RunUntil(() => Rows<FPBuyItemDr>("BuyGolds").Length == 4);
+		Click("BuyCards");
+		return Rows<FPBuyItemDr>("BuyCards").Single(r => r.workCardItem.pid == pid).transform.Find("Buy").gameObject;
+	}
+
 	[Fact]
 	public void ACardIsBoughtWithDiamondsOnlyWhenTheyReach()
 	{
 		LoginAsGuest();
 		User me = Store.FindByUid(HallInfo.instance.player.uid);
-		Open("ShopButton");
-		World.RunUntil(() => Rows<FPBuyItemDr>("BuyGolds").Length == 4);
-		Click("BuyCards");
-		GameObject buy = Rows<FPBuyItemDr>("BuyCards").Single(r => r.workCardItem.pid == "101").transform.Find("Buy").gameObject;
+		GameObject buy = CardsBuyButton("101");
 		Assert.True(UICamera.Click(buy));
 		Click("FPanel-Alert(Clone)/ButtonSure");
 		World.RunUntil(() => AlertText() == LangPack.getLang("money_noenough"));
@@ -302,10 +308,7 @@ public class PanelJobsTests : HallTestBase
 	{
 		LoginAsGuest();
 		long golds = HallInfo.instance.player.golds;
-		Open("ShopButton");
-		World.RunUntil(() => Rows<FPBuyItemDr>("BuyGolds").Length == 4);
-		Click("BuyCards");
-		Assert.True(UICamera.Click(Rows<FPBuyItemDr>("BuyCards").Single(r => r.workCardItem.pid == "7").transform.Find("Buy").gameObject));
+		Assert.True(UICamera.Click(CardsBuyButton("7")));
 		Click("FPanel-Alert(Clone)/ButtonSure");
 		World.RunUntil(() => AlertText() != null && AlertText().StartsWith(LangPack.getLang("buy_success")));
 		Assert.Equal(golds - 5000, HallInfo.instance.player.golds);
