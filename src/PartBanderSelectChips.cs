@@ -26,8 +26,9 @@ public class PartBanderSelectChips : MonoBehaviour {
     BaccaratChipManager baccaratChipManager;
 	// Use this for initialization
 	void Start () {
-        chipManager = GameObject.Find("GameSceneManager").GetComponent<GameChipManager>();
-        baccaratChipManager = GameObject.Find("GameSceneManager").GetComponent<BaccaratChipManager>();
+        GameObject sceneManager = GameObject.Find("GameSceneManager");
+        chipManager = sceneManager.GetComponent<GameChipManager>();
+        baccaratChipManager = sceneManager.GetComponent<BaccaratChipManager>();
 
         // The current banker cannot join the pool. The panel closes at once, with a message only
         // on iPhone and iPad.
