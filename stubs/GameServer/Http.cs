@@ -368,6 +368,7 @@ namespace GameServer
                 { "charms", u.Charms }, { "stones", u.Stones }, { "wingolds", u.WinGolds }, { "winbase", u.WinBase },
                 { "state", u.State }, { "isbanker", u.IsBanker }, { "IsGetVip", u.IsGetVip }, { "pay", u.Pay }, { "jjtimes", 0 }, { "newPlayerFinish", 1 }, { "star", 0 },
             };
+            long rebate = Rebate(u);
             var items = new List<KeyValuePair<string, string>>
             {
                 new("initdata", Json.Write(initdata)),
@@ -385,7 +386,7 @@ namespace GameServer
                 new("platformfriends", Json.Write(Friends(u))),   // no platform here: his friends are the game's
                 new("gamefriends", Json.Write(Friends(u))),
                 new("sysboard", "Welcome to the tables!"),
-                new("vipbonus", Json.Write(new JO { { "status", Rebate(u) > 0 ? "0" : "1" }, { "canget", Rebate(u) > 0 ? "true" : "false" }, { "bonus", S(Rebate(u)) } })),
+                new("vipbonus", Json.Write(new JO { { "status", rebate > 0 ? "0" : "1" }, { "canget", rebate > 0 ? "true" : "false" }, { "bonus", S(rebate) } })),
                 new("systemBankerChipDouble", "3"),
                 new("MobileGuestNotice", "IPAD|IPHONE|ANDROID"),
                 new("MobileCardOpen", "IPAD|IPHONE"),

@@ -313,7 +313,7 @@ namespace GameServer
             }
             jo.Add("nBosschips", S(bankerWin));
             jo.Add("ApplyBossList", queue.Count == 0 ? (object)"" : queue.Select(q => (object)new JO { { "username", q.U.Username }, { "nCoins", S(q.U.Golds) }, { "nickname", q.U.Nickname }, { "nLevel", q.U.Level } }).ToList());
-            // Baccarat's id is for the table's jackpot panel (BaccaratJackpotManager), which the host's scene does not hold yet.
+            // The room's jackpot id, which each table's winners list sends to luckylist.php.
             jo.Add("lotteryid", room.LotteryId);
             return jo;
         }
