@@ -38,8 +38,8 @@ public class AgentCtrl {
 				if (!table.ContainsKey("bank") || table["bank"] == null)
 					continue;
 				agentInfo.Bank = table["bank"].ToString();
-				agentInfo.Nickname = table["nickname"].ToString();
-				agentInfo.Username = table["username"].ToString();
+				agentInfo.Nickname = Convert.ToString(table["nickname"]);
+				agentInfo.Username = Convert.ToString(table["username"]);
 
 				// Inserting at a random index shuffles the order in which agents are later posted.
 				_agentInfosList.Insert(UnityEngine.Random.Range(0,_agentInfosList.Count-1),agentInfo);

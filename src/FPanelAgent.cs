@@ -85,8 +85,8 @@ public class FPanelAgent : MonoBehaviour, BGIRequestResult {
                     continue;
                 }
                 info.Bank = h["bank"].ToString();
-                info.Nickname = h["nickname"].ToString();
-                info.Username = h["username"].ToString();
+                info.Nickname = Convert.ToString(h["nickname"]);
+                info.Username = Convert.ToString(h["username"]);
 				
                 // The first region name seen for a rid is kept.
                 if (!prefectureList.ContainsKey(info.Rid))
