@@ -138,10 +138,10 @@ public class AppCenter : MonoBehaviour {
 								  "uid:" + GardeVio.PelteNo.HallInfo.instance.player.uid +"," +
 								  "ver:'"+ Configs.version +"'," + 
 								  "device:{" +
-								  "name:'"+ BGTools.GetDeviceName()+"',"+
-								  "platform:'"+BGTools.GetDeviceModel()+"',"+
-								  "version:'"+SystemInfo.operatingSystem+"',"+
-								  "sk:'" + UserData.sessionKey + "'," +
+								  "name:"+ MiniJSON.jsonEncode(BGTools.GetDeviceName())+","+
+								  "platform:"+MiniJSON.jsonEncode(BGTools.GetDeviceModel())+","+
+								  "version:"+MiniJSON.jsonEncode(SystemInfo.operatingSystem)+","+
+								  "sk:" + MiniJSON.jsonEncode(UserData.sessionKey) + "," +
 								  "uuid:'" + BGTools.GetDeviceID() +"'"+
 								  "}"+
 								  "});";
