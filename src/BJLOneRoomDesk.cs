@@ -23,6 +23,10 @@ public class BJLOneRoomDesk : MonoBehaviour
 	
 	private System.Collections.Generic.List<NChatInfo> inroomUsers = new System.Collections.Generic.List<NChatInfo>();
 
+	private bool headsShown;
+
+	private bool headRefreshPending;
+
     void Start ()
 	{
 		enterButton.GetComponent<UIButtonHelper>().clickListener += onEnterClick;
@@ -37,6 +41,7 @@ public class BJLOneRoomDesk : MonoBehaviour
 	}
 	public void setDeskHead(bool value){
 		Headers.SetActive(value);
+		headsShown = value;
 		inroomUsers.Clear();
 		if(!value)return;
 		// tableindex must be a valid index into roomlist.
@@ -77,10 +82,14 @@ public class BJLOneRoomDesk : MonoBehaviour
 		}
 		// Re-schedules itself, so heads refresh repeatedly while value is true. Passing false
 		// hides them and schedules nothing.
-		FrameDelayCall.Add(delayChangeItemHead,1800,this);
+		if(!headRefreshPending){
+			headRefreshPending = true;
+			FrameDelayCall.Add(delayChangeItemHead,1800,this);
+		}
 	}
 	void delayChangeItemHead(){
-		setDeskHead(true);
+		headRefreshPending = false;
+		if(headsShown)setDeskHead(true);
 	}
 	void replaceImage(GameObject obj,string name){
 		BitmapUtils headTool = obj.GetComponent<BitmapUtils>();
