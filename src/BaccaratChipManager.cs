@@ -290,7 +290,7 @@ public class BaccaratChipManager : MonoBehaviour
         {
             chipButtonObj.GetComponent<BaccaratGameChipButton>().setEnableClick(true, isGaming);
         }
-        chipButtonClicked(currentSelectChip);
+        chipButtonClicked(Mathf.Min(currentSelectChip, chipButtonsList.Count - 1));
         checkCoinButton();
     }
 
@@ -694,8 +694,8 @@ public class BaccaratChipManager : MonoBehaviour
                 else
                 {
 				
-                    // Off iPad, buttons above index 4 are left untouched.
-                    if ( !Base.IOS_IPAD && i > 4)
+                    // On iPhone, buttons above index 4 are left untouched.
+                    if ( Base.IOS_IPHONE && i > 4)
                         continue;
 				
                     if (diffCoins <= (int)RoomData.currentChannelInfo.coinsList[i])
