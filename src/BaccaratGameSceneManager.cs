@@ -988,9 +988,8 @@ public class BaccaratGameSceneManager : MonoBehaviour
                 {
                     Player player = new Player();
 
-                    // Convert.ToInt32 throws OverflowException for coin counts above
-                    // 2,147,483,647, while goldStr keeps the full text.
-                    player.golds = Convert.ToInt32(hashtable["nCoins"]);
+                    // Coin counts are read as 64-bit values, and goldStr keeps the full text.
+                    player.golds = Convert.ToInt64(hashtable["nCoins"]);
                     player.goldStr = hashtable["nCoins"].ToString();
                     player.pos = Convert.ToInt32(hashtable["nPos"]);
                     player.nickname = hashtable["nickname"].ToString();
