@@ -317,12 +317,12 @@ public class BaccaratPokerManager : MonoBehaviour {
 		//add player point
 		GameObject playerPoint = (GameObject) Instantiate(pointPrefab);
 		playerPoint.transform.parent = deskPanel.transform;	
-		playerPoint.GetComponent<BaccaratPoint>().showPoint(0, System.Convert.ToInt32(pointArrayList[0]), true);		
+		playerPoint.GetComponent<BaccaratPoint>().showPoint(0, System.Convert.ToInt32(pointArrayList[1]), true);		
 		pointsArray.Add(playerPoint);
 
 		GameObject bankerPoint = (GameObject) Instantiate(pointPrefab);
 		bankerPoint.transform.parent = deskPanel.transform;	
-		bankerPoint.GetComponent<BaccaratPoint>().showPoint(1, System.Convert.ToInt32(pointArrayList[2]), true);		
+		bankerPoint.GetComponent<BaccaratPoint>().showPoint(1, System.Convert.ToInt32(pointArrayList[3]), true);		
 		pointsArray.Add(bankerPoint);
 
 		this.gameObject.GetComponent<BaccaratGameSceneManager>().pokerAnimationDone();
