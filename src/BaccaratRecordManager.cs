@@ -78,7 +78,7 @@ public class BaccaratRecordManager : MonoBehaviour {
         if (bankerTotalLabel == null)
             return;
         bankerTotalLabel.text =  NumberUtil.formatLongNumber(bossChip.ToString(), 7);
-        if (GameBePartBtn.onlyOne.Statue == 2 && bankerChipsLabel != null)
+        if (GameBePartBtn.onlyOne != null && GameBePartBtn.onlyOne.Statue == 2 && bankerChipsLabel != null)
         {
             long newChips = GameBePartBtn.onlyOne.GetChips() + bossChip;
             bankerChipsLabel.text = "$" + NumberUtil.formatLongNumber( newChips.ToString(),7);

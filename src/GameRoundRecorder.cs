@@ -359,7 +359,7 @@ public class GameRoundRecorder : MonoBehaviour
             bankerScoreLabel.GetComponent<UILabel>().text = "$" + NumberUtil.formatAddDou((string)json["nBosschips"]);
             // Only when Statue is 2 and a partner label is assigned is the partner's chips plus
             // the banker total shown, cut to 7 digits.
-            if (GameBePartBtn.onlyOne.Statue == 2 && partBankerLabel != null)
+            if (GameBePartBtn.onlyOne != null && GameBePartBtn.onlyOne.Statue == 2 && partBankerLabel != null)
             {
                 long totalScore = GameBePartBtn.onlyOne.GetChips() + this.bankerTotal;
 
@@ -510,7 +510,7 @@ public class GameRoundRecorder : MonoBehaviour
         this.bankerTotal += _total;
 
         this.bankerScoreLabel.GetComponent<UILabel>().text = "$" + NumberUtil.formatAddDou(this.bankerTotal.ToString());
-        if (GameBePartBtn.onlyOne.Statue == 2 && partBankerLabel != null)
+        if (GameBePartBtn.onlyOne != null && GameBePartBtn.onlyOne.Statue == 2 && partBankerLabel != null)
         {
             // The partner label adds only this round's sum to the chips, not the running banker
             // total.
