@@ -256,6 +256,8 @@ public class BaccaratSeatManager : MonoBehaviour {
 		seatInfo.toNormal();
 		// Seat 0 has no entry in emptySeatArray, because the banker's placeholder is dealerObject.
 		if(fromPos-1 < 0) {
+			dealerObject.SetActive(true);
+			BaccaratPlayerData.GetInstance().bankerPlayer = null;
 			return;
 		}
 		GameObject seatObj = (GameObject)emptySeatArray[fromPos-1];
@@ -454,7 +456,10 @@ public class BaccaratSeatManager : MonoBehaviour {
 			BaccaratPlayerData.GetInstance().getPlayer(toItem).golds += addGold;
 			
 			GameObject go = (GameObject)playerSeatedTable[toItem];
-			go.GetComponent<BaccaratSeatPlayerInfo>().updateGold();
+			if(go != null)
+			{
+				go.GetComponent<BaccaratSeatPlayerInfo>().updateGold();
+			}
 		}
 	}
 	

@@ -270,7 +270,11 @@ public class GamePlayerSeatManager : MonoBehaviour {
 		gameSitDownPlayerInfo.toNoramlaStatus();
 		
 		//清除入座的位置
-		if(fromPos - 1 < 0) return;
+		if(fromPos - 1 < 0) {
+			dealerObject.SetActive(true);
+			GamePlayerData.GetInstance().bankerPlayer = null;
+			return;
+		}
 		((GameObject)emptySeatArray[fromPos - 1]).SetActive(true);
 	}
 	
