@@ -54,6 +54,7 @@ public class BaccaratSeatPlayerInfo : MonoBehaviour,BGIRequestResult
 	private GardeVio.PelteNo.Player PlayerInfo;
 	
 	private UITexture ut;
+	private bool headImageRetried;
 	
 
 	public GameObject vipFlag;
@@ -65,11 +66,14 @@ public class BaccaratSeatPlayerInfo : MonoBehaviour,BGIRequestResult
 		
 	}
 	/// <summary>
-	/// Each failure starts the same head image download again.
+	/// The first failure for a player starts the same head image download again.
 	/// </summary>
 	void BGIRequestResult.requestFail(int requestTag)
 	{
-		startDownloadHeadImage();	// 下载头像
+		if(!headImageRetried){
+			headImageRetried = true;
+			startDownloadHeadImage();	// 下载头像
+		}
 
 	}
 	
@@ -80,6 +84,10 @@ public class BaccaratSeatPlayerInfo : MonoBehaviour,BGIRequestResult
 	/// </summary>
 	void BGIRequestResult.requestSuccessedTexture(Texture texure, int requestTag)
 	{
+		if(ut != null){
+			Destroy(ut.material);
+			Destroy(ut.gameObject);
+		}
 		ut = NGUITools.AddWidget<UITexture>(gameObject);
 		ut.material = new Material (Shader.Find ("Unlit/Transparent Colored"));
 		ut.material.mainTexture = texure;
@@ -145,6 +153,7 @@ public class BaccaratSeatPlayerInfo : MonoBehaviour,BGIRequestResult
 				}
 			}
 						
+			headImageRetried = false;
 			startDownloadHeadImage();
 		}
 	}
@@ -213,6 +222,13 @@ public class BaccaratSeatPlayerInfo : MonoBehaviour,BGIRequestResult
 	
 	void OnDisable()
 	{
+		if(Base.IOS_IPAD || Base.PC){
+			expandButton.GetComponent<UIButtonHelper>().clickListener -= OnExpandButtonClick;
+			payItemButton.GetComponent<UIButtonHelper>().clickListener -= OnPayItemButtonClick;
+			anotherAreaTouch.GetComponent<UIButtonHelper>().clickListener -= OnAnotherAreaClick;
+		}
+		
+		headAreaTouch.GetComponent<UIButtonHelper>().clickListener -= OnHeadAreaClick;
 	}
 
 	/// <summary>
