@@ -16,7 +16,7 @@ public class BanjiaoQuanjiaoTool : MonoBehaviour
                 continue;
             }
             // For example, 'A' (65) becomes 65313.
-            if (c[i] < 127)
+            if (c[i] > 32 && c[i] < 127)
                 c[i] = (char)(c[i] + 65248);
         }
         return new string(c);
