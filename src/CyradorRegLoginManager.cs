@@ -30,6 +30,7 @@ public class CyradorRegLoginManager : MonoBehaviour {
 	/// </summary>
 	private formType lastType = formType.NONE;
 	private formType _type = formType.Register;
+	private Vector3? passHome;
 	public formType DisplayType{
 		get{ 
 			return _type; 
@@ -44,6 +45,7 @@ public class CyradorRegLoginManager : MonoBehaviour {
 				ButtonLogin.gameObject.SetActive(true);
 				nickname.gameObject.SetActive(false);
 				// Login hides the nickname row and moves the password row into its place.
+				if (passHome == null) passHome = pass.transform.localPosition;
 				pass.transform.localPosition = nickname.transform.localPosition;
 				nickname.gameObject.SetActive(false);
 				lostPassword.SetActive(true);//找回密码按钮
@@ -55,6 +57,7 @@ public class CyradorRegLoginManager : MonoBehaviour {
 				ButtonReg.gameObject.SetActive(true);
 				ButtonLogin.gameObject.SetActive(false);
 				nickname.gameObject.SetActive(true);
+				if (passHome != null) pass.transform.localPosition = passHome.Value;
 				lostPassword.SetActive(false);//找回密码按钮
 			}else if(value == formType.LostEmail){
 			}
@@ -159,6 +162,11 @@ public class CyradorRegLoginManager : MonoBehaviour {
 			return;
 		}
 		Hashtable ret = MiniJSON.jsonDecode (data.ToString()) as Hashtable;
+		if (ret == null) {
+			ButtonReg.isEnabled = true;
+			showAlert (Localization.instance.Get ("regfailbyserver"), null);
+			return;
+		}
 		if (ret.ContainsKey ("error")) {
 			ButtonReg.isEnabled = true;
 			Hashtable error = ret["error"] as Hashtable;
@@ -244,7 +252,7 @@ public class CyradorRegLoginManager : MonoBehaviour {
 			return;
 		}
 		Hashtable ret = MiniJSON.jsonDecode (data.ToString()) as Hashtable;
-		if (!ret.ContainsKey ("status")) {
+		if (ret == null || !ret.ContainsKey ("status")) {
 			ButtonLogin.isEnabled = true;
 			showAlert(Localization.instance.Get("loginfailbyserver"), null);
 			return;

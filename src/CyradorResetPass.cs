@@ -59,7 +59,7 @@ public class CyradorResetPass : MonoBehaviour {
 		Hashtable ret = MiniJSON.jsonDecode (data.ToString()) as Hashtable;
 		// Progress is hidden before the status check so every reply path clears it.
 		progress.SetActive (false);
-		if (!ret.ContainsKey("status"))
+		if (ret == null || !ret.ContainsKey("status"))
 		{
 			ok.isEnabled = true;
 			showAlert(Localization.instance.Get("loginfailbyserver"), null);
