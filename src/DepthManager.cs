@@ -72,7 +72,10 @@ public static class DepthManager
 
                 p.x = 0; p.y = 0;
                 p.z++;
-                maskLayer.transform.localPosition = p;
+                if (maskLayer != null)
+                {
+                    maskLayer.transform.localPosition = p;
+                }
 
                 if (i != l - 1)
                 {
@@ -83,13 +86,17 @@ public static class DepthManager
                     floatPanels[i].SetActive(true);
                 }
 
-                maskLayer.SetActive(!maskLayers[i]);
+                if (maskLayer != null)
+                {
+                    maskLayer.SetActive(!maskLayers[i]);
+                }
             }
             else
             {
                 // Unity reports destroyed panels as null, so they are dropped from both lists.
                 DEL_FLOAT(floatPanels[i]);
                 --i;
+                l = floatPanels.size;
             }
         }
 
