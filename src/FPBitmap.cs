@@ -36,12 +36,15 @@ public class FPBitmap : MonoBehaviour,BGIRequestResult{
 	public void requestSuccessedTexture(Texture texure, int requestTag){
 		urlId = -1;
         // Images narrower than 10 pixels count as failed. "&debug=g" is appended and the request
-        // retried, appending again on each retry.
+        // retried once; a second narrow image is not retried.
         if (texure.width < 10)
         {
             Debug.LogWarning(texure.width);
-            _imageUrl += "&debug=g";
-            replaceImage();
+            if (!_imageUrl.EndsWith("&debug=g"))
+            {
+                _imageUrl += "&debug=g";
+                replaceImage();
+            }
         }
         else
         {
