@@ -141,7 +141,7 @@ public class FPBuyManager2China : MonoBehaviour, BGIRequestResult
         // card_type carries the carrier type, or "null" when there is none. The server keys the
         // SMS section by that same value.
         String url = chinaShopUrl + "?sk=" + UserData.sessionKey + "&card_type=" + mobileType;
-        Debug.Log("china shop url = " + url);
+        Debug.Log("china shop url = " + chinaShopUrl + "?card_type=" + mobileType);
         BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, url, buyChinaItemTag);
     }
 
