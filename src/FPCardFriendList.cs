@@ -61,7 +61,7 @@ public class FPCardFrInfo : DependencyObject
     }
     public int friendsbonus
     {
-        get { return (int)GET("friendsbonus", null); }
+        get { return (int)GET("friendsbonus", 0); }
         set { SET("friendsbonus", value); }
     }
     public string fbid
