@@ -10,9 +10,15 @@ public class FPDownLoadPic : MonoBehaviour {
 	
 	public void downLoadStart(string url)
 	{
+		StartCoroutine(downLoadRoutine(url));
+	}
+
+	private System.Collections.IEnumerator downLoadRoutine(string url)
+	{
 	    Debug.LogWarning(url);
 
 		WWW www = new WWW(url);	
+		yield return www;
 		mTex = www.texture;
 		if(mTex != null)
 		{
