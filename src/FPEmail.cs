@@ -13,7 +13,7 @@ public class FPEmail : DependencyObject {
 		get{ 
 			// Each getter reads its key through GET with a fallback value, so the key string must
 			// match the one used in SET exactly.
-			return (string)GET("toid",0);
+			return (string)GET("toid","0");
 		}set{ 
 			SET("toid",value);
 		}
@@ -24,7 +24,7 @@ public class FPEmail : DependencyObject {
     /// </summary>
 	public string pid{
 		get{ 
-			return (string)GET("pid",0);
+			return (string)GET("pid","0");
 		}set{
 			SET("pid",value);
 		}
@@ -61,7 +61,7 @@ public class FPEmail : DependencyObject {
     /// </summary>
 	public string fromid{ 
 		get{ 
-			return (string)GET("fromid",0);
+			return (string)GET("fromid","0");
 		}set{ 
 			SET("fromid",value);
 		}
@@ -72,7 +72,7 @@ public class FPEmail : DependencyObject {
     /// </summary>
 	public string gender{ 
 		get{ 
-			return (string)GET("gender",'f');
+			return (string)GET("gender","f");
 		}set{ 
 			SET("gender",value);
 		}
@@ -83,7 +83,7 @@ public class FPEmail : DependencyObject {
     /// </summary>
 	public string golds{ 
 		get{ 
-			return (string)GET("golds",0);
+			return (string)GET("golds","0");
 		}set{ 
 			SET("golds",value);
 		}
@@ -94,7 +94,7 @@ public class FPEmail : DependencyObject {
     /// </summary>
 	public string sendtime{ 
 		get{ 
-			return (string)GET("sendtime",0);
+			return (string)GET("sendtime","0");
 		}set{ 
 			SET("sendtime",value);
 		}
@@ -105,7 +105,7 @@ public class FPEmail : DependencyObject {
     /// </summary>
 	public string readtime{ 
 		get{ 
-			return (string)GET("readtime",0);
+			return (string)GET("readtime","0");
 		}set{ 
 			SET("readtime",value);
 		}
@@ -116,7 +116,7 @@ public class FPEmail : DependencyObject {
     /// </summary>
 	public string dateline{ 
 		get{ 
-			return (string)GET("dateline",0);
+			return (string)GET("dateline","0");
 		}set{ 
 			SET("dateline",value);
 		}
@@ -127,7 +127,7 @@ public class FPEmail : DependencyObject {
     /// </summary>
 	public string state{ 
 		get{ 
-			return (string)GET("state",0);
+			return (string)GET("state","0");
 		}set{ 
 			SET("state",value);
 		}
