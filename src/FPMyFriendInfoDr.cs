@@ -41,6 +41,9 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
 
     public FPCardFrInfo _cardFriends;
 
+    // True when cardFriends was assigned after friend, so getUserInfo queries the card friend.
+    private bool _useCardFriends;
+
     /// <summary>
     /// The tags must stay distinct, because all three requests report to the same requestSuccessed
     /// and requestFail.
@@ -158,6 +161,7 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
         {
             this.gameObject.SetActive(true);
             this._friend = value;
+            this._useCardFriends = false;
             
             Debug.LogWarning(friend.golds);
     
@@ -176,6 +180,7 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
         {
             this.gameObject.SetActive(true);
             this._cardFriends = value;
+            this._useCardFriends = true;
 
             if (delFriendBtn)
             {
@@ -198,8 +203,8 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
             {
                 NikeName.GetComponent<UISysFontLabel>().Text = _cardFriends.nickname.ToString();
             }
-            // getUserInfo prefers _friend, so a _friend left over from an earlier assignment is
-            // queried instead of this card friend.
+            // getUserInfo queries this card friend, even if a _friend is left over from an earlier
+            // assignment.
             getUserInfo();
         }
     }
@@ -209,7 +214,7 @@ public class FPMyFriendInfoDr : MonoBehaviour,BGIRequestResult
         // The query is by username when it is known, otherwise by uid. At least one of _friend and
         // _cardFriends must be set.
         string url = string.Empty;
-        if (_friend != null)
+        if (_friend != null && !_useCardFriends)
         {
             //网络连接请求 
             if (_friend.username != null)
