@@ -116,6 +116,11 @@ public class FPOnLinePlayer : UnityEngine.MonoBehaviour {
 		}
 		UnityEngine.Object.DestroyImmediate(go);
 		sortOnlineItems.Remove(id);
+		int index = 0;
+		foreach (UnityEngine.GameObject item in (Befirend ? (IEnumerable<UnityEngine.GameObject>)OnlineFriend : sortOnlineItems.Values)) {
+			item.transform.localPosition = new UnityEngine.Vector3(0, index * itemHeight, 0);
+			index++;
+		}
 	}
 
 	void OnClick()
