@@ -3,7 +3,7 @@ using obtarix.framework.data;
 
 /// <summary>
 /// Offer data stored by key in a DependencyObject. The second GET argument is the default:
-/// String.Empty for symbol, paykey and productid, and 0 for the rest.
+/// String.Empty for symbol, paykey, productid, payway and name, and "0" for the rest.
 /// </summary>
 public class FPPayItem : DependencyObject
 {
@@ -13,43 +13,43 @@ public class FPPayItem : DependencyObject
 
     public String payway
     {
-        get { return (String)GET ("payway", 0); }
+        get { return (String)GET ("payway", String.Empty); }
         set { SET ("payway", value); }
     }
 
     public String omoney
     {
-        get { return (String)GET ("omoney", 0); }
+        get { return (String)GET ("omoney", "0"); }
         set { SET ("omoney", value); }
     }
 
     public String money
     {
-        get { return (String)GET ("money", 0); }
+        get { return (String)GET ("money", "0"); }
         set { SET ("money", value); }
     }
 
     public String golds
     {
-        get { return (String)GET ("golds", 0); }
+        get { return (String)GET ("golds", "0"); }
         set { SET ("golds", value); }
     }
 
     public String stones
     {
-        get { return (String)GET ("stones", 0); }
+        get { return (String)GET ("stones", "0"); }
         set { SET ("stones", value); }
     }
 
     public String bank
     {
-        get { return (String)GET ("bank", 0); }
+        get { return (String)GET ("bank", "0"); }
         set { SET ("bank", value); }
     }
 
     public String currency
     {
-        get { return (String)GET ("currency", 0); }
+        get { return (String)GET ("currency", "0"); }
         set { SET ("currency", value); }
     }
 
@@ -61,7 +61,7 @@ public class FPPayItem : DependencyObject
 
     public String name
     {
-        get { return (String)GET ("name", 0); }
+        get { return (String)GET ("name", String.Empty); }
         set { SET ("name", value); }
     }
 
@@ -82,13 +82,13 @@ public class FPPayItem : DependencyObject
     /// </summary>
     public String icon
     {
-        get { return (String)GET ("icon", 0); }
+        get { return (String)GET ("icon", "0"); }
         set { SET ("icon", value); }
     }
     // 显示提示信息
     public String purpose
     {
-        get { return (String)GET ("purpose", 0); }
+        get { return (String)GET ("purpose", "0"); }
         set { SET ("purpose", value); }
     }
 }
