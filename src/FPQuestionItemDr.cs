@@ -16,7 +16,7 @@ public class FPQuestionItemDr : MonoBehaviour {
         set { _MaxHeight = value; }
     }
 
-    void UpDate()
+    void Update()
     {
         MaxHeight = ContentLabel.transform.localScale.y;
     }
