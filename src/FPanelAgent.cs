@@ -374,7 +374,7 @@ public class FPanelAgent : MonoBehaviour, BGIRequestResult {
         array.Add(phoneInput.GetComponent<UIInput>().text.Length > 0 ? phoneInput.GetComponent<UIInput>().text : currAgent.Phone);//phone
         array.Add(infoInput.GetComponent<UIInput>().text.Length > 0 ? infoInput.GetComponent<UIInput>().text : currAgent.Info);//info
 
-        string logUrl = Configs.HttpServerUrl + "/main/saler.php?ac=modi" + "&gametype=" + Configs.GameType + "&params=" + MiniJSON.jsonEncode(array);
+        string logUrl = Configs.HttpServerUrl + "/main/saler.php?ac=modi" + "&gametype=" + Configs.GameType + "&params=" + Uri.EscapeDataString(MiniJSON.jsonEncode(array));
         // The logged URL leaves out the session key.
         string url = logUrl + "&sessionKey=" + UserData.sessionKey;
 		BGHttpRequest.newRequest(
