@@ -80,9 +80,9 @@ public class FPanelApplyAgent : MonoBehaviour, BGIRequestResult {
         string url = Configs.HttpServerUrl
             + "/main/saler.php?ac=aply&gametype="
             + Configs.GameType + "&agent=" + FPanelAgent.currPrefecture
-            + "&name=" + name.text + "&IDs=" + number.text + "&region=" + precture1.text
-            + "&state=" + precture2.text
-            + "&phone=" + phone.text + "&msnqq=" + qq.text;
+            + "&name=" + System.Uri.EscapeDataString(name.text) + "&IDs=" + System.Uri.EscapeDataString(number.text) + "&region=" + System.Uri.EscapeDataString(precture1.text)
+            + "&state=" + System.Uri.EscapeDataString(precture2.text)
+            + "&phone=" + System.Uri.EscapeDataString(phone.text) + "&msnqq=" + System.Uri.EscapeDataString(qq.text);
         Debug.Log(url);
         // The session key is appended after logging, so it never reaches the log.
         url += "&sk=" + UserData.sessionKey;
