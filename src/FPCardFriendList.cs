@@ -179,6 +179,8 @@ public class FPCardFriendRefresh : MonoBehaviour, BGIRequestResult
             return;
         // Removes the record from the shared data as well as from the shown items.
         FPanelData.MyCardFriends.Remove(delOne);
+        if (FPanelData.MySortedFriends != null)
+            FPanelData.MySortedFriends.Remove(delOne);
         foreach (GameObject g in prefabsList)
         {
             FPanelFriendItemValue value = g.GetComponent<FPanelFriendItemValue>();

@@ -100,6 +100,8 @@ public class FPanelFriendRefresh: UnityEngine.MonoBehaviour
 						return;
 
 				FPanelData.MyFriends.Remove(delOne);
+				if (FPanelData.MySortedFriends != null)
+						FPanelData.MySortedFriends.Remove(delOne);
 
 				foreach (UnityEngine.GameObject tgo in prefabsList) {
 						FPanelFriendItemValue tempInfo = tgo.GetComponent<FPanelFriendItemValue>();
