@@ -103,7 +103,9 @@ public class FloatChatLine : MonoBehaviour {
 	}
 	
 	void OnClick() {
-		if(msg.type == 0 && msg.fromid == GardeVio.PelteNo.HallInfo.instance.player.uid) {
+		if(msg == null) {
+			// plain text line carries no sender info
+		} else if(msg.type == 0 && msg.fromid == GardeVio.PelteNo.HallInfo.instance.player.uid) {
 			GameIPHONEPlayerInfoPanel.newUserInfo(msg.toname, 0);
 		}else{
 			GameIPHONEPlayerInfoPanel.newUserInfo(msg.fromname, 0);
