@@ -117,7 +117,7 @@ public class FriendListPanel : MonoBehaviour
 		firstY = h / 2;
 		// Shifts by whole rows, rounded. With itemH 30, a move of 14 leaves the index alone and 16
 		// moves it one row.
-		startIndex += Mathf.RoundToInt(moveSpeed / itemH);
+		startIndex = Mathf.Clamp(startIndex + Mathf.RoundToInt(moveSpeed / itemH), 0, Mathf.Max(0, infos.size - 1));
 		if(Mathf.Abs(moveSpeed) >= 1f)
 		{
 			for(int i = 0; i < items.size; i++)
@@ -155,6 +155,7 @@ public class FriendListPanel : MonoBehaviour
 			{
 				if(i-startIndex<items.size)
 				{
+					removes.Add(items[i-startIndex]);
 					items.RemoveAt(i-startIndex);
 				}
 			}
@@ -184,7 +185,7 @@ public class FriendListPanel : MonoBehaviour
 		//清理内存
 		for (int i = 0;i< removes.size;i++ )
 		{
-			Destroy(removes[i]);
+			Destroy(removes[i].gameObject);
 		}
 		removes.Clear();
 	} 
@@ -219,7 +220,7 @@ public class FriendListPanel : MonoBehaviour
 			// Both are cut to whole values, so each step moves the list by a whole number of
 			// units.
 			idealYaw = ( int )( idealYaw );
-			yaw = ( int )Mathf.Lerp( yaw, idealYaw, Time.deltaTime * smoothOrbitSpeed );
+			yaw = Mathf.MoveTowards( yaw, idealYaw, Mathf.Max( 1f, ( int )( Mathf.Abs( idealYaw - yaw ) * Time.deltaTime * smoothOrbitSpeed ) ) );
 			 	 
 		} else {
 			yaw = idealYaw; 
