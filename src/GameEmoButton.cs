@@ -24,7 +24,8 @@ public class GameEmoButton : MonoBehaviour
 
     void OnClick() 
     {
-        clicked(index);
+        if (clicked != null)
+            clicked(index);
     }
 
     public void toDark()
