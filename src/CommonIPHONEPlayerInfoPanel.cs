@@ -31,6 +31,11 @@ public class CommonIPHONEPlayerInfoPanel : MonoBehaviour, BGIRequestResult
 		// Mail and chat read nickname and uid from insance, so they need this reply first.
 		insance._nickname = info["nickname"].ToString();
         insance._uid = int.Parse(info["uid"].ToString());
+        if (insance._username == null && info["username"] != null)
+        {
+            insance._username = info["username"].ToString();
+            BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.IMAGE, Configs.HttpServerAvatarUrl + _username, 1, 20f, false, false);
+        }
 		String mLevel = info["level"].ToString();
 		long m_exps = long.Parse(info["exps"].ToString());
 		if(FPanelData.LevelsList!=null)
@@ -168,8 +173,10 @@ public class CommonIPHONEPlayerInfoPanel : MonoBehaviour, BGIRequestResult
 			itemButton5.GetComponent<GameIPHONEPayItemButton>().changeToDark();
 			itemButton6.GetComponent<GameIPHONEPayItemButton>().changeToDark();
 		}
+		if (_username != null) {
 		BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.IMAGE, Configs.HttpServerAvatarUrl + _username, 1, 20f, false, false);
 		print("头像地址:"+Configs.HttpServerAvatarUrl + _username);
+		}
 		// Looks the player up by username when one was given, otherwise by uid.
 		if(_username != null)
 		{

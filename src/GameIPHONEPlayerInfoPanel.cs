@@ -64,6 +64,11 @@ public class GameIPHONEPlayerInfoPanel : MonoBehaviour,BGIRequestResult {
 		}
 		insance._nickname = hash["nickname"].ToString();
 		insance._uid = int.Parse(hash["uid"].ToString());
+		if(insance._username == null && hash["username"] != null)
+		{
+			insance._username = hash["username"].ToString();
+			BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.IMAGE, Configs.HttpServerAvatarUrl+_username, 1, 20, false,false);
+		}
 		
 		//计算经验值
 		string level = hash["level"].ToString();
@@ -205,8 +210,10 @@ public class GameIPHONEPlayerInfoPanel : MonoBehaviour,BGIRequestResult {
         }
 
         
+		if (_username != null) {
 		BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.IMAGE, Configs.HttpServerAvatarUrl+_username, 1, 20, false,false);
         print("头像地址:" + Configs.HttpServerAvatarUrl + _username);
+		}
         // Looks the user up by username when set, otherwise by uid.
         if (_username != null) {
             if (FPanelData.isMyFriend(_username)) {

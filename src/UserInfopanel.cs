@@ -40,6 +40,11 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult
 		BGTools.FindChild(gameObject,"PlayerNameLabel").GetComponent<SysFontText>().Text= tempT ["nickname"].ToString();
 		insance._nickname = tempT ["nickname"].ToString();
 		insance._uid = int.Parse(tempT ["uid"].ToString());
+		if(insance._username == null && tempT["username"] != null)
+		{
+			insance._username = tempT["username"].ToString();
+			BGHttpRequest.newRequest(this,BGHttpRequest.RequestType.IMAGE,Configs.HttpServerAvatarUrl+_username,1,20);
+		}
 		string level = tempT["level"].ToString();
 		
 		long exps= long.Parse(tempT ["exps"].ToString());
@@ -145,9 +150,12 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult
 			addFriend.gameObject.SetActive(false);
 		}
 		
+		if(_username!=null)
+		{
 		BGHttpRequest.newRequest(this,BGHttpRequest.RequestType.IMAGE,Configs.HttpServerAvatarUrl+_username,1,20);
 		
 		print("头像地址:"+Configs.HttpServerAvatarUrl+_username);
+		}
 		// A username takes priority. The uid path serves panels opened through the int overload.
 		if(_username!=null)
 		{
