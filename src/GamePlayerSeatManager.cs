@@ -377,7 +377,7 @@ public class GamePlayerSeatManager : MonoBehaviour {
 	public void handleItemUse(string fromname, string toname, int itemIndex, long addGold, int addCharms) {
 		GameObject tempGameObject = (GameObject)Instantiate(GameItemAnimationPerfab,new Vector3(0,0,0),Quaternion.identity);
 		tempGameObject.transform.parent = tablePanel.transform;
-		tempGameObject.transform.parent.localScale = Vector3.one;
+		tempGameObject.transform.localScale = Vector3.one;
 		//如果是房外玩家使用则另外处理
 		if(GamePlayerData.GetInstance().getPlayer(fromname).pos == -1) {
 			tempGameObject.transform.localPosition = new Vector3(300,-290,0);
@@ -486,14 +486,16 @@ public class GamePlayerSeatManager : MonoBehaviour {
 			GameObject tempGameObject = (GameObject)Instantiate(GameItemAnimationPerfab,new Vector3(0,0,0),Quaternion.identity);
 			tempGameObject.transform.parent = tablePanel.transform;
 			tempGameObject.transform.localScale = Vector3.one;
-			tempGameObject.transform.localPosition = (Vector3)seatPosArray[GamePlayerData.GetInstance().getPlayer(fromName).pos];
+			if(GamePlayerData.GetInstance().getPlayer(fromName).pos != -1) {
+				tempGameObject.transform.localPosition = (Vector3)seatPosArray[GamePlayerData.GetInstance().getPlayer(fromName).pos];
+			}
 			//修改Atlas有此需求时使用...
 			tempGameObject.GetComponent<UISprite>().MakePixelPerfect();
 			//如果是房外玩家使用则另外处理
 			if(GamePlayerData.GetInstance().getPlayer(fromName).pos == -1 || GamePlayerData.GetInstance().getPlayer(toName).pos == -1) {
-				// This is a return, not a continue, so later names in toList get no animation and
-				// no coin or charm update.
-				return;
+				// The object is removed and the loop goes on with the later names in toList.
+				Destroy(tempGameObject);
+				continue;
 			} else {
 				tempGameObject.GetComponent<GameItemAnimation>().startAnimation(itemIndex, (Vector3)seatPosArray[GamePlayerData.GetInstance().getPlayer(fromName).pos], (Vector3)seatPosArray[GamePlayerData.GetInstance().getPlayer(toName).pos]);
 			}
