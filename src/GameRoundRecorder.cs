@@ -577,7 +577,10 @@ public class GameRoundRecorder : MonoBehaviour
         this.cleanAllData();
         bankerTotal = 0;
         this.bankerScoreLabel.GetComponent<UILabel>().text = "$" + NumberUtil.formatAddDou(this.bankerTotal.ToString());
-        this.partBankerLabel.GetComponent<UILabel>().text = "$" + NumberUtil.formatLongNumber(GameBePartBtn.onlyOne.GetChips().ToString(), 7);
+        if (partBankerLabel != null)
+        {
+            this.partBankerLabel.GetComponent<UILabel>().text = "$" + NumberUtil.formatLongNumber(GameBePartBtn.onlyOne.GetChips().ToString(), 7);
+        }
         this.bankerWinCountLabel.GetComponent<UILabel>().text = string.Empty + 0;
     }
 }
