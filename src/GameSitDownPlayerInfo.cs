@@ -114,11 +114,16 @@ public class GameSitDownPlayerInfo : MonoBehaviour, BGIRequestResult {
 	}
 
 	/// <summary>
-	/// Any failure starts a new avatar request immediately, with no retry count.
+	/// The first failure starts one new avatar request immediately; later failures are not retried.
 	/// </summary>
 	void BGIRequestResult.requestFail(int requestTag) {
-		startDownloadHeadImage();
+		if (!headImageRetried) {
+			headImageRetried = true;
+			startDownloadHeadImage();
+		}
 	}
+
+	private bool headImageRetried = false;
 
 	void BGIRequestResult.requestSuccessedTexture(Texture texure, int requestTag) {
 		// Every successful download adds a new UITexture widget at depth 101. It fades in from
