@@ -23,7 +23,7 @@ namespace GardeVio.PelteNo
 		}
 		
 		public String id {
-			get { return ((String)GET("id", 0)); }
+			get { return ((String)GET("id", String.Empty)); }
 			set { SET("id", value); }
 		}
 		
