@@ -236,10 +236,14 @@ public class ExternalInterface : MonoBehaviour
 		// The whole table is sent as one JSON string in a single argument.
 		object[] args = {MiniJsonExtensions.toJson(dic)};
 		
-		AndroidJavaClass externClass =  new AndroidJavaClass ("com.gardevio.tools.ExternalCall");
-		if (externClass != null)
-		{
-			externClass.CallStatic("setJPushAliasAndTags",args);
+		// A failed Java call is swallowed, as the other bridge calls do.
+		try {
+			AndroidJavaClass externClass =  new AndroidJavaClass ("com.gardevio.tools.ExternalCall");
+			if (externClass != null)
+			{
+				externClass.CallStatic("setJPushAliasAndTags",args);
+			}
+		} catch (Exception) {
 		}
 	}
 

@@ -91,7 +91,11 @@ public class LoginSceneManager : MonoBehaviour,BGIRequestResult {
 			Debuger.log("Get Server XML Successed!");
 			try{
 				handleServerXML(responeStr);
-			}catch(Exception){
+			}catch(Exception e){
+				Debuger.log("Handle Server XML Fail!" + e);
+				loadingVisible = false;
+				Global.goToLogin();
+				return;
 			}
 
 
