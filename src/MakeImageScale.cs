@@ -204,6 +204,12 @@ public class MakeImageScale : MonoBehaviour
 					{
                         temp.y = temp.y / temp.x * MaxSize.x;
 						temp.x = MaxSize.x;
+
+                        if (SetCollider && GetComponent<BoxCollider>() != null)
+                        {
+                            temp.x = temp.x / transform.localScale.x;
+                            temp.y = temp.y / transform.localScale.y;
+                        }
 					}
 					break;
 				}
