@@ -24,7 +24,7 @@ public class NRoomInfo : NDataObject
 	}
 	public uint onlinenum
 {
-		get { return (uint)GET("onlinenum", 0); }
+		get { return System.Convert.ToUInt32(GET("onlinenum", 0)); }
 		set { SET("onlinenum", value); }		
 	}
 	
