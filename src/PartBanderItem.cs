@@ -12,14 +12,18 @@ public class PartBanderItem : MonoBehaviour, BGIRequestResult {
 
     string username;
     UITexture ut;
+    bool retried;
 
     void BGIRequestResult.requestSuccessed(string responeStr, int requestTag) {
 
     }
 
     void BGIRequestResult.requestFail(int requestTag) {
-        // A failed avatar download is requested again at once with the same URL.
-        freshDownloadHeadImage();
+        // A failed avatar download is requested again once with the same URL.
+        if (!retried) {
+            retried = true;
+            freshDownloadHeadImage();
+        }
     }
 
     void BGIRequestResult.requestSuccessedTexture(Texture texure, int requestTag) {
@@ -50,6 +54,7 @@ public class PartBanderItem : MonoBehaviour, BGIRequestResult {
         chipsLabel.GetComponent<UILabel>().text = NumberUtil.formatAddDou(chips.ToString()) + Localization.instance.Get("chip");
         vipSprite.SetActive(vip);
         this.username = username;
+        retried = false;
         freshDownloadHeadImage();
     }
 
