@@ -103,9 +103,8 @@ public class PartBanderSelectChips : MonoBehaviour {
 
     public void OnClickApply() {
         if (slider.activeSelf) {
-            // The amount is read from the slider again, mapping 0..1 to minPartChip..golds, e.g.
-            // min 100,000, golds 1,100,000 and 0.5 give 600,000.
-            long currChips = (long)(HallInfo.instance.currentRoomInfo.minPartChip + (HallInfo.instance.player.golds - HallInfo.instance.currentRoomInfo.minPartChip) * slider.GetComponent<UISlider>().sliderValue);
+            // The amount sent is the one shown, as chosen by the slider or the +/- buttons.
+            long currChips = this.currChips;
             // The request is refused if the amount exceeds golds minus four times what is bet at
             // the table (Pai Gow's myAreaTotalCoins[4], Baccarat's [5]), e.g. 1,000,000 - 4 × 50,000
             // allows up to 800,000.
