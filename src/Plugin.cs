@@ -25,8 +25,16 @@ internal static class FacebookPlugin
 	{
 		Debuger.log(loginJsonStr);
 
+		if (string.IsNullOrEmpty(loginJsonStr))
+		{
+			return ;
+		}
 		Hashtable msg = MiniJSON.jsonDecode(loginJsonStr) as Hashtable;
-		string status = msg["status"].ToString();
+		if (msg == null)
+		{
+			return ;
+		}
+		string status = Convert.ToString(msg["status"]);
 		// Only a reply that carries "token" starts the server login. Any other reply leaves the
 		// stored token as it was.
 		if (msg.Contains("token"))
@@ -66,7 +74,7 @@ internal static class SinaWeiboPlugin
 		Hashtable msg = MiniJSON.jsonDecode(loginJsonStr) as Hashtable;
 		if (msg.Contains("token"))
 		{
-			string status = msg["status"].ToString();
+			string status = Convert.ToString(msg["status"]);
 			token = msg["token"].ToString();
 		
 			LoginSceneManager.onlyone.sinaWeiboHttpLogin(token);
@@ -119,7 +127,7 @@ internal static class TencentWeiboPlugin
 		Hashtable msg = MiniJSON.jsonDecode(loginJsonStr) as Hashtable;
 		if (msg.Contains("token"))
 		{
-			string status = msg["status"].ToString();
+			string status = Convert.ToString(msg["status"]);
 
 			token = msg["token"].ToString();
 			
