@@ -236,7 +236,12 @@ public class SocketHandler : MonoBehaviour, BGISocket
 
     void OnDestroy()
     {
+        SocketHandler registered = onlyone;
         this.disconnect();
+        if (registered != this)
+        {
+            onlyone = registered;
+        }
     }
 
     public void postMsgData()
@@ -298,7 +303,7 @@ public class SocketHandler : MonoBehaviour, BGISocket
         }
         // Messages starting with "_pong" reset the timeout count and are never passed to
         // OnReceive.
-        String resHead = resStr.Substring(0, 5);
+        String resHead = resStr.Length >= 5 ? resStr.Substring(0, 5) : resStr;
         if (resHead != null && resHead.Equals("_pong"))
         {
             print("##########" + resStr);
@@ -311,6 +316,7 @@ public class SocketHandler : MonoBehaviour, BGISocket
         print("" + resStr);
         if (resStr.Length <= 9)
         {
+            popMsgData();
             return;
         }
         var head = 0;
@@ -324,6 +330,7 @@ public class SocketHandler : MonoBehaviour, BGISocket
         {
             Debuger.log("read head error");
             Debuger.log(e.ToString());
+            popMsgData();
             return;
         }
         if (this.OnReceive != null)
