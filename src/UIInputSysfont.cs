@@ -17,7 +17,7 @@ public class UIInputSysfont: UIInput
 
             mText = value;
 
-            if (label != null)
+            if (syslabel != null)
             {
                 if (string.IsNullOrEmpty(value)) value = mDefaultText;
                 syslabel.Text = (selected ? value + caratChar : value);
