@@ -58,7 +58,7 @@ public class CommonIPHONEPlayerInfoPanel : MonoBehaviour, BGIRequestResult
 		int nothers = nrounds-nloses;
 		this.winLabel.text = NumberUtil.formatAddDou(info["wins"].ToString());
 		this.loseLabel.text = string.Empty+nothers;
-		this.winPLabel.text= ((float)nloses/(float)nrounds*100).ToString("0.00")+"%";
+		this.winPLabel.text= (nrounds>0?(float)nloses/(float)nrounds*100:0f).ToString("0.00")+"%";
 		this.bossLabel.text =  NumberUtil.formatAddDou(info["bosses"].ToString()); 
 		this.maxGoldLabel.text = NumberUtil.formatAddDou(info["maxgolds"].ToString());
 		int isvip = System.Convert.ToInt32(info["vip"]);
@@ -427,16 +427,18 @@ public class CommonIPHONEPlayerInfoPanel : MonoBehaviour, BGIRequestResult
     public string _nickname = null;
     /// <summary>
     /// Fields set after createPanel still reach Start, which Unity calls later than the Awake run
-    /// inside Instantiate. If a panel already exists, it is reused and its fields overwritten.
+    /// inside Instantiate. If a panel already exists, it is closed first.
     /// </summary>
     public static void newUserInfo(int uid, long nowGolds = 0)
     {
+        if (insance != null) insance.OnPress(true);
         createPanel();
         insance._uid = uid;
         insance._addGolds = nowGolds;
     }
     public static void newUserInfo(string username,long nowGolds = 0)
     {
+        if (insance != null) insance.OnPress(true);
         createPanel();
         insance._username = username;
         insance._addGolds = nowGolds;

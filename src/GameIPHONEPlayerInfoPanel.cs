@@ -391,12 +391,14 @@ public class GameIPHONEPlayerInfoPanel : MonoBehaviour,BGIRequestResult {
 	/// null. nowGolds 0 keeps the server value.
 	/// </summary>
 	public static void newUserInfo(int uid,long nowGolds =0){
+		if(insance!=null) insance.OnPress(true);
 		createPanel();
 		insance._uid = uid;
 		insance._addGolds = nowGolds;
 	}
 	
 	public static void newUserInfo(string username,long nowGolds =0){
+		if(insance!=null) insance.OnPress(true);
 		createPanel();
 		insance._username = username;
 		insance._addGolds = nowGolds;
@@ -415,7 +417,7 @@ public class GameIPHONEPlayerInfoPanel : MonoBehaviour,BGIRequestResult {
 	}
 		
 	/// <summary>
-	/// Returns the open panel if there is one, so a second newUserInfo overwrites its identity.
+	/// Returns the open panel if there is one; newUserInfo closes an open panel first.
 	/// </summary>
 	private static GameIPHONEPlayerInfoPanel createPanel(){
 		if(insance!=null)return insance;

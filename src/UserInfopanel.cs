@@ -71,7 +71,7 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult
 		
 		loseLabel.Text=winp+"";
 		
-		winPLabel.Text= ((float)losed/(float)rounds*100).ToString("0.00")+"%";
+		winPLabel.Text= (rounds>0?(float)losed/(float)rounds*100:0f).ToString("0.00")+"%";
 		
 		bossLabel.Text= NumberUtil.formatAddDou(tempT ["bosses"].ToString());
 		
@@ -277,11 +277,12 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult
 	public static UserInfoPanel insance=null;
 	
 	/// <summary>
-	/// If a panel is already open, createPanel returns it, so this call changes the user it shows.
+	/// If a panel is already open, it is closed first and a new one shows this user.
 	/// The fields are set before Start reads them.
 	/// </summary>
 	static public void  newUserInfo(int uid,long nowGolds=0)
 	{
+		if(insance!=null) insance.OnPress(true);
 		createPanel();
 		insance._uid = uid;
 		insance._addGolds = nowGolds;
@@ -289,6 +290,7 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult
 	
 	static public void  newUserInfo(string username,long nowGolds=0)
 	{
+		if(insance!=null) insance.OnPress(true);
 		createPanel();
 		insance._username = username;
 		insance._addGolds = nowGolds;
@@ -343,12 +345,14 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult
 				insance.transform.parent=LoginSceneManager.rootPanel.transform;
 				sre = new Vector3(UICamera.lastTouchPosition.x-Screen.width/2,UICamera.lastTouchPosition.y-Screen.height/2,-100);
 				tre =new Vector3(0,0,-100);
-			}
+			}else
+			{
 			insance.transform.parent=GameObject.Find("TablePanel").transform;
 			// Takes the TablePanel layer so the camera that draws that panel also draws this one.
 			NGUITools.SetLayer( insance.gameObject , insance.transform.parent.gameObject.layer );
 			sre =new Vector3(UICamera.lastTouchPosition.x-Screen.width/2,UICamera.lastTouchPosition.y-Screen.height/2,60);
 			tre =new Vector3(0,-30,50);
+			}
 			
 		}else
 		{
