@@ -72,8 +72,9 @@ public class newcoverflow : MonoBehaviour {
 			yield return 1;
 		}
 
-		// currentIndex starts at -1, so this first call does not return early and lays out every
+		// currentIndex is reset to -1, so this first call does not return early and lays out every
 		// table around the first one.
+		currentIndex = -1;
 		moveSlider(0);
 
 	}
