@@ -239,6 +239,24 @@ public class BaccaratTableTests
 			t.Send(12369, "{'result':0,'username':'bob','nickname':'bob','nCoins':'80000','nLevel':2}");
 			World.RunUntil(() => GameObject.Find("BankerCellbob") != null);
 			Assert.Equal(NumberUtil.formatLongNumber("80000", 0), BGTools.FindChild(GameObject.Find("BankerCellbob"), "coinLabel").GetComponent<UILabel>().text);
+			// A banker who has not played here, with more golds than an int holds, takes the bank.
+			t.Send(134230043, "{'type':1,'btype':1,'username':'rich','nCoins':'3000000000','nPos':0,'nVip':0,'nickname':'rich','nLevel':2}");
+			World.RunUntil(() => BaccaratPlayerData.GetInstance().bankerPlayer != null);
+			Assert.Equal(3000000000L, BaccaratPlayerData.GetInstance().bankerPlayer.golds);
+			TableScene.NoExceptions();
+		}
+	}
+
+	[Fact]
+	public void JoiningDuringTheDealShowsTheCardsWithTheirFinalPoints()
+	{
+		TableScene.SignIn();
+		TableScene.Baccarat();
+		using (FakeTable t = TableScene.Join("211-01", Room("[]"), TableScene.Rec(UserData.username, 5, 200000))) {
+			// The player's 3 and 2 make 5 and his third card, an ace, 6; the banker stands on 9.
+			t.Send(134230042, "{'roomState':4,'totalTime':15,'costTime':3,'cardArr':[['a3','b2','c1'],['c8','d1']],'pointArr':[5,6,9,9],'bottomPourArr':[[],[],[],[],[]]}");
+			World.RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(BaccaratPoint)).Length == 2);
+			Assert.Equal(new[] { "BJL_point6", "BJL_point9" }, UnityEngine.Object.FindObjectsOfType(typeof(BaccaratPoint)).Select(p => ((BaccaratPoint)p).GetComponent<UISprite>().spriteName).OrderBy(n => n));
 			TableScene.NoExceptions();
 		}
 	}

@@ -210,10 +210,13 @@ public class PaiGowTableTests
 		Engine.Step();
 		PartBanderSelectChips chooser = UnityEngine.Object.FindObjectOfType<PartBanderSelectChips>();
 		UICamera.Click(chooser.addBtn);
+		string shown = chooser.chipsLabel.GetComponent<UILabel>().text;
 		UICamera.Click(chooser.btnLabel.transform.parent.gameObject);
 		World.RunUntil(() => part.Statue == 1);
 		long share = part.GetChipsByUid(HallInfo.instance.player.uid);
-		Assert.InRange(share, 110000, 120000);
+		// The share sent is the amount the chooser showed.
+		Assert.Equal(110000, share);
+		Assert.Equal(shown, Localization.instance.Get("part_label_chuci") + NumberUtil.formatAddDou(share.ToString()));
 
 		// The list shows my share; "leave" sends 05UNPT and the stand-in takes me out.
 		UICamera.Click(part.gameObject);

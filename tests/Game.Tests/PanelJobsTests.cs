@@ -90,16 +90,34 @@ public class PanelJobsTests : HallTestBase
 	[Fact]
 	public void TheWorldRankOpensAPlayersDetail()
 	{
-		LoginAsGuest();
+		User friend = null;
+		LoginAs(u => { friend = Store.NewGuest(); friend.Golds = 123456; u.Friends.Add(friend.Uid); friend.Friends.Add(u.Uid); });
 		Open("FriendsButton");
 		Click("LevelRank");
-		FPanelFriendItemValue row = Rows<FPanelFriendItemValue>("RankList")[0];
+		FPanelFriendItemValue row = Rows<FPanelFriendItemValue>("RankList").First(r => r.Label.text != friend.Nickname);
 		Assert.StartsWith("Guest", row.Label.text);
 		Assert.True(UICamera.Click(row.gameObject));
 		FPMyFriendInfoDr detail = Object.FindObjectOfType<FPMyFriendInfoDr>();
 		World.RunUntil(() => detail.Slv.GetComponent<UISysFontLabel>().Text != "");
 		Assert.Equal(row.Label.text, detail.NikeName.GetComponent<UISysFontLabel>().Text);
+
+		// A friend's row after it: the detail asks for the friend, not the player shown before.
+		Click("MyFriendsTab");
+		Assert.True(UICamera.Click(Rows<FPanelFriendItemValue>("MyFriendList").Single().gameObject));
+		detail.Slv.GetComponent<UISysFontLabel>().Text = "";
+		World.RunUntil(() => detail.Slv.GetComponent<UISysFontLabel>().Text != "");
+		Assert.Equal("123456", detail.Golds.GetComponent<UISysFontLabel>().Text);
 		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void MyHeadOpensMyCardWithNoRoundsPlayedYet()
+	{
+		LoginAsGuest();
+		Click("Playerhead");
+		UserInfoPanel card = Object.FindObjectOfType<UserInfoPanel>();
+		World.RunUntil(() => card.winPLabel.Text != "");
+		Assert.Equal("0.00%", card.winPLabel.Text);
 	}
 
 	[Fact]
@@ -184,15 +202,15 @@ public class PanelJobsTests : HallTestBase
 		Open("AgentButton");
 		World.RunUntil(() => Rows<FPanelAgenttem>("AgentList").Any(r => r.name.GetComponent<UISysFontLabel>().Text == agent.Nickname));
 		Open("Apply");
-		Type("InputName", "Lucky");
+		Type("InputName", "Lucky & Co");
 		Type("InputRegion", "North");
 		Type("InputState", "Capital");
-		Type("InputPhone", "555");
+		Type("InputPhone", "+1 555");
 		Click("ButtonApply");
 		World.RunUntil(() => AlertText() == Localization.instance.Get("agent_apply_success"));
 		Assert.Null(GameObject.Find("FPanelApplyAgent(Clone)"));
 		User me = Store.FindByUid(HallInfo.instance.player.uid);
-		Assert.Equal(new[] { "Lucky", "North Capital", "555" }, new[] { me.AgentName, me.AgentRegion, me.AgentPhone });
+		Assert.Equal(new[] { "Lucky & Co", "North Capital", "+1 555" }, new[] { me.AgentName, me.AgentRegion, me.AgentPhone });
 	}
 
 	[Fact]
