@@ -294,6 +294,12 @@ public class PaiGowTableTests
 			UICamera.Click(pay);
 			t.Expect("02PROP3|bob");
 			Assert.False(bob.interact0.activeSelf);
+			// With the chat widened, the table stays shrunk while the item flies to bob.
+			UICamera.Click(GameObject.Find("ChatDetailButton"));
+			Engine.Run(0.6f);
+			t.Send(12381, "{'fromname':'" + UserData.username + "','toname':'bob','nPid':3,'nBonusChips':0,'nBonusCharms':1}");
+			World.RunUntil(() => UnityEngine.Object.FindObjectOfType<GameItemAnimation>() != null);
+			Assert.Equal(new Vector3(0.82f, 0.82f, 0.82f), GameObject.Find("TablePanel").transform.localScale);
 		}
 
 		// On a phone the seat's touch area opens the player's card (a user of the stand-in), whose item 3 goes to him.
