@@ -5,7 +5,7 @@ using GardeVio.PelteNo;
 using UnityEngine;
 using Xunit;
 
-// The Baccarat table (JOBS 2.6) through BaccaratGameSceneManager and its sibling managers, fed by
+// The Baccarat table through BaccaratGameSceneManager and its sibling managers, fed by
 // the server stand-in or by a scripted table socket.
 public class BaccaratTableTests
 {

@@ -113,7 +113,7 @@ public abstract class HallTestBase : IDisposable
 
 }
 
-// The login and hall jobs (JOBS.md 2.1-2.3).
+// The login and hall jobs.
 public class HallJobsTests : HallTestBase
 {
 	[Fact]
@@ -300,7 +300,7 @@ public class HallJobsTests : HallTestBase
 	}
 }
 
-// The rules under the login (issue 4 classes).
+// The rules under the login.
 public class LoginRulesTests
 {
 	[Fact]
@@ -335,7 +335,7 @@ public class LoginRulesTests
 	}
 }
 
-// Issue 14: the hall's start, the phone's card and chat, the notice board, the login screen.
+// The hall's start, the phone's card and chat, the notice board, the login screen.
 public class HallStartAndChatTests : HallTestBase
 {
 	[Fact]

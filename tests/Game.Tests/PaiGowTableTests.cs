@@ -11,7 +11,7 @@ using GardeVio.PelteNo;
 using UnityEngine;
 using Xunit;
 
-// The Pai Gow table (JOBS 2.5) through GameSceneManager and its sibling managers, fed by the
+// The Pai Gow table through GameSceneManager and its sibling managers, fed by the
 // server stand-in or by a scripted table socket.
 public class PaiGowTableTests
 {

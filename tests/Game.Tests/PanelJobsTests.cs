@@ -4,7 +4,7 @@ using GardeVio.PelteNo;
 using UnityEngine;
 using Xunit;
 
-// The function panels' jobs (JOBS.md 2.4), opened from the hall's buttons; the panels are the
+// The function panels' jobs, opened from the hall's buttons; the panels are the
 // program's own (host/Panels.cs).
 public class PanelJobsTests : HallTestBase
 {

@@ -9,7 +9,7 @@ using GardeVio.PelteNo;
 using UnityEngine;
 using Xunit;
 
-// What the server stand-in pushes by itself (issue 17): jackpot, lamp award, coin update, room
+// What the server stand-in pushes by itself: jackpot, lamp award, coin update, room
 // busy, chat results, operator lines; each from the program's start through the hall.
 public class ServerPushTests : HallTestBase
 {
