@@ -431,14 +431,12 @@ public class CommonIPHONEPlayerInfoPanel : MonoBehaviour, BGIRequestResult
     /// </summary>
     public static void newUserInfo(int uid, long nowGolds = 0)
     {
-        if (insance != null) insance.OnPress(true);
         createPanel();
         insance._uid = uid;
         insance._addGolds = nowGolds;
     }
     public static void newUserInfo(string username,long nowGolds = 0)
     {
-        if (insance != null) insance.OnPress(true);
         createPanel();
         insance._username = username;
         insance._addGolds = nowGolds;
@@ -459,7 +457,7 @@ public class CommonIPHONEPlayerInfoPanel : MonoBehaviour, BGIRequestResult
     {
         if (insance != null)
         {
-            return insance;
+            insance.OnPress(true);
         }
 
         // The prefab loads once and stays cached in the static field.

@@ -391,14 +391,12 @@ public class GameIPHONEPlayerInfoPanel : MonoBehaviour,BGIRequestResult {
 	/// null. nowGolds 0 keeps the server value.
 	/// </summary>
 	public static void newUserInfo(int uid,long nowGolds =0){
-		if(insance!=null) insance.OnPress(true);
 		createPanel();
 		insance._uid = uid;
 		insance._addGolds = nowGolds;
 	}
 	
 	public static void newUserInfo(string username,long nowGolds =0){
-		if(insance!=null) insance.OnPress(true);
 		createPanel();
 		insance._username = username;
 		insance._addGolds = nowGolds;
@@ -417,10 +415,10 @@ public class GameIPHONEPlayerInfoPanel : MonoBehaviour,BGIRequestResult {
 	}
 		
 	/// <summary>
-	/// Returns the open panel if there is one; newUserInfo closes an open panel first.
+	/// Closes the open panel if there is one, then builds a new one.
 	/// </summary>
 	private static GameIPHONEPlayerInfoPanel createPanel(){
-		if(insance!=null)return insance;
+		if(insance!=null)insance.OnPress(true);
 		if(userinfopanelres==null)
 			userinfopanelres = Resources.Load("GameIPHONEPlayerInfo")as GameObject;
 

@@ -282,7 +282,6 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult
 	/// </summary>
 	static public void  newUserInfo(int uid,long nowGolds=0)
 	{
-		if(insance!=null) insance.OnPress(true);
 		createPanel();
 		insance._uid = uid;
 		insance._addGolds = nowGolds;
@@ -290,7 +289,6 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult
 	
 	static public void  newUserInfo(string username,long nowGolds=0)
 	{
-		if(insance!=null) insance.OnPress(true);
 		createPanel();
 		insance._username = username;
 		insance._addGolds = nowGolds;
@@ -326,7 +324,7 @@ public class UserInfoPanel : MonoBehaviour,BGIRequestResult
 		
 		if(insance!=null)
 		{
-			return insance;
+			insance.OnPress(true);
 		}
 		if(userinfopanelres == null)
 		{
