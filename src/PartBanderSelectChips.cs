@@ -103,8 +103,7 @@ public class PartBanderSelectChips : MonoBehaviour {
 
     public void OnClickApply() {
         if (slider.activeSelf) {
-            // The amount sent is the one shown, as chosen by the slider or the +/- buttons.
-            long currChips = this.currChips;
+            // The amount sent is the one shown, currChips, as chosen by the slider or the +/- buttons.
             // The request is refused if the amount exceeds golds minus four times what is bet at
             // the table (Pai Gow's myAreaTotalCoins[4], Baccarat's [5]), e.g. 1,000,000 - 4 × 50,000
             // allows up to 800,000.
