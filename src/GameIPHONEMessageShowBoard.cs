@@ -17,6 +17,8 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
     public static ArrayList messageArray = new ArrayList();
     public static GameObject parentObj = null;
     public bool isShowing = false;
+    /// <summary>Set once the banner slides out; it takes no more messages.</summary>
+    public bool isMovingOut = false;
     public ShowDone showDone;
     public delegate void ShowDone();
     
@@ -94,10 +96,12 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
     public void getMessageShow()
     {
         // The queue is empty only after the last message ends: slide back up to y=75, then
-        // MoveOutDone.
+        // MoveOutDone. The static is cleared now, so a message queued while this banner slides
+        // out waits for a fresh one.
         if (messageArray.Count == 0)
         {
-            
+            gameIPHONEMessageShowBoard = null;
+            isMovingOut = true;
             TweenPosition boardTweenPosition = gameObject.AddComponent("TweenPosition") as TweenPosition;
 
             boardTweenPosition.duration = 1;
@@ -147,9 +151,6 @@ public class GameIPHONEMessageShowBoard : MonoBehaviour
     
     public void MoveOutDone()
     {
-        // The static is cleared before the callback, so a showBoard call from the callback builds
-        // a fresh banner.
-        gameIPHONEMessageShowBoard = null;
         Destroy(this.gameObject);
         if (showDone != null)
         {

@@ -20,7 +20,7 @@ public static class GameMessageBoxBuilder
 	public static void show(GameObject parent, string message, GameMessageBox.ShowDone onDone)
 	{
 		GameIPHONEMessageShowBoard.messageArray.Add(message);
-		if (box == null)
+		if (box == null || box.GetComponent<GameMessageBox>().isMovingOut)
 		{
 			box = (GameObject)GameObject.Instantiate(Resources.Load("GameMessageBox", typeof(GameObject)));
 			box.transform.parent = parent.transform;

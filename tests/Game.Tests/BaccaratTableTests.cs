@@ -152,6 +152,11 @@ public class BaccaratTableTests
 			World.RunUntil(() => Boards<GameMessageBox>().Contains(LangPack.getLang("see_big_road_need_vip", "")));
 			Assert.True(GameObject.Find("beadPlateRoadTab").GetComponent<UICheckbox>().isChecked);
 			Assert.False(scene.bigRoadPanel.activeInHierarchy);
+			// Tapped again while the box slides out, its message shown, the tab's message waits for a new box.
+			Engine.Run(2.5f);
+			UICamera.Check(GameObject.Find("bigRoadTab"), true);
+			Engine.Run(1f);
+			Assert.Contains(LangPack.getLang("see_big_road_need_vip", ""), Boards<GameMessageBox>());
 			// Made a VIP on the server, the player sees the big road instead.
 			lock (Store.Gate) u.Vip = 1;
 			UserData.param = "/main/config.php?sk=" + u.SessionKey;

@@ -393,6 +393,13 @@ public class HallStartAndChatTests : HallTestBase
 		GameChatTextLine line = GameObject.Find("ChatBGameObject").GetComponentInChildren<GameChatTextLine>();
 		Assert.Equal(BanjiaoQuanjiaoTool.ToDBC(string.Format(LangPack.getLang("show_lotter_to_broadcast", ""), "Lucky", "Pai Gow Middle", "50000")), line.textLabel.GetComponent<UISysFontLabel>().Text);
 		Assert.Contains("Lucky", line.textLabel.GetComponent<UISysFontLabel>().Text);
+		// A notice that comes while the board slides out, its notice shown, waits for a new board.
+		Engine.Run(2.5f);
+		chat.onReceive(Pack(ChatIds.UPID_CHAT_NOTIFY, new NChatNotify { msg = "Back at one" }));
+		Engine.Run(1f);
+		Assert.True(board == null);
+		board = GameObject.Find("GameIPHONEMessageShowBoard(Clone)");
+		Assert.Equal("Back at one", board.GetComponent<GameIPHONEMessageShowBoard>().textLabel.GetComponent<UILabel>().text);
 		Assert.Empty(Debug.errors);
 	}
 
