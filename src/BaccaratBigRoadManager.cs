@@ -241,6 +241,7 @@ public class BaccaratBigRoadManager : MonoBehaviour {
           }
         }
         if (stateStr == "1" && accountData.bankerWin == true || stateStr == "0" && accountData.playerWin == true) {
+          _continueTieTimes = 0;
           if (_lastSignPos.y <= BaccaratGameConfigs.BigRoadSignStartPos.y - 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
             objTransform.localPosition = new Vector3(_lastSignPos.x + BaccaratGameConfigs.BigRoadSignColumnStep, BaccaratGameConfigs.BigRoadSignStartPos.y, -5);
           } else {
@@ -291,6 +292,7 @@ public class BaccaratBigRoadManager : MonoBehaviour {
           }
         }
         if (stateStr == "1" && accountData.bankerWin == true || stateStr == "0" && accountData.playerWin == true) {
+          _continueTieTimes = 0;
           if (_lastSignPos.y <= BaccaratGameConfigs.BigRoadSignStartPos.y - 5 * BaccaratGameConfigs.BigRoadSignRowStep) {
             objTransform.localPosition = new Vector3(_lastSignPos.x + BaccaratGameConfigs.BigRoadSignColumnStep, BaccaratGameConfigs.BigRoadSignStartPos.y, -5);
           } else {

@@ -118,6 +118,16 @@ public class BaccaratTableTests
 			Assert.Equal(new Vector3(s.x + step, s.y, 0), Signs<BaccaratBeadPlateRoadSign>(scene.beadPlateRoadPanel)[6].transform.localPosition);
 			Assert.Equal(P(s, 2, 0), Signs<BaccaratBigRoadSign>(scene.bigRoadPanel)[6].transform.localPosition);
 			Assert.Equal("3", bead.bankerWinSumLabel.text);
+
+			// A tie, a banker win after it, then a tie: that tie is counted afresh, a single one.
+			foreach (string points in new[] { "5,5,5,5", "5,5,9,9", "5,5,5,5" }) {
+				int n = Signs<BaccaratBigRoadSign>(scene.bigRoadPanel).Length;
+				t.Send(134230042, "{'roomState':2,'totalTime':15,'costTime':0,'bottomPourArr':[[],[],[],[],[]]}");
+				t.Send(134230042, "{'roomState':4,'cardArr':[['a2','b3'],['c8','d1']],'pointArr':[" + points + "]}");
+				t.Send(134230042, "{'roomState':1,'totalTime':0}");
+				World.RunUntil(() => Signs<BaccaratBigRoadSign>(scene.bigRoadPanel).Length == n + 1);
+			}
+			Assert.Equal(string.Empty, Signs<BaccaratBigRoadSign>(scene.bigRoadPanel)[9].GetComponent<BaccaratBigRoadSign>().tieTimesLabel.text);
 		}
 	}
 
