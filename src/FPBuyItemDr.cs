@@ -462,7 +462,8 @@ public class FPBuyItemDr : MonoBehaviour,BGIRequestResult {
 			if(FPanelData.MyWorkCardList == null){
 				FPanelData.MyWorkCardList = new ArrayList();
 			}
-			FPWorkCardItem fpWcardItem = _workCardItem;
+			FPWorkCardItem fpWcardItem = new FPWorkCardItem();
+			fpWcardItem.fromObject(_workCardItem);
 			fpWcardItem.upid = upid;
 			fpWcardItem.deaddate = deadline;
 			// Expression packs (icons 20 and 21) keep their today value; other cards start with
@@ -472,7 +473,7 @@ public class FPBuyItemDr : MonoBehaviour,BGIRequestResult {
 				fpWcardItem.today = "0";
 			}
 			
-			// The bought card is the row's own item object, added to the owned list by reference.
+			// The bought card is a copy of the row's item, so a second purchase adds a card of its own.
 			FPanelData.MyWorkCardList.Add(fpWcardItem);
 			if(needstones != string.Empty){
 				// The balance is reduced locally from the server's amounts, without reloading user

@@ -318,6 +318,14 @@ public class PanelJobsTests : HallTestBase
 		World.RunUntil(() => AlertText() != null && AlertText().StartsWith(LangPack.getLang("buy_success")));
 		Assert.Equal(0, me.Stones);
 		Assert.Contains(FPanelData.MyWorkCardList.Cast<FPWorkCardItem>(), c => c.upid == me.Props[0].Upid.ToString());
+		// The same card bought again from its row is a card of its own.
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		Engine.Step();
+		me.Stones = 10;
+		Assert.True(UICamera.Click(buy));
+		Click("FPanel-Alert(Clone)/ButtonSure");
+		World.RunUntil(() => me.Props.Count == 2 && AlertText() != null && AlertText().StartsWith(LangPack.getLang("buy_success")));
+		Assert.Equal(me.Props.Select(p => p.Upid.ToString()), FPanelData.MyWorkCardList.Cast<FPWorkCardItem>().TakeLast(2).Select(c => c.upid));
 		Assert.Empty(Debug.errors);
 	}
 

@@ -24,7 +24,7 @@ namespace obtarix.framework.data {
 		}
 		
 		public void fromObject(object o) {
-           ObjectUtils.copyValues(o,this);
+           ObjectUtils.copyValues(o is DependencyObject ? ((DependencyObject)o).prop : o,this);
 		}
 		
 		/// <summary>
