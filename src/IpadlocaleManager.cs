@@ -34,13 +34,13 @@ public class IpadlocaleManager : MonoBehaviour
 	{
 		Hashtable data = MiniJSON.jsonDecode (jsonStr) as Hashtable;
 		string COUNTRY = "China";
-		string lang = null;
+		string lang = LangPack.GameSettingLang;
 		// Both keys are required. A missing key gives null from the Hashtable, and ToString then
 		// throws.
 		string country_code = data["langareacode"].ToString();
 		string appleLang = data["appleLang"].ToString();
 		
-		// lang is always null here, so the language is always set to TW, whatever appleLang says.
+		// Only when no game language is saved yet is it set, to TW whatever appleLang says.
 		if(string.IsNullOrEmpty(lang)){
 			if(appleLang.Equals("zh-Hans")){
 				Localization.instance.currentLanguage = "TW";

@@ -119,7 +119,11 @@ public class HallJobsTests : HallTestBase
 	[Fact]
 	public void GuestLoginGoesThroughTheProgressSceneToTheHall()
 	{
+		// A start after an earlier one: the login scene keeps the game language that one saved.
+		IpadlocaleManager.currentCountry = IpadlocaleManager.Country.NONE;
+		PlayerPrefs.SetString("Lang3", LangPack.Lang_en_US);
 		LoginAsGuest();
+		Assert.Equal(LangPack.Lang_en_US, LangPack.GameSettingLang);
 		Assert.Equal(new[] { "LoginProgress", "HallScene" }, Engine.levelRequests.ToArray());
 		Assert.True(HallInfo.instance.player.uid > 0);
 		Assert.Equal(7, HallInfo.instance.roomlist.Count);
