@@ -221,7 +221,7 @@ public class CommonIPHONEPlayerInfoPanel : MonoBehaviour, BGIRequestResult
 
 		}
 
-		else if (Base.IOS_IPAD)
+		else if (Base.IOS_IPAD || Base.PC)
 		{
 			email = Instantiate(Resources.Load("Profabs/FunctionPanel/FPanel-Email/FPanel-Email")) as GameObject;
 			email.transform.parent = GameObject.Find("TablePanel").transform;
